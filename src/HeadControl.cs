@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Player portrait health bar; Instance is set in Awake and is null before that.
+/// </summary>
+public class HeadControl : MonoBehaviour 
+{
+	private static HeadControl inc;
+
+	public static HeadControl Instance
+	{
+		get{return inc;}
+	}
+
+	public UISprite mHeadSprite;
+	public UISprite mHeadHpSlider;
+	public UILabel mHeadHpLabel;
+
+    public GameObject bloodEffGo;
+
+	void Awake()
+	{
+		inc = this;
+	}
+
+    public void ShowBloodEff()
+    {
+        bloodEffGo.SetActive(true);
+    }
+    public void CloseBloodEff()
+    {
+        bloodEffGo.SetActive(false);
+    }
+
+
+    public void UpdataHeadControl()
+    {
+        if (GamePlayer.SharedInstance == null)
+        {
+            return;
+        }
+
+        int hp = GamePlayer.SharedInstance.PlayerCurrentBlood;
+        int total = GamePlayer.SharedInstance.mPlayerMaxBlood;
+        mHeadHpLabel.text = string.Empty + hp + "/" + total;
+        // Fill is current over max health, e.g. 30/120 gives 0.25.
+        mHeadHpSlider.fillAmount =  (float)hp / (float)total;
+    }
+
+	public void  UpdataCharacterHead()
+	{
+	}
+}
