@@ -86,7 +86,7 @@ public class PELRIMEXPrewarPropsMainUI:UIBase
                     // Energy still needed, e.g. 0 held gives 1.
                     int differNum = 1 - currentCount;
                     // When this returns true the purchase starts at once with no confirm dialog.
-                    bool isPayMoney = ISingleton<PushGiftManager>.Instance.showMaxAccountingByAction(PushGiftManager.Accounting_Prop_Action.StartGame, PushGiftManager.Accounting_Prop_Type.Energy);
+                    bool isPayMoney = ISingleton<PushGiftManager>.Instance.showMaxAccountingByAction(Accounting_Prop_Action.StartGame, Accounting_Prop_Type.Energy);
                     if (isPayMoney)
                     {
 						SkyNetSDKController.PurchaseSuccessEvent += OnSkyNetStartGameSuccess;
@@ -194,7 +194,7 @@ public class PELRIMEXPrewarPropsMainUI:UIBase
         }
 
         // Here true means the cost is spent without asking; false shows a confirm dialog first.
-        bool isPayMoney = ISingleton<PushGiftManager>.Instance.showMaxAccountingByAction(PushGiftManager.Accounting_Prop_Action.BossBuyTime, PushGiftManager.Accounting_Prop_Type.All);
+        bool isPayMoney = ISingleton<PushGiftManager>.Instance.showMaxAccountingByAction(Accounting_Prop_Action.BossBuyTime, Accounting_Prop_Type.All);
         if (isPayMoney == false)
         {
             OnBuyAndPlayBoss(true);
@@ -313,7 +313,7 @@ public class PELRIMEXPrewarPropsMainUI:UIBase
                 else
                 {
                     bool isPayMoney = ISingleton<PushGiftManager>.Instance.showMaxAccountingByAction(
-                        PushGiftManager.Accounting_Prop_Action.BossBuyTime, PushGiftManager.Accounting_Prop_Type.All);
+                        Accounting_Prop_Action.BossBuyTime, Accounting_Prop_Type.All);
                     if (isPayMoney == false)
                     {
                         StartCoroutine(WaitOneFrameOpenDilog(itemType, differNum, strType));

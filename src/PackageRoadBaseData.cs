@@ -1,17 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// Max is a count sentinel, not a throw type.
-/// </summary>
-public enum eThrowObj
-{
-    NpcInWater  = 0,
-    ObstacleInWater,
-    ObstacleIcecream,
-    Max,
-}
-
-/// <summary>
 /// Placement of one object on a packaged road piece.
 /// </summary>
 public class PackageRoadBaseData

@@ -18,6 +18,10 @@ public enum Push_Action
     Judge = 2,//判定致死
     Revive = 3,//付费复活
     ItemMax = 4,//超值礼包
+    Push_Action_OpenCharacterSelect = 5,
+    Push_Action_GameLevel_Win = 6,
+    Push_Action_GameLevel_Lose = 7,
+    Push_Action_Endless_End = 8,
 
     /// <summary>
     /// Sentinel meaning no action is currently chosen.
@@ -35,6 +39,10 @@ public enum Accounting_Prop_Action
     OneKeyMaxLevel = 3,//一键满级
     Revive = 5, //付费字样出现的复活
     DirectShowRevive = 6, //直接出现复活界面
+    Lottery = 7,
+    StartGame = 8,
+    LevelUpCost = 9,
+    BossBuyTime = 10,
 }
 
 public enum Accounting_Prop_Type
@@ -45,6 +53,9 @@ public enum Accounting_Prop_Type
     ShopCoinCell = 3, //一次购买金币
     ShopCoinPackage = 4, //金币礼包
     ShopCoinFree = 5, //免费金币
+    Gold = 6,
+    Diamond = 7,
+    Energy = 8,
 }
 
 /// <summary>

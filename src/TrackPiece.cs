@@ -78,7 +78,7 @@ public partial class TrackPiece : DynamicElement
         {
             foreach (var stateItem in mReadlyRoadBaseData.mDicReadlyRoadDates.Keys)
             {
-                if (stateItem == eSaveRoadState.eSaveRoadState_None)
+                if (stateItem == eSaveRoadState.eSaveRoadState_Nor)
                 {
                     continue;
                 }

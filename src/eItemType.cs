@@ -13,4 +13,6 @@ public enum eItemType : int {
     ItemType_Package = 6,
     ItemType_Award = 9,
     ItemType_BaseItem = 10,
+    ItemType_Crystal = 8,
+    ItemType_ApplyingSoldier = 11,
 }

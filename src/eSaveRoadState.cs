@@ -9,4 +9,5 @@ public enum eSaveRoadState : int {
     eSaveRoadState_Prop = 3,
     eSaveRoadState_SpecialPrefab = 4,
     eSaveRoadState_Max = 5,
+    eSaveRoadState_Drop = 6,
 }

@@ -7,4 +7,5 @@ public enum eSpecialTip : int {
     eSpecialTip_EndSprint = 2,
     StartQuickness_Sprint = 3,
     EndQuickness_Sprint = 4,
+    eTipsSpeed = 5,
 }
