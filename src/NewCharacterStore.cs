@@ -8,7 +8,7 @@ public class NewCharacterStore : MonoBehaviour
 {
     public UILabel mCharNameLabel;
     public NewRoleLockItemUI mLockStateUI;
-    public NewRoleUnLockItemUI mUnLockStateUI;
+    public RoleUnLockItemUI mUnLockStateUI;
     public RoleGrid mRoleGrid;
 
     bool bInited;

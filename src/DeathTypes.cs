@@ -1,0 +1,6 @@
+/// <summary>
+/// How the runner died.
+/// </summary>
+public enum DeathTypes : int {
+    Wheel = 0,
+}

@@ -1,0 +1,111 @@
+using UnityEngine;
+
+/// <summary>
+/// The object that starts the game and holds the state of the current run: mode, distance, pause
+/// and the waiting and guide flags the screens read.
+/// </summary>
+public class GameController : MonoBehaviour
+{
+    public static GameController SharedInstance = null;
+
+    public ePlayGameMode mPlayGameMode = ePlayGameMode.ePlayGameMode_Endless;
+    public GameMode CurrentGameMode;
+    public GameModeSubwayRoad CurrentPlayerAimLocation = GameModeSubwayRoad.Middle;
+
+    public NewStartingTemple mStartingTemple;
+
+    /// <summary>
+    /// Seconds played in the current boss fight.
+    /// </summary>
+    public float mBossPlayTime = 0f;
+
+    private InputController mInputController = new InputController();
+    private bool mProjectedShadowsEnabled = false;
+
+    public InputController InputController
+    {
+        get { return mInputController; }
+    }
+
+    public bool IsGameStarted { get; set; }
+    public bool IsPaused { get; set; }
+    public bool IsWaitLevelStart { get; set; }
+    public bool IsWaitBossStart { get; set; }
+    public bool IsBossingInEndless { get; set; }
+    public bool IsShowLetterInEndless { get; set; }
+    public bool IsGuidingTearCard { get; set; }
+    public bool IsGuideingAvoidTearCard { get; set; }
+
+    /// <summary>
+    /// Distance run in this round.
+    /// </summary>
+    public float DistanceTraveled { get; set; }
+
+    /// <summary>
+    /// Distance counted for the endless distance awards.
+    /// </summary>
+    public float AwardDistance { get; set; }
+
+    /// <summary>
+    /// Time limit of the level being played, 0 for none.
+    /// </summary>
+    public float LevelLimitedTime { get; set; }
+
+    /// <summary>
+    /// Id of the current round, sent with the round's rank data.
+    /// </summary>
+    public string CurrentRoundID { get; set; }
+
+    /// <summary>
+    /// A run is going on (paused or not).
+    /// </summary>
+    public bool IsRunning
+    {
+        get { return IsGameStarted; }
+    }
+
+    void Awake()
+    {
+        SharedInstance = this;
+        CurrentRoundID = string.Empty;
+    }
+
+    public bool projectedShadowsEnabled()
+    {
+        return mProjectedShadowsEnabled;
+    }
+
+    /// <summary>
+    /// Frees the loaded assets nothing uses any more.
+    /// </summary>
+    public void ClearCache()
+    {
+        Resources.UnloadUnusedAssets();
+        System.GC.Collect();
+    }
+
+    public void NewStartGame(GameType gameType, bool bNewRound)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void OneOnePressStartGame(ePlayGameMode playGameMode)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void OnRestartClickedUI()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void TriggerPlayAs()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void TriggerEndPlayAs()
+    {
+        throw new System.NotImplementedException();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the records read from server replies through JSONReader.
+/// </summary>
+public class IBaseDataObject
+{
+}

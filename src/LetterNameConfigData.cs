@@ -1,0 +1,7 @@
+/// <summary>
+/// A word to collect letter by letter.
+/// </summary>
+public class LetterNameConfigData
+{
+    public string strLetterName;
+}

@@ -1,0 +1,75 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Guide dialogs: a text with an OK and a close button (the callback gets true for OK, false for
+/// close), and the PK and entity-lottery tips. The first use of Instance loads the dialog.
+/// </summary>
+public class PELRIMEXGuideCommonDilalogMgr : MonoBehaviour
+{
+    static PELRIMEXGuideCommonDilalogMgr instance;
+
+    public GameObject mGuideCommonDilalog;
+    public UILabel mContentLabel;
+    public GameObject mOkBtn;
+    public GameObject mCloseBtn;
+
+    Action<bool> mOnClick;
+
+    public static PELRIMEXGuideCommonDilalogMgr Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                GameObject go = UIDialogMgr.Instance.LoadDialog(eLoadDialog.eLoadDialog_GuideCommonDilogMgr);
+                instance = go.GetComponent<PELRIMEXGuideCommonDilalogMgr>();
+            }
+            return instance;
+        }
+    }
+
+    void Start()
+    {
+        UIEventListener.Get(mOkBtn).onClick += OnClickOkBtn;
+        UIEventListener.Get(mCloseBtn).onClick += OnClickCloseBtn;
+    }
+
+    public void OpenGuideCommonDilalog(string content, Action<bool> onClick)
+    {
+        mContentLabel.text = content;
+        mOnClick = onClick;
+        mGuideCommonDilalog.SetActive(true);
+    }
+
+    void OnClickOkBtn(GameObject go)
+    {
+        CloseGuideCommonDilalog(true);
+    }
+
+    void OnClickCloseBtn(GameObject go)
+    {
+        CloseGuideCommonDilalog(false);
+    }
+
+    void CloseGuideCommonDilalog(bool isOk)
+    {
+        mGuideCommonDilalog.SetActive(false);
+        Action<bool> onClick = mOnClick;
+        mOnClick = null;
+        if (onClick != null)
+        {
+            onClick(isOk);
+        }
+    }
+
+    public void OpenIDGotoPkUI()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void OpenPELRIMEXEntityTipUI()
+    {
+        throw new System.NotImplementedException();
+    }
+}

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Open state of the functions that unlock by clearing a level (eFuctionAction). The rows come
+/// from Config/LevelOpenFuction, keyed by actionID; a function with no row has no data (null).
+/// </summary>
+public class PELRIMEXLevelOpenActionDataMgr
+{
+    static PELRIMEXLevelOpenActionDataMgr instance;
+
+    public Dictionary<int, LevelOpenActionData> mDicOpenActionData = new Dictionary<int, LevelOpenActionData>();
+
+    public static PELRIMEXLevelOpenActionDataMgr Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new PELRIMEXLevelOpenActionDataMgr();
+                instance.LoadOpenFuctionConfig();
+            }
+            return instance;
+        }
+    }
+
+    void LoadOpenFuctionConfig()
+    {
+        string text = ReaderCSVMgr.GetConfigText("LevelOpenFuction");
+        if (string.IsNullOrEmpty(text))
+        {
+            return;
+        }
+
+        Dictionary<int, LevelOpenFuction> configs = JSONReader.ConvertValue(MiniJSON2.jsonDecode(text),
+            typeof(Dictionary<int, LevelOpenFuction>), null) as Dictionary<int, LevelOpenFuction>;
+        if (configs == null)
+        {
+            return;
+        }
+
+        foreach (KeyValuePair<int, LevelOpenFuction> pair in configs)
+        {
+            LevelOpenActionData data = new LevelOpenActionData();
+            data.configData = pair.Value;
+            mDicOpenActionData[pair.Key] = data;
+        }
+    }
+
+    /// <summary>
+    /// A function that opens on a level's first pass (eOpenActionState_FristPassLevel) is open
+    /// once that level (openFuctionValue) has been cleared.
+    /// </summary>
+    public LevelOpenActionData GetOpenFuctionValue(eFuctionAction action)
+    {
+        LevelOpenActionData data = null;
+        if (!mDicOpenActionData.TryGetValue((int)action, out data))
+        {
+            return null;
+        }
+
+        if (data.configData.openFuctionState == (int)eOpenActionState.eOpenActionState_FristPassLevel)
+        {
+            LevelStats stats = GameProfile.SharedInstance.Player.mLevelDataMgr.GetLevelStatsByLevelId(data.configData.openFuctionValue);
+            data.isOpen = !stats.bIsFirstPass;
+        }
+
+        return data;
+    }
+
+    public void ChangeFristOpen(eFuctionAction action, bool isFristOpen)
+    {
+        LevelOpenActionData data = null;
+        if (mDicOpenActionData.TryGetValue((int)action, out data))
+        {
+            data.isFristOpen = isFristOpen;
+        }
+    }
+
+    public bool IsAppearCricle(eGuideCircleState state)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public bool IsMeetTipLottery(eGuideCircleState state)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public FuncOpenPopUI.GuideMode GetSkipGuideMode()
+    {
+        throw new System.NotImplementedException();
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Weapon config row (Config/WeaponInitData), keyed by the character's weaponId.
+/// </summary>
+public class WeaponInitData
+{
+}

@@ -1,0 +1,29 @@
+// Stand-in for NGUI's TweenColor: tweens the colour of the widget on the object from "from" to "to".
+using UnityEngine;
+
+public class TweenColor : UITweener
+{
+    public Color from = Color.white;
+    public Color to = Color.white;
+
+    UIWidget mWidget;
+
+    public Color value
+    {
+        get
+        {
+            if (mWidget == null) mWidget = GetComponent<UIWidget>();
+            return mWidget != null ? mWidget.color : Color.black;
+        }
+        set
+        {
+            if (mWidget == null) mWidget = GetComponent<UIWidget>();
+            if (mWidget != null) mWidget.color = value;
+        }
+    }
+
+    protected override void OnUpdate(float factor, bool isFinished)
+    {
+        value = Color.Lerp(from, to, factor);
+    }
+}

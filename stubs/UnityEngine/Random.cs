@@ -1,0 +1,70 @@
+// Stands in for Unity's engine API (UnityEngine.Random): seedable xorshift128 like Unity's.
+// Range(int,int) excludes max; Range(float,float) includes it.
+using System;
+
+namespace UnityEngine
+{
+    public static class Random
+    {
+        static uint s0, s1, s2, s3;
+        static int currentSeed;
+
+        static Random() { InitState(Environment.TickCount); }
+
+        public static void InitState(int seed)
+        {
+            currentSeed = seed;
+            s0 = (uint)seed;
+            s1 = s0 * 1812433253u + 1u;
+            s2 = s1 * 1812433253u + 1u;
+            s3 = s2 * 1812433253u + 1u;
+        }
+
+        public static int seed
+        {
+            get { return currentSeed; }
+            set { InitState(value); }
+        }
+
+        static uint Next()
+        {
+            uint t = s0 ^ (s0 << 11);
+            s0 = s1; s1 = s2; s2 = s3;
+            s3 = s3 ^ (s3 >> 19) ^ t ^ (t >> 8);
+            return s3;
+        }
+
+        public static float value { get { return (Next() & 0x7FFFFFu) / 8388607f; } }
+
+        public static float Range(float min, float max) { return min + (max - min) * value; }
+
+        public static int Range(int min, int max)
+        {
+            if (min == max) return min;
+            if (min < max) return (int)(min + (long)(Next() % (uint)((long)max - min)));
+            return (int)(min - (long)(Next() % (uint)((long)min - max)));
+        }
+
+        public static Vector2 insideUnitCircle
+        {
+            get
+            {
+                float a = Range(0f, Mathf.PI * 2f);
+                float r = Mathf.Sqrt(value);
+                return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
+            }
+        }
+
+        public static Vector3 insideUnitSphere
+        {
+            get
+            {
+                Vector3 v;
+                do { v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); } while (v.sqrMagnitude > 1f);
+                return v;
+            }
+        }
+
+        public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
+    }
+}

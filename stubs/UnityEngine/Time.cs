@@ -1,0 +1,46 @@
+// Stands in for Unity's engine API (UnityEngine.Time): frame time advanced by EngineLoop.Tick.
+// realtimeSinceStartup is the sum of the host's (unscaled) frame times, so runs are repeatable.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static float s_TimeScale = 1f;
+
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static float timeSinceLevelLoad { get { return time; } }
+        public static int frameCount { get; private set; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedTime { get { return time; } }
+        public static float smoothDeltaTime { get { return deltaTime; } }
+        public static float maximumDeltaTime { get; set; } = 0.3333333f;
+        public static int captureFramerate { get; set; }
+
+        public static float timeScale
+        {
+            get { return s_TimeScale; }
+            set { s_TimeScale = value < 0f ? 0f : value; }
+        }
+
+        internal static void Advance(float dt)
+        {
+            frameCount++;
+            unscaledDeltaTime = dt;
+            deltaTime = dt * s_TimeScale;
+            time += deltaTime;
+            unscaledTime += dt;
+            realtimeSinceStartup += dt;
+        }
+
+        internal static void Reset()
+        {
+            s_TimeScale = 1f;
+            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
+            frameCount = 0;
+            fixedDeltaTime = 0.02f;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+/// <summary>
+/// Runs the start (host) as the player does: a process with a data folder, commands on stdin,
+/// the screen on stdout.
+/// </summary>
+public static class GameRun
+{
+    public static string NewDataFolder()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    public static string Play(string dataDir, params string[] commands)
+    {
+        ProcessStartInfo start = new ProcessStartInfo("dotnet");
+        start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
+        start.ArgumentList.Add("--data");
+        start.ArgumentList.Add(dataDir);
+        start.ArgumentList.Add("--server");
+        start.ArgumentList.Add(Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:9/");
+        start.RedirectStandardInput = true;
+        start.RedirectStandardOutput = true;
+        start.RedirectStandardError = true;
+        start.WorkingDirectory = AppContext.BaseDirectory;
+        using (Process process = Process.Start(start))
+        {
+            foreach (string command in commands)
+            {
+                process.StandardInput.WriteLine(command);
+            }
+            process.StandardInput.WriteLine("quit");
+            process.StandardInput.Close();
+            string error = process.StandardError.ReadToEndAsync().Result;
+            string output = process.StandardOutput.ReadToEnd();
+            if (!process.WaitForExit(120000))
+            {
+                process.Kill();
+                throw new TimeoutException("the game did not quit");
+            }
+            return output + error;
+        }
+    }
+}
