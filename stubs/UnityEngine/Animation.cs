@@ -50,21 +50,12 @@ namespace UnityEngine
         public float weight { get; set; } = 1f;
         public int layer { get; set; }
         public WrapMode wrapMode { get; set; }
-        public AnimationBlendMode blendMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
         public float normalizedTime
         {
             get { return length > 0f ? time / length : 0f; }
             set { time = value * length; }
         }
-        public float normalizedSpeed
-        {
-            get { return length > 0f ? speed / length : 0f; }
-            set { speed = value * length; }
-        }
-        public void AddMixingTransform(Transform mix) { }
-        public void AddMixingTransform(Transform mix, bool recursive) { }
-        public void RemoveMixingTransform(Transform mix) { }
     }
 
     public sealed class Animation : Behaviour, IEnumerable
@@ -84,9 +75,6 @@ namespace UnityEngine
 
         public AnimationClip clip { get { return m_DefaultClip; } set { m_DefaultClip = value; } }
         public bool playAutomatically { get { return m_PlayAutomatically; } set { m_PlayAutomatically = value; } }
-        public bool animatePhysics { get; set; }
-        public AnimationCullingType cullingType { get; set; }
-        public Bounds localBounds { get; set; }
         public WrapMode wrapMode
         {
             get { return m_WrapMode; }
@@ -181,16 +169,6 @@ namespace UnityEngine
         public void CrossFade(string animation) { Play(animation, PlayMode.StopSameLayer); }
         public void CrossFade(string animation, float fadeLength) { Play(animation, PlayMode.StopSameLayer); }
         public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
-        public void Blend(string animation) { Blend(animation, 1f, 0.3f); }
-        public void Blend(string animation, float targetWeight) { Blend(animation, targetWeight, 0.3f); }
-        public void Blend(string animation, float targetWeight, float fadeLength)
-        {
-            AnimationState s = Find(animation);
-            if (s == null) return;
-            if (!s.enabled) s.time = 0f;
-            s.enabled = true;
-            s.weight = targetWeight;
-        }
 
         public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
         public AnimationState PlayQueued(string animation, QueueMode queue) { return PlayQueued(animation, queue, PlayMode.StopSameLayer); }
@@ -206,10 +184,6 @@ namespace UnityEngine
             m_Queue.Add(s);
             return s;
         }
-        public AnimationState CrossFadeQueued(string animation) { return PlayQueued(animation); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength) { return PlayQueued(animation); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return PlayQueued(animation, queue); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode) { return PlayQueued(animation, queue, mode); }
 
         public void Stop()
         {
@@ -224,7 +198,6 @@ namespace UnityEngine
         public void Rewind() { foreach (AnimationState s in States) s.time = 0f; }
         public void Rewind(string name) { AnimationState s = Find(name); if (s != null) s.time = 0f; }
         public void Sample() { }
-        public void SyncLayer(int layer) { }
 
         public IEnumerator GetEnumerator() { return States.ToArray().GetEnumerator(); }
 
@@ -319,6 +292,4 @@ namespace UnityEngine
                 Debug.LogError("AnimationEvent '" + e.functionName + "' on animation '" + e.animationState.name + "' has no receiver!");
         }
     }
-
-    public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
 }

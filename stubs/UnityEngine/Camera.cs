@@ -14,11 +14,7 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float depth;
         public int cullingMask = -1;
-        public int eventMask = -1;
-        public Color backgroundColor = Color.black;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
-        public bool useOcclusionCulling = true;
 
         public static Camera main
         {
@@ -33,7 +29,6 @@ namespace UnityEngine
                 return null;
             }
         }
-        public static Camera current { get { return main; } }
         public static Camera[] allCameras
         {
             get
@@ -47,8 +42,6 @@ namespace UnityEngine
                 return r.ToArray();
             }
         }
-        public static int allCamerasCount { get { return allCameras.Length; } }
-        internal static void ResetAll() { }
 
         public Rect pixelRect
         {
@@ -57,7 +50,7 @@ namespace UnityEngine
         }
         public int pixelWidth { get { return (int)pixelRect.width; } }
         public int pixelHeight { get { return (int)pixelRect.height; } }
-        public float aspect { get { Rect p = pixelRect; return p.height > 0f ? p.width / p.height : 1f; } set { } }
+        public float aspect { get { Rect p = pixelRect; return p.height > 0f ? p.width / p.height : 1f; } }
 
         // camera space: x right, y up, z forward (distance in front of the camera)
         Vector3 ToCamera(Vector3 world) { return Quaternion.Inverse(transform.rotation) * (world - transform.position); }
@@ -94,17 +87,5 @@ namespace UnityEngine
             Rect r = pixelRect;
             return new Vector3(r.width != 0f ? (p.x - r.x) / r.width : 0f, r.height != 0f ? (p.y - r.y) / r.height : 0f, p.z);
         }
-        public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
-        public Ray ViewportPointToRay(Vector3 position)
-        {
-            if (orthographic)
-            {
-                Vector3 o = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-                return new Ray(o, transform.forward);
-            }
-            Vector3 far = ViewportToWorldPoint(new Vector3(position.x, position.y, 1f));
-            return new Ray(transform.position, far - transform.position);
-        }
-        public void Render() { }
     }
 }

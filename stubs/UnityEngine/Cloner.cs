@@ -20,12 +20,6 @@ namespace UnityEngine
                 throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject;
             Component srcComp = original as Component;
-            if (original is Material)
-            {
-                Material m = new Material((Material)original);
-                m.name = original.name + "(Clone)";
-                return m;
-            }
             if ((object)srcGo == null && (object)srcComp == null)
             {
                 Object copy = (Object)CloneValue(original, original.GetType(), new Dictionary<object, object>(), true);
@@ -118,7 +112,7 @@ namespace UnityEngine
             List<FieldInfo> list = new List<FieldInfo>();
             for (Type t = type; t != null && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
             {
-                if (t == typeof(MonoBehaviour) || t == typeof(Behaviour)) continue;
+                if (t == typeof(MonoBehaviour) || t == typeof(Behaviour) || t == typeof(Transform)) continue;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly || f.IsNotSerialized) continue;
@@ -211,22 +205,26 @@ namespace UnityEngine
             catch (Exception) { return RuntimeHelpers.GetUninitializedObject(t); }
         }
 
-        // [Serializable] plain classes: every instance field (public or [SerializeField] for Unity objects' own data)
+        // [Serializable] plain classes get their serialized fields (by Unity's rules, as components);
+        // a copied engine object that is not a GameObject or component (all) gets every field
         static void CopyPlainFields(object src, object dst, Dictionary<object, object> map, bool all)
         {
+            if (!all)
+            {
+                foreach (FieldInfo f in SerializedFields(src.GetType()))
+                {
+                    object v = f.GetValue(src);
+                    object c = CloneValue(v, f.FieldType, map, false);
+                    f.SetValue(dst, c != null || v == null ? c : v);
+                }
+                return;
+            }
             for (Type t = src.GetType(); t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized && !all) continue;
                     object v = f.GetValue(src);
-                    if (all && f.IsInitOnly && v != null && !(v is string) && !v.GetType().IsValueType)
-                    {
-                        f.SetValue(dst, v);
-                        continue;
-                    }
-                    object c = CloneValue(v, f.FieldType, map, false);
-                    if (c != null || v == null) f.SetValue(dst, c);
-                    else f.SetValue(dst, v);
+                    object c = f.IsInitOnly ? null : CloneValue(v, f.FieldType, map, false);
+                    f.SetValue(dst, c != null || v == null ? c : v);
                 }
         }
     }

@@ -1,4 +1,4 @@
-// Stands in for Unity's engine API (Collider, BoxCollider, SphereCollider) and the trigger check:
+// Stands in for Unity's engine API (Collider, BoxCollider) and the trigger check:
 // each frame, active colliders whose bounds (axis-aligned, rotation ignored) start to overlap send
 // OnTriggerEnter(other) to both sides, OnTriggerExit when they part. Only objects with a receiver
 // take part.
@@ -15,13 +15,6 @@ namespace UnityEngine
         internal override bool EngineEnabled { get { return m_Enabled; } }
 
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-
-        public Vector3 ClosestPointOnBounds(Vector3 position)
-        {
-            Bounds b = bounds;
-            return Vector3.Max(b.min, Vector3.Min(b.max, position));
-        }
     }
 
     public class BoxCollider : Collider
@@ -38,33 +31,6 @@ namespace UnityEngine
                 return new Bounds(transform.TransformPoint(center), worldSize);
             }
         }
-    }
-
-    public class SphereCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
-                return new Bounds(transform.TransformPoint(center), new Vector3(r * 2f, r * 2f, r * 2f));
-            }
-        }
-    }
-
-    public class Rigidbody : Component
-    {
-        public bool isKinematic;
-        public bool useGravity = true;
-        public float mass = 1f;
-        public Vector3 velocity;
-        public Vector3 angularVelocity;
-        public void AddForce(Vector3 force) { velocity += force / mass; }
-        public void MovePosition(Vector3 position) { transform.position = position; }
     }
 
     internal static class Triggers

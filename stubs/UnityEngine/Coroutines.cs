@@ -1,5 +1,5 @@
 // Stands in for Unity's engine API (Coroutine, YieldInstruction, WaitForSeconds, WaitForEndOfFrame,
-// CustomYieldInstruction) and the scheduler that resumes coroutines each frame: null waits a frame,
+// AsyncOperation) and the scheduler that resumes coroutines each frame: null waits a frame,
 // WaitForSeconds scaled time, WaitForEndOfFrame the frame's end, WWW until done, a nested
 // IEnumerator runs inside, a Coroutine until it ends.
 using System;
@@ -18,43 +18,9 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float m_End;
-        public WaitForSecondsRealtime(float time) { m_End = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_End; } }
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
-    }
-
-    public class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; }
-        public int priority { get; set; }
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -121,7 +87,7 @@ namespace UnityEngine
                     continue;
                 }
                 object cur = top.Current;
-                if (cur == null || cur is WaitForFixedUpdate) { c.m_Wait = Coroutine.Wait.Frame; return; }
+                if (cur == null) { c.m_Wait = Coroutine.Wait.Frame; return; }
                 WaitForSeconds ws = cur as WaitForSeconds;
                 if (ws != null) { c.m_Wait = Coroutine.Wait.Seconds; c.m_ResumeAt = Time.time + ws.m_Seconds; return; }
                 if (cur is WaitForEndOfFrame) { c.m_Wait = Coroutine.Wait.EndOfFrame; return; }

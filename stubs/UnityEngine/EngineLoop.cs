@@ -7,7 +7,8 @@
 //                                 coroutines -> OnFrame hooks -> animations/particles -> triggers ->
 //                                 LateUpdate -> WaitForEndOfFrame coroutines -> deferred Destroys.
 //   EngineLoop.RootObjects        the scene's root GameObjects, in order (for the host's `show`).
-//   EngineLoop.OnFrame            per-frame hook (argument: Time.deltaTime) for other stand-ins.
+//   EngineLoop.OnFrame            per-frame hook (argument: Time.deltaTime) for other stand-ins; it runs
+//                                 after coroutines and survives Reset (stand-ins register it once).
 //   EngineLoop.ResourcesRoot      folder Resources.Load reads (default AppContext.BaseDirectory/Resources).
 //   Input.SetKey / SetMouseButton / SetMousePosition / SetTouches: input state set by the host.
 //   Application.persistentDataPath is settable (PlayerPrefs are kept there).
@@ -54,7 +55,6 @@ namespace UnityEngine
             Invoker.Reset();
             Messages.Reset();
             s_Destroys.Clear();
-            OnFrame = null;
             Time.Reset();
             Input.Reset();
             Resources.ClearCache();
@@ -62,11 +62,9 @@ namespace UnityEngine
             Animation.s_All.Clear();
             ParticleSystem.s_All.Clear();
             Triggers.Reset();
-            Camera.ResetAll();
             Screen.Reset();
             SystemInfo.Reset();
             Application.ResetQuit();
-            Time.timeScale = 1f;
         }
 
         public static void Tick(float dt)
@@ -86,7 +84,12 @@ namespace UnityEngine
 
             Invoker.Run();
             Coroutines.Run(false);
-            if (OnFrame != null) OnFrame(Time.deltaTime);
+            if (OnFrame != null)
+                foreach (Action<float> hook in OnFrame.GetInvocationList())
+                {
+                    try { hook(Time.deltaTime); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
             Animation.AdvanceAll(Time.deltaTime);
             ParticleSystem.AdvanceAll(Time.deltaTime);
             Triggers.Run();
@@ -96,7 +99,6 @@ namespace UnityEngine
 
             Coroutines.Run(true);
             RunDestroys();
-            Input.EndFrame();
         }
 
         static bool IsLive(MonoBehaviour mb)

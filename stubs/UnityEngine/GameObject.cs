@@ -74,12 +74,6 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (componentType == typeof(Transform)) return m_Transform;
-            foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                RequireComponent rc = (RequireComponent)a;
-                foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponent(req) == null) AddComponent(req);
-            }
             Component c = Scene.CreateComponent(componentType, this);
             if (m_InScene && activeInHierarchy) Scene.WakeComponent(c);
             return c;
@@ -224,16 +218,5 @@ namespace UnityEngine
                 if (go.m_Tag == tag) r.Add(go);
             return r.ToArray();
         }
-
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            GameObject go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
-            go.AddComponent<BoxCollider>();
-            return go;
-        }
     }
-
-    public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
 }

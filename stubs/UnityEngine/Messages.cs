@@ -39,8 +39,9 @@ namespace UnityEngine
                 }
             foreach (MethodInfo m in ms)
                 if (m.GetParameters().Length == 0) return m;
-            foreach (MethodInfo m in ms)
-                if (m.GetParameters().Length == 1) return m;
+            if (arg == null)
+                foreach (MethodInfo m in ms)
+                    if (m.GetParameters().Length == 1) return m;
             return null;
         }
 

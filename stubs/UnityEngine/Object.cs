@@ -14,8 +14,6 @@ namespace UnityEngine
         internal bool m_Destroyed;
         internal bool m_DestroyQueued;
 
-        public HideFlags hideFlags;
-
         public Object() { m_InstanceId = ++s_NextInstanceId; }
 
         public string name

@@ -113,12 +113,6 @@ namespace UnityEngine
                 }
                 SetMember(c, n, prop.Value, root);
             }
-            foreach (object a in c.GetType().GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                RequireComponent rc = (RequireComponent)a;
-                foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && c.gameObject.GetComponent(req) == null) Scene.CreateComponent(req, c.gameObject);
-            }
         }
 
         static void LoadClips(Animation anim, JsonElement clips)
