@@ -38,10 +38,14 @@ public class GameHost
         Frames(2);
     }
 
+    /// <summary>
+    /// Frames run in real time, so replies from the network arrive as they would in play.
+    /// </summary>
     public void Frames(int count)
     {
         for (int i = 0; i < count; i++)
         {
+            System.Threading.Thread.Sleep((int)(FrameTime * 1000));
             EngineLoop.Tick(FrameTime);
         }
     }
