@@ -22,6 +22,11 @@ public class CharacterInitData
 
     public int unlockCost;
 
+    /// <summary>
+    /// The currency unlockCost is paid in, as CostItemType: 1 coins, 2 diamonds.
+    /// </summary>
+    public int unlockCostType;
+
     public int maxLeve;
 
     public int initHp;

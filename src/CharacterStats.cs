@@ -21,6 +21,11 @@ public class CharacterStats
 
     public int unlockCost;
 
+    /// <summary>
+    /// CostItemType of unlockCost: 1 coins, 2 diamonds.
+    /// </summary>
+    public int unlockCostType;
+
     public int leve = 1;
 
     public int maxLeve;
@@ -71,6 +76,7 @@ public class CharacterStats
         nSound = config.nSound;
         weaponId = config.weaponId;
         unlockCost = config.unlockCost;
+        unlockCostType = config.unlockCostType;
         maxLeve = config.maxLeve;
         _unlocked = config.bInitUnlock;
         mIsShow = config.mIsShow;

@@ -70,6 +70,44 @@ public class GameController : MonoBehaviour
         CurrentRoundID = string.Empty;
     }
 
+    /// <summary>
+    /// The game's start: the config tables, the save (or a new profile), the server requests the
+    /// lobby reads, then the lobby. Without a server every request answers null and the lobby
+    /// shows the saved data.
+    /// </summary>
+    void Start()
+    {
+        // LoadConfigMgr loads every table on first use; then the save is loaded, or a new profile
+        // is made from the config.
+        _ = LoadConfigMgr.Instance;
+        _ = GameProfile.SharedInstance;
+
+        PushGiftManager pushGift = ISingleton<PushGiftManager>.Instance;
+        pushGift.Deserialize();
+        pushGift.DownloadNow();
+
+        CharacterListNetWork characterList = ISingleton<CharacterListNetWork>.Instance;
+        characterList.DownloadNow();
+        characterList.UpdateCharacterList();
+
+        WndCharacterSelectUIMgr lobby = WndCharacterSelectUIMgr.Instance;
+        CharacterNameTagMgr.UpdateData();
+        // The rank button shows once the server's drop config says the drop rank is on.
+        lobby.UpdateRankBtnState(false);
+        lobby.OpenWndCharacterSelectUI();
+
+        // Creating the controller starts its poll; the first check is made now.
+        ISingleton<LimitCharacterController>.Instance.AskServerData();
+
+        EndlessRankNetwork rankNetwork = ISingleton<EndlessRankNetwork>.Instance;
+        // Asks for the holiday (ZongZi) config too.
+        rankNetwork.ReqDropServerConfig();
+        if (GlobalConfig.g_First_Req_Rank_Range_Info)
+        {
+            rankNetwork.ReqEndlessRankRangeConfig();
+        }
+    }
+
     public bool projectedShadowsEnabled()
     {
         return mProjectedShadowsEnabled;
@@ -86,11 +124,14 @@ public class GameController : MonoBehaviour
 
     public void NewStartGame(GameType gameType, bool bNewRound)
     {
+        LetterCollectManager.FillLetterName();
         throw new System.NotImplementedException();
     }
 
     public void OneOnePressStartGame(ePlayGameMode playGameMode)
     {
+        mPlayGameMode = playGameMode;
+        LetterCollectManager.FillLetterName();
         throw new System.NotImplementedException();
     }
 

@@ -7,9 +7,9 @@ using UnityEngine;
 /// <summary>
 /// The player's profile: PlayerStats, the characters and the progress flags. SharedInstance loads
 /// the save (persistentDataPath/GameProfile.txt, JSON); without one it starts a new profile from
-/// config: the characters of Config/CharacterInitData (bInitUnlock ones owned) and the currencies
-/// of Config/PlayerStats (PlayerStats field names). Serialize writes the save again, with the
-/// prop levels of PropDataMgr and PELRIMEXShopDataMgr.
+/// config: the characters of Config/CharacterInitData in id order (bInitUnlock ones owned) and the
+/// currencies of Config/PlayerStats (PlayerStats field names). Serialize writes the save again,
+/// with the prop levels of PropDataMgr and PELRIMEXShopDataMgr.
 /// </summary>
 public class GameProfile
 {
@@ -108,10 +108,13 @@ public class GameProfile
         {
             Player = new PlayerStats();
         }
+        // In characterId order: the config table's own order is lost when it is read.
         Characters = new List<CharacterStats>();
-        foreach (CharacterInitData config in LoadConfigMgr.Instance.mDicCharaterInitData.Values)
+        List<int> characterIds = new List<int>(LoadConfigMgr.Instance.mDicCharaterInitData.Keys);
+        characterIds.Sort();
+        foreach (int characterId in characterIds)
         {
-            Characters.Add(new CharacterStats(config));
+            Characters.Add(new CharacterStats(LoadConfigMgr.Instance.mDicCharaterInitData[characterId]));
         }
         if (GetActiveCharacter() == null)
         {

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Buys a locked (or only limited) character for good: paid from the player's coins or diamonds
-/// when there are enough, otherwise the missing amount is bought through SkyNet first.
+/// (the character's unlockCostType) when there are enough, otherwise the missing amount is bought
+/// through SkyNet first.
 /// </summary>
 public class RolePurchaseUtil
 {
@@ -59,7 +60,7 @@ public class RolePurchaseUtil
 
     private eItemType GetCostType(CharacterStats stats)
     {
-        return eItemType.ItemType_Diamond;
+        return stats.unlockCostType == (int)CostItemType.Coin ? eItemType.ItemType_Coin : eItemType.ItemType_Diamond;
     }
 
     private int GetMoney(eItemType costType)
@@ -79,6 +80,7 @@ public class RolePurchaseUtil
         }
 
         GameProfile.SharedInstance.Player.AddGameMoney(costType, -stats.unlockCost, "UnlockCharacter", stats.characterId.ToString());
+        WndCharacterSelectUIMgr.Instance.UpdataCharMoney();
         if (stats.limited)
         {
             stats.MarkedAsNotLimited();

@@ -18,9 +18,26 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
     public UILabel mDiamondLabel;
     public UILabel mEnergyLabel;
 
+    /// <summary>
+    /// The drop rank button, shown while the server's drop config is on.
+    /// </summary>
     public GameObject mRankBtn;
     public EndlessRankUI mEndlessRankUI;
     public GameObject mCarouselPackageBtn;
+
+    /// <summary>
+    /// The lobby's buttons to the other screens.
+    /// </summary>
+    public GameObject mCharacterInfoBtn;
+    public GameObject mShopBtn;
+    public GameObject mLotteryBtn;
+    public GameObject mStartBtn;
+    public GameObject mWorldMapBtn;
+    public GameObject mChallengeBtn;
+    public GameObject mEndlessRankBtn;
+    public GameObject mSettingBtn;
+
+    private PELRIMEXSettingMainUI mPELRIMEXSettingMainUI;
 
     /// <summary>
     /// The mark on the character button with the number of characters that can be exchanged.
@@ -39,6 +56,91 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
             }
             return instance;
         }
+    }
+
+    void Awake()
+    {
+        UIEventListener.Get(mCharacterInfoBtn).onClick += OnClickCharacterInfoBtn;
+        UIEventListener.Get(mShopBtn).onClick += OnClickShopBtn;
+        UIEventListener.Get(mLotteryBtn).onClick += OnClickLotteryBtn;
+        UIEventListener.Get(mStartBtn).onClick += OnClickStartBtn;
+        UIEventListener.Get(mWorldMapBtn).onClick += OnClickWorldMapBtn;
+        UIEventListener.Get(mChallengeBtn).onClick += OnClickChallengeBtn;
+        UIEventListener.Get(mEndlessRankBtn).onClick += OnClickEndlessRankBtn;
+        UIEventListener.Get(mRankBtn).onClick += OnClickDropRankBtn;
+        UIEventListener.Get(mSettingBtn).onClick += OnClickSettingBtn;
+    }
+
+    private void OnClickCharacterInfoBtn(GameObject go)
+    {
+        PELRIMEXCharacterInfoMgr.Instance.OpenPELRIMEXUpgradePanelMainUI();
+        PELRIMEXCharacterInfoMgr.Instance.mPELRIMEXCharacterInfoMainUI.PreWindowCallBack = OpenWndCharacterSelectUI;
+    }
+
+    private void OnClickShopBtn(GameObject go)
+    {
+        PELRIMEXShopMgr.Instance.OpenPELRIMEXShopMain(ePELRIMEXShopDataState.ePELRIMEXShopMainUIState_Nor);
+        PELRIMEXShopMgr.Instance.mPELRIMEXShopMainUI.PreWindowCallBack = OpenWndCharacterSelectUI;
+    }
+
+    private void OnClickLotteryBtn(GameObject go)
+    {
+        LotteryMgr.Instance.Open();
+    }
+
+    /// <summary>
+    /// The endless run starts from the prewar props screen.
+    /// </summary>
+    private void OnClickStartBtn(GameObject go)
+    {
+        OpenBg(true);
+        PELRIMEXPrewarPropsMgr.Instance.OpenPELRIMEXPrewarPropsMainUI();
+        PELRIMEXPrewarPropsMgr.Instance.mPELRIMEXPrewarPropsMainUI.PreWindowCallBack = OpenWndCharacterSelectUI;
+    }
+
+    private void OnClickWorldMapBtn(GameObject go)
+    {
+        WorldMapUIMgr.Instance.OpenBackGroundUI();
+    }
+
+    private void OnClickChallengeBtn(GameObject go)
+    {
+        PELRIMEXChallengeChooseMgr.Instance.OpenPELRIMEXChallengeChooseUI();
+    }
+
+    private void OnClickEndlessRankBtn(GameObject go)
+    {
+        OpenRankUI(RankType.eEndlessRank);
+    }
+
+    private void OnClickDropRankBtn(GameObject go)
+    {
+        OpenRankUI(RankType.eDropRank);
+    }
+
+    /// <summary>
+    /// The rank window loads on its first open.
+    /// </summary>
+    private void OpenRankUI(RankType type)
+    {
+        if (mEndlessRankUI == null)
+        {
+            mEndlessRankUI = UIDialogMgr.Instance.LoadDialog(eLoadDialog.eLoadDialog_EndlessRank).GetComponent<EndlessRankUI>();
+        }
+        EndlessRankNetwork.bIsClickOpenRankUI = true;
+        mEndlessRankUI.OpenEndlessRankUI(type);
+    }
+
+    /// <summary>
+    /// The settings window loads on its first open.
+    /// </summary>
+    private void OnClickSettingBtn(GameObject go)
+    {
+        if (mPELRIMEXSettingMainUI == null)
+        {
+            mPELRIMEXSettingMainUI = UIDialogMgr.Instance.LoadDialog(eLoadDialog.eLoadDialog_PELRIMEXSettingMgr).GetComponentInChildren<PELRIMEXSettingMainUI>(true);
+        }
+        mPELRIMEXSettingMainUI.OpenPELRIMEXSettingMainUI();
     }
 
     public void OpenWndCharacterSelectUI()
