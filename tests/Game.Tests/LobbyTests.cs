@@ -32,4 +32,18 @@ public class LobbyTests
         Assert.Contains(Slot + "Buy/BuyButton: button", second);
         Assert.Contains(Slot + "CurrentCharacter: label \"当前角色：阿飞\"", second);
     }
+
+    [Fact]
+    public void APurchaseWithEnoughCoinsUnlocksAndSelectsTheCharacter()
+    {
+        string data = GameRun.NewDataFolder();
+        string first = GameRun.Play(data, "click Next", "wait 0.5", "click Next", "wait 0.5", "click Next", "wait 0.5",
+            "click BuyButton", "wait 0.5", "show");
+        Assert.Contains("UIRoot/Lobby(Clone)/Bg/MoneyBar/Coin: label \"500\"", first);
+        Assert.Contains(Slot + "CurrentCharacter: label \"当前角色：大壮\"", first);
+
+        string second = GameRun.Play(data, "show");
+        Assert.Contains("UIRoot/Lobby(Clone)/Bg/MoneyBar/Coin: label \"500\"", second);
+        Assert.Contains(Slot + "CurrentCharacter: label \"当前角色：大壮\"", second);
+    }
 }
