@@ -37,12 +37,12 @@ public enum Accounting_Prop_Action
     Shop = 1,//商店
     Package = 2,//背包
     OneKeyMaxLevel = 3,//一键满级
+    LevelUpCost = 4,
     Revive = 5, //付费字样出现的复活
     DirectShowRevive = 6, //直接出现复活界面
     Lottery = 7,
     StartGame = 8,
-    LevelUpCost = 9,
-    BossBuyTime = 10,
+    BossBuyTime = 9,
 }
 
 public enum Accounting_Prop_Type
