@@ -15,3 +15,4 @@ namespace Utils.IOS { internal static class NamespacePlaceholder { } }
 namespace Utils.Ext { internal static class NamespacePlaceholder { } }
 namespace Pathfinding { internal static class NamespacePlaceholder { } }
 namespace HighlightingSystem { internal static class NamespacePlaceholder { } }
+namespace UnityEngine.Assertions { internal static class NamespacePlaceholder { } }

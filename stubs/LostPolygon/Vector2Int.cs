@@ -4,13 +4,5 @@ namespace LostPolygon.DynamicWaterSystem
 {
     public struct Vector2Int
     {
-        public int x;
-        public int y;
-
-        public Vector2Int(int x, int y)
-        {
-            this.x = x;
-            this.y = y;
-        }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for NGUI's EventDelegate: a call to a method, given either as a C# callback or as a
-// target behaviour and a method name (parameterless), run by Execute.
+// Stand-in for NGUI's EventDelegate: a call to a method, given as a target behaviour and a method
+// name (parameterless), run by Execute.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -17,29 +17,6 @@ public class EventDelegate
     Callback mCachedCallback;
 
     public EventDelegate() { }
-
-    public EventDelegate(Callback call)
-    {
-        mCachedCallback = call;
-    }
-
-    public EventDelegate(MonoBehaviour target, string methodName)
-    {
-        mTarget = target;
-        mMethodName = methodName;
-    }
-
-    public MonoBehaviour target
-    {
-        get { return mTarget; }
-        set { mTarget = value; mCachedCallback = null; }
-    }
-
-    public string methodName
-    {
-        get { return mMethodName; }
-        set { mMethodName = value; mCachedCallback = null; }
-    }
 
     public bool Execute()
     {

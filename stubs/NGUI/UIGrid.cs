@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIGrid: lays out its children in cells of cellWidth x cellHeight, row by
-// row (Horizontal) or column by column (Vertical), maxPerLine to a line (0 = one line).
+// row (Horizontal), maxPerLine to a line (0 = one line).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,7 +8,6 @@ public class UIGrid : MonoBehaviour
     public enum Arrangement
     {
         Horizontal,
-        Vertical,
     }
 
     public enum Sorting

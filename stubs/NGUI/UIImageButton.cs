@@ -1,12 +1,11 @@
-// Stand-in for NGUI's UIImageButton: a button that shows one of four sprites on its target
-// (normal, hover, pressed, disabled). isEnabled switches its collider and the sprite.
+// Stand-in for NGUI's UIImageButton: a button that shows one of three sprites on its target
+// (normal, pressed, disabled). isEnabled switches its collider and the sprite.
 using UnityEngine;
 
 public class UIImageButton : MonoBehaviour
 {
     public UISprite target;
     public string normalSprite;
-    public string hoverSprite;
     public string pressedSprite;
     public string disabledSprite;
 

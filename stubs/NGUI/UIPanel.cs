@@ -8,7 +8,6 @@ public class UIPanel : UIRect
     {
         Automatic,
         StartAt,
-        Explicit,
     }
 
     /// <summary>
@@ -17,9 +16,6 @@ public class UIPanel : UIRect
     public enum Clipping
     {
         None,
-        TextureMask,
-        SoftClip,
-        ConstrainButDontClip,
     }
 
     public RenderQueue renderQueue = RenderQueue.Automatic;
@@ -41,27 +37,6 @@ public class UIPanel : UIRect
     {
         get { return mDepth; }
         set { mDepth = value; }
-    }
-
-    public Clipping clipping
-    {
-        get { return mClipping; }
-        set { mClipping = value; }
-    }
-
-    /// <summary>
-    /// Clip rectangle in the panel's space: x, y centre, z width, w height.
-    /// </summary>
-    public Vector4 baseClipRegion
-    {
-        get { return mClipRange; }
-        set { mClipRange = value; }
-    }
-
-    public Vector2 clipOffset
-    {
-        get { return mClipOffset; }
-        set { mClipOffset = value; }
     }
 
     /// <summary>

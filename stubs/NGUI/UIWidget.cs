@@ -7,7 +7,6 @@ public class UIWidget : UIRect
     [SerializeField] protected Color mColor = Color.white;
     [SerializeField] protected int mWidth = 100;
     [SerializeField] protected int mHeight = 100;
-    [SerializeField] protected int mDepth = 0;
 
     public Color color
     {
@@ -19,12 +18,6 @@ public class UIWidget : UIRect
     {
         get { return mColor.a; }
         set { mColor.a = value; }
-    }
-
-    public int depth
-    {
-        get { return mDepth; }
-        set { mDepth = value; }
     }
 
     public int width

@@ -24,11 +24,6 @@ public class SpawnPoolsDict
         }
     }
 
-    public bool ContainsKey(string poolName)
-    {
-        return mPools.ContainsKey(poolName);
-    }
-
     internal void Add(SpawnPool pool)
     {
         mPools[pool.poolName] = pool;

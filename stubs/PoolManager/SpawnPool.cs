@@ -95,11 +95,6 @@ public class SpawnPool : MonoBehaviour
         return false;
     }
 
-    public void Despawn(Transform instance)
-    {
-        Despawn(instance, FindOwner(instance));
-    }
-
     /// <summary>
     /// Puts the instance away into the given prefab pool (the game names the pool it came from).
     /// </summary>

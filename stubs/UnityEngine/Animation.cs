@@ -26,9 +26,7 @@ namespace UnityEngine
         readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
 
         public float length { get; set; }
-        public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; } = true;
         public AnimationEvent[] events
         {
             get { return m_Events.ToArray(); }
@@ -40,7 +38,6 @@ namespace UnityEngine
     public sealed class AnimationState
     {
         internal Animation m_Animation;
-        internal bool m_Queued;
 
         public AnimationClip clip { get; internal set; }
         public string name { get; set; }
@@ -51,11 +48,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
-        }
     }
 
     public sealed class Animation : Behaviour, IEnumerable
@@ -74,7 +66,6 @@ namespace UnityEngine
         public Animation() { s_All.Add(this); }
 
         public AnimationClip clip { get { return m_DefaultClip; } set { m_DefaultClip = value; } }
-        public bool playAutomatically { get { return m_PlayAutomatically; } set { m_PlayAutomatically = value; } }
         public WrapMode wrapMode
         {
             get { return m_WrapMode; }
@@ -122,13 +113,7 @@ namespace UnityEngine
             m_Clips.RemoveAt(i);
             States.RemoveAll(s => s.name == clipName);
         }
-        public void RemoveClip(AnimationClip c)
-        {
-            for (int i = m_Clips.Count - 1; i >= 0; i--)
-                if (ReferenceEquals(m_Clips[i], c)) RemoveClip(m_ClipNames[i]);
-        }
         public AnimationClip GetClip(string name) { AnimationState s = Find(name); return s != null ? s.clip : null; }
-        public int GetClipCount() { return States.Count; }
 
         public bool isPlaying
         {
@@ -151,8 +136,6 @@ namespace UnityEngine
             s.weight = 1f;
             return true;
         }
-        // the old (Unity 3) overloads
-        public bool Play(AnimationPlayMode mode) { return m_DefaultClip != null && Play(DefaultName(), mode); }
         public bool Play(string animation, AnimationPlayMode mode)
         {
             if (mode == AnimationPlayMode.Queue) return PlayQueued(animation, QueueMode.CompleteOthers) != null;
@@ -166,11 +149,8 @@ namespace UnityEngine
             return m_DefaultClip.name;
         }
 
-        public void CrossFade(string animation) { Play(animation, PlayMode.StopSameLayer); }
         public void CrossFade(string animation, float fadeLength) { Play(animation, PlayMode.StopSameLayer); }
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation, mode); }
 
-        public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers, PlayMode.StopSameLayer); }
         public AnimationState PlayQueued(string animation, QueueMode queue) { return PlayQueued(animation, queue, PlayMode.StopSameLayer); }
         public AnimationState PlayQueued(string animation, QueueMode queue, PlayMode mode)
         {
@@ -190,13 +170,6 @@ namespace UnityEngine
             m_Queue.Clear();
             foreach (AnimationState s in States) { s.enabled = false; s.time = 0f; }
         }
-        public void Stop(string name)
-        {
-            AnimationState s = Find(name);
-            if (s != null) { s.enabled = false; s.time = 0f; }
-        }
-        public void Rewind() { foreach (AnimationState s in States) s.time = 0f; }
-        public void Rewind(string name) { AnimationState s = Find(name); if (s != null) s.time = 0f; }
         public void Sample() { }
 
         public IEnumerator GetEnumerator() { return States.ToArray().GetEnumerator(); }

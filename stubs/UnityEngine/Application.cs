@@ -21,7 +21,6 @@ namespace UnityEngine
         }
 
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-        public static bool isPlaying { get { return true; } }
         public static bool isQuitting { get; private set; }
 
         public static void Quit()
@@ -35,7 +34,6 @@ namespace UnityEngine
                 }
             if (Quitting != null) Quitting();
         }
-        public static void OpenURL(string url) { }
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {

@@ -129,15 +129,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in s_All.ToArray())
-                if (ReferenceEquals(c.m_Owner, owner) && ReferenceEquals(c.m_Root, routine)) Finish(c);
-        }
-        internal static void Stop(MonoBehaviour owner, Coroutine routine)
-        {
-            if (routine != null && ReferenceEquals(routine.m_Owner, owner)) Finish(routine);
-        }
         internal static void StopByName(MonoBehaviour owner, string methodName)
         {
             foreach (Coroutine c in s_All.ToArray())

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    public enum LogType { Error = 0, Log = 3, Exception = 4 }
 
     public static class Debug
     {
@@ -23,9 +23,7 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write(LogType.Log, message, null); }
-        public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
         public static void LogError(object message) { Write(LogType.Error, message, null); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace); }
-        public static void LogAssertion(object message) { Write(LogType.Assert, message, null); }
     }
 }

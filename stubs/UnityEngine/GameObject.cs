@@ -17,10 +17,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool inScene)
         {
@@ -35,7 +31,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return m_Transform; } }
         public string tag { get { return m_Tag; } set { m_Tag = value ?? "Untagged"; } }
-        public bool CompareTag(string tag) { return m_Tag == tag; }
         public Animation animation { get { return GetComponent<Animation>(); } }
 
         public bool activeSelf { get { return m_ActiveSelf; } }
@@ -62,11 +57,6 @@ namespace UnityEngine
                 if (after) Scene.Activate(this);
                 else Scene.Deactivate(this);
             }
-        }
-        public void SetActiveRecursively(bool state)
-        {
-            foreach (Transform t in m_Transform.m_Children.ToArray()) t.gameObject.SetActiveRecursively(state);
-            SetActive(state);
         }
 
         // ---- components ----
@@ -97,12 +87,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_Components)
-                if (!c.m_Destroyed && Scene.TypeHasName(c.GetType(), type)) return c;
-            return null;
-        }
 
         public Component[] GetComponents(Type type)
         {
@@ -112,9 +96,7 @@ namespace UnityEngine
             return r.ToArray();
         }
         public T[] GetComponents<T>() { return Scene.Cast<T>(GetComponents(typeof(T))); }
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             Component[] all = GetComponentsInChildren(type, includeInactive);
@@ -123,7 +105,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
 
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             List<Component> r = new List<Component>();
@@ -141,46 +122,12 @@ namespace UnityEngine
         }
         public T[] GetComponentsInChildren<T>() { return Scene.Cast<T>(GetComponentsInChildren(typeof(T), false)); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Scene.Cast<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-        public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
 
-        public Component GetComponentInParent(Type type)
-        {
-            for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-            {
-                Component c = t.gameObject.GetComponent(type);
-                if ((object)c != null) return c;
-            }
-            return null;
-        }
-        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public Component[] GetComponentsInParent(Type type) { return GetComponentsInParent(type, false); }
-        public Component[] GetComponentsInParent(Type type, bool includeInactive)
-        {
-            List<Component> r = new List<Component>();
-            for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) r.AddRange(t.gameObject.GetComponents(type));
-            return r.ToArray();
-        }
-        public T[] GetComponentsInParent<T>() { return Scene.Cast<T>(GetComponentsInParent(typeof(T), false)); }
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return Scene.Cast<T>(GetComponentsInParent(typeof(T), includeInactive)); }
-
-        // ---- messages ----
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!Messages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
         bool Broadcast(string methodName, object parameter)
         {
@@ -190,33 +137,8 @@ namespace UnityEngine
                 any |= child.gameObject.Broadcast(methodName, parameter);
             return any;
         }
-        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool any = false;
-            for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-                any |= Messages.Send(t.gameObject, methodName, value);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
 
         // ---- find ----
         public static GameObject Find(string name) { return Scene.Find(name); }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in Scene.AllActiveObjects())
-                if (go.m_Tag == tag) return go;
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> r = new List<GameObject>();
-            foreach (GameObject go in Scene.AllActiveObjects())
-                if (go.m_Tag == tag) r.Add(go);
-            return r.ToArray();
-        }
     }
 }

@@ -1,5 +1,5 @@
 // Stands in for Unity's engine API (UnityEngine.Input, Touch): input state that the host sets.
-// Keys and mouse buttons are held until the host releases them; GetKeyDown/GetKeyUp and the
+// Keys and mouse buttons are held until the host releases them; GetKeyDown and the
 // mouse-button edges are true in the one frame after a change. Touches last one frame.
 using System.Collections.Generic;
 
@@ -7,10 +7,8 @@ namespace UnityEngine
 {
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -25,8 +23,6 @@ namespace UnityEngine
 
         // ---- host side ----
         public static void SetKey(KeyCode key, bool held) { if (held) s_Held.Add(key); else s_Held.Remove(key); }
-        public static void SetMouseButton(int button, bool held) { SetKey(KeyCode.Mouse0 + button, held); }
-        public static void SetMousePosition(Vector3 position) { s_MousePosition = position; }
         public static void SetTouches(params Touch[] touches) { s_PendingTouches = touches ?? new Touch[0]; }
 
         internal static void BeginFrame()
@@ -46,17 +42,9 @@ namespace UnityEngine
             s_MousePosition = Vector3.zero;
         }
 
-        // ---- game side ----
-        public static bool GetKey(KeyCode key) { return s_Now.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Now.Contains(key) && !s_Prev.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return !s_Now.Contains(key) && s_Prev.Contains(key); }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static Vector3 mousePosition { get { return s_MousePosition; } }
 
         public static int touchCount { get { return s_Touches.Length; } }
-        public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
-        public static Touch GetTouch(int index) { return s_Touches[index]; }
     }
 }

@@ -9,8 +9,6 @@ namespace UnityEngine
     {
         internal bool m_Started;
 
-        public bool useGUILayout { get; set; }
-
         internal override void EngineAwake() { Messages.Call(this, "Awake"); }
         internal override void EngineEnable() { Messages.Call(this, "OnEnable"); }
         internal override void EngineDisable() { Messages.Call(this, "OnDisable"); }
@@ -19,9 +17,7 @@ namespace UnityEngine
         // ---- Invoke ----
         public void Invoke(string methodName, float time) { Invoker.Add(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Invoker.Add(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Invoker.Cancel(this, null); }
         public void CancelInvoke(string methodName) { Invoker.Cancel(this, methodName); }
-        public bool IsInvoking() { return Invoker.IsInvoking(this, null); }
         public bool IsInvoking(string methodName) { return Invoker.IsInvoking(this, methodName); }
 
         // ---- coroutines ----
@@ -48,12 +44,8 @@ namespace UnityEngine
             }
             return Coroutines.Start(this, e, methodName);
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-        public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
-        public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, routine); }
         public void StopCoroutine(string methodName) { Coroutines.StopByName(this, methodName); }
         public void StopAllCoroutines() { Coroutines.StopAll(this); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 }

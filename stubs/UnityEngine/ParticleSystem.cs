@@ -12,13 +12,7 @@ namespace UnityEngine
         public bool loop = true;
         public float duration = 5f;
         public float startDelay;
-        public float startLifetime = 5f;
-        public float startSpeed = 5f;
-        public float startSize = 1f;
-        public Color startColor = Color.white;
-        public float emissionRate = 10f;
         public float playbackSpeed = 1f;
-        public bool enableEmission = true;
 
         [System.NonSerialized] bool m_Playing;
         [System.NonSerialized] bool m_Paused;
@@ -27,11 +21,6 @@ namespace UnityEngine
         public ParticleSystem() { s_All.Add(this); }
 
         public bool isPlaying { get { return m_Playing && !m_Paused; } }
-        public bool isPaused { get { return m_Paused; } }
-        public bool isStopped { get { return !m_Playing; } }
-        public bool isEmitting { get { return isPlaying; } }
-        public float time { get { return m_Time; } set { m_Time = value; } }
-        public int particleCount { get { return 0; } }
 
         public void Play() { Play(true); }
         public void Play(bool withChildren)
@@ -48,18 +37,7 @@ namespace UnityEngine
             m_Time = 0f;
             if (withChildren) foreach (ParticleSystem p in Children()) p.Stop(false);
         }
-        public void Pause() { Pause(true); }
-        public void Pause(bool withChildren)
-        {
-            if (m_Playing) m_Paused = true;
-            if (withChildren) foreach (ParticleSystem p in Children()) p.Pause(false);
-        }
-        public void Clear() { Clear(true); }
         public void Clear(bool withChildren) { }
-        public void Emit(int count) { }
-        public void Simulate(float t) { m_Time += t; }
-        public bool IsAlive() { return m_Playing; }
-        public bool IsAlive(bool withChildren) { return m_Playing; }
 
         IEnumerable<ParticleSystem> Children()
         {

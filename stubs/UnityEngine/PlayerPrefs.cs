@@ -1,5 +1,5 @@
 // Stands in for Unity's engine API (UnityEngine.PlayerPrefs): key/value preferences kept in the file
-// PlayerPrefs.json in Application.persistentDataPath, read on first use and written on each Set/Delete/Save.
+// PlayerPrefs.json in Application.persistentDataPath, read on first use and written on each Set/Save.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -52,22 +52,8 @@ namespace UnityEngine
             return false;
         }
 
-        public static void SetInt(string key, int value) { Set(key, "i", value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, "f", value.ToString("R", CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, "s", value ?? ""); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue)
-        {
-            string v;
-            return TryGet(key, "i", out v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-        }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v;
-            return TryGet(key, "f", out v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
-        }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue)
         {
@@ -75,9 +61,6 @@ namespace UnityEngine
             return TryGet(key, "s", out v) ? v : defaultValue;
         }
 
-        public static bool HasKey(string key) { return key != null && Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (key != null && Values.Remove(key)) Write(); }
-        public static void DeleteAll() { Values.Clear(); Write(); }
         public static void Save() { Write(); }
     }
 }

@@ -26,7 +26,6 @@ namespace UnityEngine
         {
             public Component component;
             public JsonElement data;
-            public GameObject root;
         }
 
         static string s_File;

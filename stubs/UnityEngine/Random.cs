@@ -20,12 +20,6 @@ namespace UnityEngine
             s3 = s2 * 1812433253u + 1u;
         }
 
-        public static int seed
-        {
-            get { return currentSeed; }
-            set { InitState(value); }
-        }
-
         static uint Next()
         {
             uint t = s0 ^ (s0 << 11);
@@ -45,26 +39,5 @@ namespace UnityEngine
             return (int)(min - (long)(Next() % (uint)((long)min - max)));
         }
 
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float a = Range(0f, Mathf.PI * 2f);
-                float r = Mathf.Sqrt(value);
-                return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
-            }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                Vector3 v;
-                do { v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); } while (v.sqrMagnitude > 1f);
-                return v;
-            }
-        }
-
-        public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
     }
 }

@@ -27,8 +27,6 @@ namespace UnityEngine
             m_Image = (byte[])data.Clone();
             return true;
         }
-        public byte[] EncodeToPNG() { return (byte[])m_Image.Clone(); }
-        public void Apply() { }
     }
 
     public class Mesh : Object
@@ -67,7 +65,6 @@ namespace UnityEngine
                 return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
             }
         }
-        public byte[] bytes { get { return m_Bytes; } }
         public override string ToString() { return text; }
     }
 
@@ -76,7 +73,6 @@ namespace UnityEngine
         int m_Mask;
 
         public int value { get { return m_Mask; } set { m_Mask = value; } }
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
 
         static readonly string[] s_Builtin = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };

@@ -16,7 +16,6 @@ namespace UnityEngine
         internal static void ClearCache() { s_Cache.Clear(); }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
         public static Object Load(string path, Type systemTypeInstance)
         {

@@ -19,7 +19,6 @@ namespace UnityEngine
 
         internal static void AddRoot(GameObject go) { if (!s_Roots.Contains(go)) s_Roots.Add(go); }
         internal static void RemoveRoot(GameObject go) { s_Roots.Remove(go); }
-        internal static int RootIndex(GameObject go) { return s_Roots.IndexOf(go); }
 
         internal static void MarkInScene(GameObject go, bool inScene)
         {
@@ -186,14 +185,6 @@ namespace UnityEngine
             }
             if (c.m_Awakened) c.EngineDestroy();
             c.m_Destroyed = true;
-        }
-
-        // ---- types by name (views name component types) ----
-        internal static bool TypeHasName(Type t, string name)
-        {
-            for (; t != null; t = t.BaseType)
-                if (t.Name == name || t.FullName == name) return true;
-            return false;
         }
 
         internal static Type FindType(string name)

@@ -1,6 +1,6 @@
 // Stands in for Unity's engine API (UnityEngine.WWW): a real HTTP GET through HttpClient. The request
 // starts at construction; isDone turns true when the reply (or the failure) is in, and a coroutine that
-// yields the WWW resumes then. text holds the body, error the failure (null on success); texture is a
+// yields the WWW resumes then. error holds the failure (null on success); texture is a
 // blank Texture2D holding the body's image bytes.
 using System;
 using System.Net.Http;
@@ -45,16 +45,6 @@ namespace UnityEngine
         public string url { get; private set; }
         public bool isDone { get { return m_Done; } }
         public string error { get { return m_Done ? m_Error : null; } }
-        public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
-        public string text
-        {
-            get
-            {
-                if (!m_Done) return "";
-                string s = Encoding.UTF8.GetString(m_Bytes);
-                return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s;
-            }
-        }
         public Texture2D texture
         {
             get
@@ -70,7 +60,5 @@ namespace UnityEngine
         }
         public void Dispose() { }
 
-        // blocks until the reply is in (for tests and the host)
-        public void Wait() { try { m_Task.Wait(); } catch (AggregateException) { } }
     }
 }
