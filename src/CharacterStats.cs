@@ -63,10 +63,6 @@ public class CharacterStats
 
     public int ownNameBrandNum;
 
-    public CharacterStats()
-    {
-    }
-
     public CharacterStats(CharacterInitData config)
     {
         characterId = config.characterId;
