@@ -8,8 +8,10 @@ public class StartTests
     [Fact]
     public void TheGameBootsAndAnswersCommands()
     {
-        string output = GameRun.Play(GameRun.NewDataFolder(), "show", "wait 0.5", "click NoSuchButton");
+        string output = GameRun.Play(GameRun.NewDataFolder(), "show", "wait 0.5", "swipe left", "key Escape", "click NoSuchButton");
         Assert.Contains("error: click NoSuchButton: no active object NoSuchButton", output);
+        Assert.Contains("SkyNet.ShowExit", output);
+        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]
