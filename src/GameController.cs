@@ -128,16 +128,66 @@ public class GameController : MonoBehaviour
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// Starts a run of playGameMode at once (after the prewar screen and the cull transition):
+    /// a new round, the track laid from z 0, the player at its start, the HUD open. In endless
+    /// runs the letters of a word are offered on the track.
+    /// </summary>
     public void OneOnePressStartGame(ePlayGameMode playGameMode)
     {
         mPlayGameMode = playGameMode;
         LetterCollectManager.FillLetterName();
-        throw new System.NotImplementedException();
+        CurrentRoundID = System.Guid.NewGuid().ToString("N");
+        DistanceTraveled = 0f;
+        AwardDistance = 0f;
+        IsPaused = false;
+        IsBossingInEndless = false;
+        IsShowLetterInEndless = mPlayGameMode == ePlayGameMode.ePlayGameMode_Endless && !GamePlayer.SharedInstance.mIsPVP;
+        ScoreVerify.Instance.Reset();
+        MovingBoxMgr.ShareInstance.Reset();
+        mInputController.Reset();
+        PELRIMEXGameOverAchievementUIMgr.Instance.ResetChangedData();
+        PreLoadTrackBuilder.BuildTrack();
+        GamePlayer.SharedInstance.StartRun();
+        IsGameStarted = true;
+        IngameUIMgr.Instance.OpenIngameMainUI(true);
     }
 
+    /// <summary>
+    /// Reads the player's swipes while a run goes on.
+    /// </summary>
+    void Update()
+    {
+        if (IsGameStarted && !IsPaused && !GamePlayer.SharedInstance.IsDead)
+        {
+            mInputController.Update();
+        }
+    }
+
+    /// <summary>
+    /// Leaves the run that ended: the track is put away and the lobby opens.
+    /// </summary>
+    public void BackToLobby()
+    {
+        IsGameStarted = false;
+        IsPaused = false;
+        PreLoadTrackBuilder.ClearTrack();
+        WndCharacterSelectUIMgr.Instance.OpenWndCharacterSelectUI();
+    }
+
+    /// <summary>
+    /// Plays again after a run: the track is put away and the prewar screen opens (a new start
+    /// costs its energy there); closing it returns to the lobby.
+    /// </summary>
     public void OnRestartClickedUI()
     {
-        throw new System.NotImplementedException();
+        IsGameStarted = false;
+        IsPaused = false;
+        PreLoadTrackBuilder.ClearTrack();
+        WndCharacterSelectUIMgr lobby = WndCharacterSelectUIMgr.Instance;
+        lobby.OpenBg(true);
+        PELRIMEXPrewarPropsMgr.Instance.OpenPELRIMEXPrewarPropsMainUI();
+        PELRIMEXPrewarPropsMgr.Instance.mPELRIMEXPrewarPropsMainUI.PreWindowCallBack = lobby.OpenWndCharacterSelectUI;
     }
 
     public void TriggerPlayAs()

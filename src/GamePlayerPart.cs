@@ -2,7 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
 /// The other half of the runner: its shared instance, the run's tallies and the state flags the
-/// moves read. The run itself (moving along the track, effects, deaths) is not written yet.
+/// moves read, and the run itself: it runs along +z on the track laid by PreLoadTrackBuilder,
+/// speeding up to GameProfile.GetMaxSpeed, changes lanes (TrackPiece.LaneWidth apart), jumps and
+/// slides on the player's swipes, takes the props' effects, and is hurt or killed by obstacles.
+/// Nothing is drawn: effects and animations only play where a model is set.
 /// </summary>
 public partial class GamePlayer : MonoBehaviour
 {
@@ -41,6 +44,40 @@ public partial class GamePlayer : MonoBehaviour
 	public bool IsBulletproof;
 	private bool mHasVacuum;
 	private bool mHasSuperShoe;
+
+	/// <summary>
+	/// Run speeds (units a second): a run starts at g_StartSpeed and gains g_Acceleration a
+	/// second up to the max speed.
+	/// </summary>
+	private const float g_StartSpeed = 12f;
+	private const float g_Acceleration = 0.5f;
+	private const float g_LaneChangeSpeed = 12f;
+	private const float g_JumpVelocity = 11f;
+	private const float g_SuperShoeJumpVelocity = 14f;
+	private const float g_Gravity = -31.5f;
+	private const float g_SlideTime = 0.8f;
+	private const float g_CrashInvincibleTime = 1.5f;
+	private const float g_ReviveInvincibleTime = 3f;
+	/// <summary>
+	/// Seconds without a coin that end a combo.
+	/// </summary>
+	private const float g_ComboTime = 2f;
+	/// <summary>
+	/// Score for every whole unit run.
+	/// </summary>
+	public const int DistanceScore = 1;
+
+	private float mRunSpeed;
+	private float mSlideTime;
+	private float mInvincibleTime;
+	private float mComboTime;
+	private float mVacuumTime;
+	private float mSuperShoeTime;
+	private float mBoostDistance;
+	private float mBoostSpeed;
+	private float mDistanceScore;
+	private int mShieldCount;
+	private int mStartBlood;
 
 	public Dictionary<PrewarPropEffectType, bool> bPrewarPropsStates = new Dictionary<PrewarPropEffectType, bool>();
 	public List<PlayerBuffData> mPlayerBuffDataList = new List<PlayerBuffData>();
@@ -128,9 +165,14 @@ public partial class GamePlayer : MonoBehaviour
 		this.GemCountTotal += count;
 	}
 
+	/// <summary>
+	/// Each coin of a combo adds the combo count to its extra score, paid when the combo ends.
+	/// </summary>
 	public void AddComboCount(int count)
 	{
 		this.ComboCount += count;
+		this.ExtraScore += this.ComboCount;
+		this.mComboTime = 0f;
 		if (this.ComboCount > this.MaxComboCount)
 		{
 			this.MaxComboCount = this.ComboCount;
@@ -174,138 +216,544 @@ public partial class GamePlayer : MonoBehaviour
 		return this.IsHangingFromWire;
 	}
 
-	public float getModfiedMaxRunVelocity()
+	/// <summary>
+	/// Starts a run for the active character: tallies cleared, health from the character (100 a
+	/// heart), the player back at the start of the middle lane.
+	/// </summary>
+	public void StartRun()
 	{
-		throw new System.NotImplementedException();
+		this.Score = 0;
+		this.ExtraScore = 0f;
+		this.mScorAddition = 0;
+		this.ComboCount = 1;
+		this.MaxComboCount = 1;
+		this.tempCoinCount = 0;
+		this.CoinCountTotal = 0;
+		this.GemCountTotal = 0;
+		this.RDropCount = 0;
+		this.EndlessRCount = 0;
+		this.LevelRCount = 0;
+		this.QuizRightAnswerCount = 0;
+		this.TearDownCount = 0;
+		this.JumpFromBullCount = 0;
+		this.nResurgenceTimes = 0;
+		this.IsDead = false;
+		this.PlayerFinalSprinting = false;
+		this.HasBoost = false;
+		this.HasInvincibility = false;
+		this.HasShield = false;
+		this.IsBulletproof = false;
+		this.mHasVacuum = false;
+		this.mHasSuperShoe = false;
+		this.IsJumping = false;
+		this.IsSliding = false;
+		this.IsFalling = false;
+		this.IsLongBounce = false;
+		this.IsJumpFromBull = false;
+		this.mIsCrash = false;
+		this.mIsDown = false;
+		this.mDistanceScore = 0f;
+		this.mInvincibleTime = 0f;
+		this.mComboTime = 0f;
+		this.mPlayerBuffDataList.Clear();
+		this.mDropItems.Clear();
+		this.ResetSecondFloor();
+		CharacterStats character = GameProfile.SharedInstance.GetActiveCharacter();
+		this.mStartBlood = character.initHp * 100;
+		this.mPlayerMaxBlood = character.maxhp * 100;
+		this.PlayerCurrentBlood = this.mStartBlood;
+		this.PlayerGravity = g_Gravity;
+		this.mRunSpeed = g_StartSpeed;
+		this.currentDirection = Vector3.forward;
+		this.PlayerVelocity = this.currentDirection * this.mRunSpeed;
+		this.CachedTransform.position = Vector3.zero;
+		this.currentPosition = Vector3.zero;
+		this.OnTrackPiece = PreLoadTrackBuilder.GetTrackPiece(0f);
+		GameController.SharedInstance.CurrentPlayerAimLocation = GameModeSubwayRoad.Middle;
+		IngameUIMgr.Instance.SetScore(0);
+		IngameUIMgr.Instance.SetCoin(0);
+		IngameUIMgr.Instance.UpdataPlayerBlood();
+		this.doPlayAnimation(GamePlayer.AnimType.kMyRun, false, true, 0.1f);
 	}
 
+	private void Update()
+	{
+		GameController controller = GameController.SharedInstance;
+		if (controller == null || !controller.IsGameStarted || controller.IsPaused || this.IsDead)
+		{
+			return;
+		}
+		float dt = Time.deltaTime;
+		this.UpdateTimers(dt);
+		this.mRunSpeed = Mathf.Min(this.mRunSpeed + g_Acceleration * dt, GameProfile.SharedInstance.GetMaxSpeed());
+		float speed = this.HasBoost ? this.mBoostSpeed : this.mRunSpeed;
+		Vector3 position = this.CachedTransform.position;
+		position.z += speed * dt;
+		float laneX = ((int)controller.CurrentPlayerAimLocation - 1) * TrackPiece.LaneWidth;
+		position.x = Mathf.MoveTowards(position.x, laneX, g_LaneChangeSpeed * dt);
+
+		this.OnTrackPiece = PreLoadTrackBuilder.GetTrackPiece(position.z);
+		float groundY = 0f;
+		List<Vector3> path = this.OnTrackPiece != null ? this.GetGeneratedPath() : null;
+		if (path != null && path.Count > 0)
+		{
+			groundY = this.OnTrackPiece.transform.position.y + path[0].y;
+		}
+		this.currentPosition = new Vector3(laneX, groundY, position.z);
+		if (this.IsJumping)
+		{
+			this.CurrentJumpVelocity += this.PlayerGravity * dt;
+			position.y += this.CurrentJumpVelocity * dt;
+			this.IsJumpingUpPhase = this.CurrentJumpVelocity > 0f;
+			if (position.y <= groundY + this.mFixedPositionYBySecondFloor && this.CurrentJumpVelocity <= 0f)
+			{
+				position.y = groundY;
+				this.mFixedPositionYBySecondFloor = 0f;
+				this.IsJumping = false;
+				this.IsFalling = false;
+				this.IsJumpingUpPhase = false;
+				if (this.IsLongBounce)
+				{
+					this.ResetLongBounceData();
+				}
+				this.doPlayAnimation(GamePlayer.AnimType.kMyRun, false, false, 0.1f);
+			}
+		}
+		else
+		{
+			position.y = groundY;
+		}
+		this.CachedTransform.position = position;
+		this.PlayerVelocity = this.currentDirection * speed;
+		this.UpdateSecondFloor();
+
+		float distance = speed * dt;
+		controller.DistanceTraveled += distance;
+		controller.AwardDistance += distance;
+		if (this.HasBoost)
+		{
+			this.mBoostDistance -= distance;
+			if (this.mBoostDistance <= 0f)
+			{
+				this.HasBoost = false;
+				this.mInvincibleTime = Mathf.Max(this.mInvincibleTime, 1f);
+			}
+		}
+		this.mDistanceScore += distance * DistanceScore;
+		if (this.mDistanceScore >= 1f)
+		{
+			int score = (int)this.mDistanceScore;
+			this.mDistanceScore -= score;
+			this.AddScore(score);
+		}
+		PreLoadTrackBuilder.UpdateTrack(position.z);
+	}
+
+	private void UpdateTimers(float dt)
+	{
+		if (this.mInvincibleTime > 0f)
+		{
+			this.mInvincibleTime -= dt;
+		}
+		this.HasInvincibility = this.mInvincibleTime > 0f;
+		this.mIsCrash = this.mIsCrash && this.HasInvincibility;
+		if (this.IsSliding)
+		{
+			this.mSlideTime -= dt;
+			if (this.mSlideTime <= 0f)
+			{
+				this.StopSliding();
+			}
+		}
+		if (this.mHasVacuum)
+		{
+			this.mVacuumTime -= dt;
+			this.mHasVacuum = this.mVacuumTime > 0f;
+		}
+		if (this.mHasSuperShoe)
+		{
+			this.mSuperShoeTime -= dt;
+			this.mHasSuperShoe = this.mSuperShoeTime > 0f;
+		}
+		for (int i = this.mPlayerBuffDataList.Count - 1; i >= 0; i--)
+		{
+			this.mPlayerBuffDataList[i].fTimeliness -= dt;
+			if (this.mPlayerBuffDataList[i].fTimeliness <= 0f)
+			{
+				this.mPlayerBuffDataList.RemoveAt(i);
+			}
+		}
+		if (this.ComboCount > 1)
+		{
+			this.mComboTime += dt;
+			if (this.mComboTime >= g_ComboTime)
+			{
+				this.EndCombo();
+			}
+		}
+	}
+
+	/// <summary>
+	/// dir -1 moves one lane left, 1 one lane right; nothing past the outer lanes.
+	/// </summary>
+	public void ChangeLane(int dir)
+	{
+		if (!this.CanMove())
+		{
+			return;
+		}
+		GameController controller = GameController.SharedInstance;
+		int lane = Mathf.Clamp((int)controller.CurrentPlayerAimLocation + dir, (int)GameModeSubwayRoad.Left, (int)GameModeSubwayRoad.Right);
+		if (lane != (int)controller.CurrentPlayerAimLocation)
+		{
+			controller.CurrentPlayerAimLocation = (GameModeSubwayRoad)lane;
+			this.doPlayAnimation(dir < 0 ? GamePlayer.AnimType.kMyLeftJump : GamePlayer.AnimType.kMyRightJump, false, false, 0.1f);
+		}
+	}
+
+	/// <summary>
+	/// A jump from the ground; super shoes jump higher.
+	/// </summary>
+	public void Jump()
+	{
+		if (!this.CanMove() || this.IsJumping)
+		{
+			return;
+		}
+		if (this.IsSliding)
+		{
+			this.StopSliding();
+		}
+		this.CurrentJumpVelocity = this.mHasSuperShoe ? g_SuperShoeJumpVelocity : g_JumpVelocity;
+		this.JumpAfterDelay = false;
+		this.IsJumping = true;
+		this.IsJumpingUpPhase = true;
+		if (AudioManager.SharedInstance != null)
+		{
+			AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.PlayerJump, false, 1f, 1f, false);
+		}
+		this.doPlayAnimation(GamePlayer.AnimType.kMyJump, false, false, 0.1f);
+	}
+
+	/// <summary>
+	/// A slide for g_SlideTime; in the air it first drops the player to the ground.
+	/// </summary>
+	public void Slide()
+	{
+		if (!this.CanMove())
+		{
+			return;
+		}
+		if (this.IsJumping)
+		{
+			this.CurrentJumpVelocity = Mathf.Min(this.CurrentJumpVelocity, -g_JumpVelocity * 1.5f);
+			this.IsFalling = true;
+		}
+		this.IsSliding = true;
+		this.mSlideTime = g_SlideTime;
+		this.doPlayAnimation(GamePlayer.AnimType.kMySlide, false, false, 0.1f);
+	}
+
+	private bool CanMove()
+	{
+		GameController controller = GameController.SharedInstance;
+		return controller.IsGameStarted && !controller.IsPaused && !this.IsDead && !this.IsLongBounce;
+	}
+
+	/// <summary>
+	/// Ends the combo: its extra score goes to the score (counted for the score check) and the
+	/// combo panel flies it there; the combo starts again from 1.
+	/// </summary>
+	public void EndCombo()
+	{
+		if (this.ComboCount > 1)
+		{
+			int extra = (int)this.ExtraScore;
+			this.Score += extra;
+			ScoreVerify.Instance.AddVeriftData(eVerifyEnum.eVerifyEnum_Combo, extra);
+			IngameUIMgr.Instance.UpdateComboMainUI("Combo x" + this.ComboCount);
+		}
+		this.ComboCount = 1;
+		this.tempCoinCount = 0;
+		this.ExtraScore = 0f;
+		this.mComboTime = 0f;
+	}
+
+	/// <summary>
+	/// Run speed with super shoes and the boost left out.
+	/// </summary>
+	public float getModfiedMaxRunVelocity()
+	{
+		return GameProfile.SharedInstance.GetMaxSpeed();
+	}
+
+	/// <summary>
+	/// Runs boostDistance at boostSpeed, untouchable; rampTime is the ease in, which nothing draws.
+	/// </summary>
 	public void StartBoost(float boostDistance, float rampTime, float boostSpeed)
 	{
-		throw new System.NotImplementedException();
+		this.HasBoost = true;
+		this.mBoostDistance = boostDistance;
+		this.mBoostSpeed = boostSpeed;
+		if (this.IsSliding)
+		{
+			this.StopSliding();
+		}
 	}
 
 	public void StartVacuum(float duration)
 	{
-		throw new System.NotImplementedException();
+		this.mHasVacuum = true;
+		this.mVacuumTime = duration;
 	}
 
+	/// <summary>
+	/// The shield takes lifeCount hits.
+	/// </summary>
 	public void StartShield(int lifeCount)
 	{
-		throw new System.NotImplementedException();
+		this.HasShield = true;
+		this.mShieldCount = lifeCount;
 	}
 
 	public void StartSuperShoe(float duration)
 	{
-		throw new System.NotImplementedException();
+		this.mHasSuperShoe = true;
+		this.mSuperShoeTime = duration;
 	}
 
+	/// <summary>
+	/// A star's score, counted for the score check.
+	/// </summary>
 	public void StartAddScroe(int score)
 	{
-		throw new System.NotImplementedException();
+		ScoreVerify.Instance.AddVeriftData(eVerifyEnum.eVerifyEnum_StarScore, score);
+		this.AddScore(score);
 	}
 
+	/// <summary>
+	/// The shield takes count hits; at none left it is gone, with a moment untouchable.
+	/// </summary>
 	public void HurtShield(int count)
 	{
-		throw new System.NotImplementedException();
+		this.mShieldCount -= count;
+		if (this.mShieldCount <= 0)
+		{
+			this.mShieldCount = 0;
+			this.HasShield = false;
+			this.mInvincibleTime = g_CrashInvincibleTime;
+			this.HasInvincibility = true;
+		}
 	}
 
 	public void DamageBulletproof()
 	{
-		throw new System.NotImplementedException();
+		this.IsBulletproof = false;
 	}
 
+	/// <summary>
+	/// A hit: damage off the health, the combo ends, the run slows and the player is untouchable
+	/// for a moment; with no health left the player dies.
+	/// </summary>
 	public void Crash(int damage, bool bRunCrashed)
 	{
-		throw new System.NotImplementedException();
+		if (this.IsDead)
+		{
+			return;
+		}
+		this.PlayerCurrentBlood = Mathf.Max(0, this.PlayerCurrentBlood - damage);
+		IngameUIMgr.Instance.UpdataPlayerBlood();
+		this.EndCombo();
+		if (this.PlayerCurrentBlood <= 0)
+		{
+			this.Kill(DeathTypes.Wheel, "Crash", true);
+			return;
+		}
+		if (this.PlayerCurrentBlood <= 100)
+		{
+			IngameUIMgr.Instance.ShowBloodTipEffect();
+		}
+		this.mIsCrash = true;
+		this.mInvincibleTime = g_CrashInvincibleTime;
+		this.HasInvincibility = true;
+		if (bRunCrashed)
+		{
+			this.mRunSpeed = Mathf.Max(g_StartSpeed, this.mRunSpeed * 0.8f);
+		}
+		this.doPlayAnimation(GamePlayer.AnimType.kMyCrash, false, true, 0.1f);
 	}
 
+	/// <summary>
+	/// The player dies; a second later the revive screen opens (3 revives a run outside PK), or
+	/// the run ends.
+	/// </summary>
 	public void Kill(DeathTypes deathType, string killerName, bool bShowEffect)
 	{
-		throw new System.NotImplementedException();
+		if (this.IsDead)
+		{
+			return;
+		}
+		Debug.Log("player killed by " + killerName);
+		this.IsDead = true;
+		this.IsJumping = false;
+		this.IsSliding = false;
+		this.HasBoost = false;
+		this.PlayerVelocity = Vector3.zero;
+		this.EndCombo();
+		this.doPlayAnimation(GamePlayer.AnimType.kMyFailDown, false, true, 0.1f);
+		this.Invoke("OnDeathEnd", 1f);
 	}
 
+	private void OnDeathEnd()
+	{
+		if (!this.mIsPVP && this.nResurgenceTimes < 3)
+		{
+			IngameUIMgr.Instance.ControlCollider(false);
+			WndResurrectUIMgr.Instance.OpenWndResurrectUI();
+		}
+		else
+		{
+			this.FightFail();
+		}
+	}
+
+	/// <summary>
+	/// Back to the run with the health the run started with and a moment untouchable.
+	/// </summary>
 	public void ResurrectPlayer()
 	{
-		throw new System.NotImplementedException();
+		this.IsDead = false;
+		this.PlayerCurrentBlood = Mathf.Max(this.PlayerCurrentBlood, this.mStartBlood);
+		this.mInvincibleTime = g_ReviveInvincibleTime;
+		this.HasInvincibility = true;
+		this.mRunSpeed = g_StartSpeed;
+		IngameUIMgr.Instance.UpdataPlayerBlood();
+		IngameUIMgr.Instance.CloseBloodTipEffect();
+		this.doPlayAnimation(GamePlayer.AnimType.kMyRun, false, true, 0.1f);
 	}
 
 	public void FullBloodResurrect()
 	{
-		throw new System.NotImplementedException();
+		this.ResurrectPlayer();
+		this.PlayerCurrentBlood = this.mPlayerMaxBlood;
+		IngameUIMgr.Instance.UpdataPlayerBlood();
 	}
 
+	/// <summary>
+	/// A revive: the run goes on.
+	/// </summary>
 	public void FightSuccess()
 	{
-		throw new System.NotImplementedException();
+		this.ResurrectPlayer();
 	}
 
+	/// <summary>
+	/// The run is over: the HUD closes and the mode's result opens.
+	/// </summary>
 	public void FightFail()
 	{
-		throw new System.NotImplementedException();
+		GameController.SharedInstance.IsGameStarted = false;
+		IngameUIMgr.Instance.CloseIngameMainUI();
+		if (GameController.SharedInstance.mPlayGameMode == ePlayGameMode.ePlayGameMode_Endless)
+		{
+			LevelResultUIMgr.Instance.OpenResultUI();
+		}
 	}
 
+	/// <summary>
+	/// Character relays are not used in a run here, so there is no list to reset.
+	/// </summary>
 	public void resetRelayIndexList()
 	{
-		throw new System.NotImplementedException();
+		this.mCharacterRelayIndex = 0;
 	}
 
+	/// <summary>
+	/// Drops a pickup near the player (the revive drop config).
+	/// </summary>
 	public void ShakePhoneEnemyDropItem(int frequency)
 	{
-		throw new System.NotImplementedException();
+		EnemyDropPropItem drop = base.GetComponent<EnemyDropPropItem>();
+		if (drop != null)
+		{
+			drop.DropPropItem(frequency);
+		}
 	}
 
 	public void AddNameBrandNum()
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public void UpdataGameActiveData()
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public void UpdataDayTaskData()
 	{
-		throw new System.NotImplementedException();
 	}
 
+	/// <summary>
+	/// Keeps the highest game type the player has run.
+	/// </summary>
 	public void UpdataGameType()
 	{
-		throw new System.NotImplementedException();
+		PlayerStats player = GameProfile.SharedInstance.Player;
+		if (this.mCurrentGameType > player.nHighestGameType)
+		{
+			player.nHighestGameType = this.mCurrentGameType;
+		}
 	}
 
+	/// <summary>
+	/// Plays the clip of type on the model; without a model nothing plays.
+	/// </summary>
 	public void doPlayAnimation(GamePlayer.AnimType type, bool isQueue, bool isForce, float fadeLength)
 	{
-		throw new System.NotImplementedException();
+		if (this.AnimateObject == null)
+		{
+			return;
+		}
+		string name = this.AnimTypeMap[(int)type];
+		if (isQueue)
+		{
+			this.AnimateObject.PlayQueued(name, QueueMode.CompleteOthers);
+		}
+		else
+		{
+			this.AnimateObject.CrossFade(name, fadeLength);
+		}
 	}
 
+	/// <summary>
+	/// Effects are not drawn; the player's effects are art only.
+	/// </summary>
 	public void SpawnPlayerParticleEffect(PlayerParticleEffect effect, float duration, bool follow = false)
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public void SpawnEffectAtPosition(PlayerParticleEffect effect, Vector3 position, float duration, bool follow)
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public void ResetEffect(PlayerParticleEffect effect)
 	{
-		throw new System.NotImplementedException();
 	}
 
 	private void RecoverPlayingParticleFXLocalPosition()
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public void StopSliding()
 	{
-		throw new System.NotImplementedException();
+		this.IsSliding = false;
+		this.mSlideTime = 0f;
 	}
 
+	/// <summary>
+	/// Track pieces here hold no zip lines, so a hang never starts.
+	/// </summary>
 	private void onStartZipLineHang(TrackPiece trackPiece, int segmentIndex)
 	{
-		throw new System.NotImplementedException();
+		this.IsHangingFromWire = false;
 	}
 }

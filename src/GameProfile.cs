@@ -234,6 +234,7 @@ public class GameProfile
         player["mLevelUpPropNum"] = Player.mLevelUpPropNum;
         player["dicOwnPropData"] = Player.dicOwnPropData;
         player["mBuyItemList"] = Player.mBuyItemList;
+        player["mDicAchieveCount"] = Player.mDicAchieveCount;
 
         ArrayList characters = new ArrayList();
         foreach (CharacterStats stats in Characters)
@@ -293,14 +294,20 @@ public class GameProfile
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Top run speed (units a second) a run's speed rises to.
+    /// </summary>
     public float GetMaxSpeed()
     {
-        throw new NotImplementedException();
+        return 22f;
     }
 
+    /// <summary>
+    /// Seconds the shield shows on the prop effect bar.
+    /// </summary>
     public float GetShieldDurationBoost()
     {
-        throw new NotImplementedException();
+        return 10f;
     }
 
     public int GetPlayBossAddScore(int time)

@@ -1,8 +1,10 @@
 using UnityEngine;
+using System.Text;
 
 /// <summary>
-/// The main in-run panel: score, coins, health and the run's other indicators. IngameUIMgr
-/// forwards to it.
+/// The main in-run panel: score, coins, distance, health and the run's other indicators (the
+/// word's letters, prop effects, tips, the pause button and panel, the skill button, the PK
+/// rival). IngameUIMgr forwards to it.
 /// </summary>
 public class IngameMainUI : MonoBehaviour
 {
@@ -18,14 +20,49 @@ public class IngameMainUI : MonoBehaviour
     public bool IsShowTiTongNewbieGuide;
     public bool IsShowFatWomanNewbieGuide;
 
+    public UILabel mDistanceLab;
+    public UILabel mLetterLab;
+    public UILabel mPropEffectLab;
+    public UILabel mCountDownLab;
+    public UILabel mTipLab;
+    public GameObject mPauseBtn;
+    public GameObject mPausePanel;
+    public GameObject mResumeBtn;
+    public GameObject mSpellsBtn;
+    public UISprite mSpellsProcess;
+    public UILabel mEnemyScoreLab;
+    public UISprite mEnemyIcon;
+
+    private float mPropEffectTime;
+
     void Awake()
     {
         Instance = this;
+        UIEventListener.Get(mPauseBtn).onClick += OnClickPauseBtn;
+        UIEventListener.Get(mResumeBtn).onClick += OnClickResumeBtn;
+    }
+
+    /// <summary>
+    /// The distance follows the run; a prop effect shows its seconds left.
+    /// </summary>
+    void Update()
+    {
+        mDistanceLab.text = Mathf.FloorToInt(GameController.SharedInstance.DistanceTraveled) + "m";
+        if (mPropEffectTime > 0f && !GameController.SharedInstance.IsPaused)
+        {
+            mPropEffectTime -= Time.deltaTime;
+            if (mPropEffectTime <= 0f)
+            {
+                HidePropEffectsUI();
+            }
+        }
     }
 
     public void OpenIngameMainUI()
     {
         gameObject.SetActive(true);
+        NGUITools.SetActive(mPausePanel, false);
+        UpdateLetterEndless(LetterCollectManager.currentCollectWrong);
     }
 
     public void CloseIngameMainUI()
@@ -56,47 +93,87 @@ public class IngameMainUI : MonoBehaviour
 
     public void FinishTiTongNewbieGuide()
     {
-        throw new System.NotImplementedException();
+        IsShowTiTongNewbieGuide = false;
+        NGUITools.SetActive(mTipLab.gameObject, false);
+        GameController.SharedInstance.IsPaused = false;
     }
 
     public void FinishFatWomanNewbieGuide()
     {
-        throw new System.NotImplementedException();
+        IsShowFatWomanNewbieGuide = false;
+        NGUITools.SetActive(mTipLab.gameObject, false);
+        GameController.SharedInstance.IsPaused = false;
     }
 
+    /// <summary>
+    /// The endless word: collected letters in brackets, the others as they are; a missed letter
+    /// (isWrong) hides the word for the rest of the run.
+    /// </summary>
     public void UpdateLetterEndless(bool isWrong)
     {
-        throw new System.NotImplementedException();
+        bool show = !isWrong && GameController.SharedInstance.IsShowLetterInEndless && LetterCollectManager.mLetterDatas.Count > 0;
+        NGUITools.SetActive(mLetterLab.gameObject, show);
+        if (!show)
+        {
+            return;
+        }
+        StringBuilder text = new StringBuilder();
+        foreach (LetterData data in LetterCollectManager.mLetterDatas)
+        {
+            text.Append(data.isFinsh ? "[" + data.strLetter + "]" : data.strLetter);
+        }
+        mLetterLab.text = text.ToString();
     }
 
+    /// <summary>
+    /// A tip that something appears: type 4 is the boss of a finished word.
+    /// </summary>
     public void EnemyShowStarted(int type)
     {
-        throw new System.NotImplementedException();
+        UpdateLetterEndless(false);
+        SetTip(type == 4 ? "Boss来袭！" : "小心前方！");
     }
 
     public void OpenAwardSceneUI()
     {
-        throw new System.NotImplementedException();
+        SetTip("奖励时间！");
     }
 
+    /// <summary>
+    /// Shows the prop that works now and its seconds.
+    /// </summary>
     public void ShowPropEffectsUI(ePropFuctionType funcType, PrizeGoodsType goodsType, int goodsID, float countDownTime)
     {
-        throw new System.NotImplementedException();
+        mPropEffectTime = countDownTime;
+        string name = funcType.ToString();
+        ItemData item = null;
+        if (LoadConfigMgr.Instance.mDicItemData.TryGetValue(goodsID, out item))
+        {
+            name = item.strItemName;
+        }
+        NGUITools.SetActive(mPropEffectLab.gameObject, true);
+        mPropEffectLab.text = name + " " + Mathf.CeilToInt(countDownTime) + "s";
     }
 
     public void HidePropEffectsUI()
     {
-        throw new System.NotImplementedException();
+        mPropEffectTime = 0f;
+        NGUITools.SetActive(mPropEffectLab.gameObject, false);
     }
 
+    /// <summary>
+    /// The count before a run goes on; 0 hides it.
+    /// </summary>
     public void SetWaitGameCountDown(int number)
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(mCountDownLab.gameObject, number > 0);
+        mCountDownLab.text = number.ToString();
     }
 
     public void SetUIPauseGameState(bool isPause)
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(mPausePanel, isPause);
+        NGUITools.SetActive(mPauseBtn, !isPause);
     }
 
     public void ShowBloodTipEff()
@@ -111,71 +188,118 @@ public class IngameMainUI : MonoBehaviour
 
     public void UpdataPickDropItemNum()
     {
-        throw new System.NotImplementedException();
+        DropCoinMgr.SetDropCoinNum(GamePlayer.SharedInstance.RDropCount);
     }
 
     public void PauseGame()
     {
-        throw new System.NotImplementedException();
+        GameController.SharedInstance.IsPaused = true;
+        SetUIPauseGameState(true);
     }
 
     public void UnPauseGame()
     {
-        throw new System.NotImplementedException();
+        GameController.SharedInstance.IsPaused = false;
+        GameController.SharedInstance.InputController.Reset();
+        SetUIPauseGameState(false);
+    }
+
+    private void OnClickPauseBtn(GameObject go)
+    {
+        if (GameController.SharedInstance.IsGameStarted && !GamePlayer.SharedInstance.IsDead)
+        {
+            PauseGame();
+        }
+    }
+
+    private void OnClickResumeBtn(GameObject go)
+    {
+        UnPauseGame();
     }
 
     public void SetTipTrack(eAppearObject apearObj)
     {
-        throw new System.NotImplementedException();
+        SetTip(apearObj == eAppearObject.eAppearObject_EnemyorBoss ? "Boss来袭！" : "小心前方！");
     }
 
     public void FadeOutTipTrack()
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(mTipLab.gameObject, false);
     }
 
+    private void SetTip(string tip)
+    {
+        NGUITools.SetActive(mTipLab.gameObject, true);
+        mTipLab.text = tip;
+    }
+
+    /// <summary>
+    /// A new run: no prop effect, tip or count.
+    /// </summary>
     public void ResetData()
     {
-        throw new System.NotImplementedException();
+        HidePropEffectsUI();
+        SetWaitGameCountDown(0);
+        FadeOutTipTrack();
     }
 
     public void UpdateSkillSlotsProcess(float progressValue)
     {
-        throw new System.NotImplementedException();
+        mSpellsProcess.fillAmount = progressValue;
     }
 
     public void UpdateSpellsBtnUI(bool isCanTrigger)
     {
-        throw new System.NotImplementedException();
+        UIButton button = mSpellsBtn.GetComponent<UIButton>();
+        if (button != null)
+        {
+            button.isEnabled = isCanTrigger;
+        }
     }
 
+    /// <summary>
+    /// The skill slot starts empty again after its prop works.
+    /// </summary>
     public void ResetSpellsData(BonusItemType specificType)
     {
-        throw new System.NotImplementedException();
+        UpdateSkillSlotsProcess(0f);
+        UpdateSpellsBtnUI(false);
     }
 
     public void PVP_SetEnemyScore(int nScore)
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(mEnemyScoreLab.gameObject, true);
+        mEnemyScoreLab.text = nScore.ToString();
     }
 
     public void PVP_SetEnemyIcon(int nEnemy)
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(mEnemyIcon.gameObject, true);
+        mEnemyIcon.spriteName = "head" + nEnemy;
     }
 
+    /// <summary>
+    /// The panel's buttons take touches only while isCanCollider is true (not under the revive
+    /// screen).
+    /// </summary>
     public void ControlCollider(bool isCanCollider)
     {
-        throw new System.NotImplementedException();
+        BoxCollider box = mPauseBtn.GetComponent<BoxCollider>();
+        if (box != null)
+        {
+            box.enabled = isCanCollider;
+        }
     }
 
+    /// <summary>
+    /// The revive effect at pos; nothing is drawn.
+    /// </summary>
     public void OnShowShoeEffect(Vector3 pos, bool isCalculate)
     {
-        throw new System.NotImplementedException();
     }
 
     public void IsShowSpellsBtn(bool bIsShow)
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(mSpellsBtn, bIsShow);
     }
 }

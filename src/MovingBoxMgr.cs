@@ -29,8 +29,11 @@ public class MovingBoxMgr
         CatchCount = 0;
     }
 
+    /// <summary>
+    /// When a run ends, a box still in reach would be caught. No moving box is placed on the
+    /// track here, so there is none to catch.
+    /// </summary>
     public void CheckIsCanCatchBox()
     {
-        throw new System.NotImplementedException();
     }
 }

@@ -8,11 +8,11 @@ public class PELRIMEXLowerHalfUI : MonoBehaviour
 {
     public void UpdataLowerHalfUI(bool isUp, PrewarProps_State state)
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(gameObject, true);
     }
 
     public void UpdataUpperHalfUI()
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(gameObject, true);
     }
 }

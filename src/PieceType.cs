@@ -1,6 +1,10 @@
 /// <summary>
 /// Kind of a packaged track piece; its integer value is the nRoadID key of the packaged road
-/// config. No value is named in the code yet.
+/// config. Start is the empty piece a run begins on.
 /// </summary>
 public enum PieceType : int {
+    Start = 0,
+    Road1 = 1,
+    Road2 = 2,
+    Road3 = 3,
 }

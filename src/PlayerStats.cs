@@ -49,6 +49,11 @@ public class PlayerStats
 
     public PrewarPropsDataMgr mPrewarPropsDataMgr = new PrewarPropsDataMgr();
 
+    /// <summary>
+    /// Achievement counts by eAchievementType.
+    /// </summary>
+    public Dictionary<int, int> mDicAchieveCount = new Dictionary<int, int>();
+
     public void AddGameMoney(eItemType type, int num, string sdkText = "", string desc = "")
     {
         switch (type)
@@ -223,14 +228,33 @@ public class PlayerStats
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// isSet keeps the highest num (a one-run record); otherwise num is added to the total.
+    /// </summary>
     public void AddAchieveCount(eAchievementType type, int num, bool isSet)
     {
-        throw new System.NotImplementedException();
+        int count = 0;
+        mDicAchieveCount.TryGetValue((int)type, out count);
+        mDicAchieveCount[(int)type] = isSet ? Mathf.Max(count, num) : count + num;
     }
 
+    /// <summary>
+    /// The run's records and totals: score, coins, distance, bull jumps, and one game played.
+    /// The coins themselves are credited by the result screen.
+    /// </summary>
     public void UpdateRunResult(int score, int coins)
     {
-        throw new System.NotImplementedException();
+        GamePlayer player = GamePlayer.SharedInstance;
+        int distance = (int)GameController.SharedInstance.DistanceTraveled;
+        AddAchieveCount(eAchievementType.eAchievementType_SingGameScoreCount, score, true);
+        AddAchieveCount(eAchievementType.eAchievementType_SingGameCoinCount, coins, true);
+        AddAchieveCount(eAchievementType.eAchievementType_SingGameDistanceCount, distance, true);
+        AddAchieveCount(eAchievementType.eAchievementType_OneRoundJumpFromBullCount, player.JumpFromBullCount, true);
+        AddAchieveCount(eAchievementType.eAchievementType_GetScoreCount, score, false);
+        AddAchieveCount(eAchievementType.eAchievementType_GetCoinCount, coins, false);
+        AddAchieveCount(eAchievementType.eAchievementType_GetDistanceCount, distance, false);
+        AddAchieveCount(eAchievementType.eAchievementType_JumpFromBullCount, player.JumpFromBullCount, false);
+        AddAchieveCount(eAchievementType.eAchievementType_NomalPlayGameCount, 1, false);
     }
 
     public void UpdateTollgateTaskData()

@@ -25,11 +25,28 @@ public class ScoreVerify
     }
 
     /// <summary>
-    /// Checks the final score against the tallied sources.
+    /// A new run starts with no tallies.
+    /// </summary>
+    public void Reset()
+    {
+        mVerifyDatas = new float[(int)eVerifyEnum.eVerifyEnum_Max];
+    }
+
+    /// <summary>
+    /// Checks the final score against the tallied sources: the distance (GamePlayer.DistanceScore
+    /// a unit), coins, combos, stars, other awards and level health, raised by the score bonus
+    /// (hundredths of a percent). A score above that, plus one for rounding, is not valid.
     /// </summary>
     public bool Verify(int totalScore)
     {
-        throw new System.NotImplementedException();
+        float sum = mVerifyDatas[(int)eVerifyEnum.eVerifyEnum_Distance] * GamePlayer.DistanceScore
+            + mVerifyDatas[(int)eVerifyEnum.eVerifyEnum_Coin]
+            + mVerifyDatas[(int)eVerifyEnum.eVerifyEnum_Combo]
+            + mVerifyDatas[(int)eVerifyEnum.eVerifyEnum_StarScore]
+            + mVerifyDatas[(int)eVerifyEnum.eVerifyEnum_OtherScore]
+            + mVerifyDatas[(int)eVerifyEnum.eVerifyEnum_LevelHpScore];
+        float max = sum * (10000f + mVerifyDatas[(int)eVerifyEnum.eVerifyEnum_ScoreAddition]) / 10000f;
+        return totalScore <= max + 1f;
     }
 
     /// <summary>

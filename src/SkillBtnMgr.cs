@@ -25,7 +25,7 @@ public class SkillBtnMgr : MonoBehaviour
     /// </summary>
     public void OpenIngameBtnMainUI(bool isResetSkillBtnDate)
     {
-        throw new System.NotImplementedException();
+        gameObject.SetActive(true);
     }
 
     public void CloseIngameBtnMainUI()

@@ -4,6 +4,11 @@ using System.Collections.Generic;
 public partial class TrackPiece : DynamicElement
 {
     /// <summary>
+    /// Distance between two lanes; the middle lane runs at x 0.
+    /// </summary>
+    public const float LaneWidth = 1.7f;
+
+    /// <summary>
     /// R card drop switches and per-run caps; EndlessRankNetwork fills them from the server's drop
     /// config or from the profile.
     /// </summary>
@@ -19,13 +24,58 @@ public partial class TrackPiece : DynamicElement
 
     private Dictionary<eSaveRoadState, List<PackageTrackTransData>> mPackageTrackDatas = new Dictionary<eSaveRoadState, List<PackageTrackTransData>>();
 
+    /// <summary>
+    /// The layout of the packaged road config placed on this piece when it is spawned.
+    /// </summary>
+    public PieceType mPieceType;
+
+    /// <summary>
+    /// The ground path along the piece, local to it; its last point ends the piece.
+    /// </summary>
     public List<Vector3> GeneratedPath;
     public List<Vector3> Alternate_GeneratedPath;
     public bool UseAlternatePath;
     public bool IsAZipLine;
 
+    public float PieceLength
+    {
+        get { return GeneratedPath[GeneratedPath.Count - 1].z; }
+    }
+
+    /// <summary>
+    /// Called by the track builder when the piece is laid: places its coins, props and obstacles.
+    /// </summary>
+    public void OnSpawnPiece()
+    {
+        PackageTrackpieceData(mPieceType);
+    }
+
+    /// <summary>
+    /// Called by the track builder before the piece goes back to its pool.
+    /// </summary>
+    public void OnDespawnPiece()
+    {
+        DespawnPackageTrackpieceData();
+    }
+
+    /// <summary>
+    /// The lane trans stands in, by its x across the piece.
+    /// </summary>
     public static GameModeSubwayRoad GetChangeTrackState(Transform trans, TrackPiece onPiece)
     {
-        throw new System.NotImplementedException();
+        float x = trans.position.x;
+        if (onPiece != null)
+        {
+            x -= onPiece.transform.position.x;
+        }
+        if (x < -LaneWidth * 0.5f)
+        {
+            return GameModeSubwayRoad.Left;
+        }
+        if (x > LaneWidth * 0.5f)
+        {
+            return GameModeSubwayRoad.Right;
+        }
+        return GameModeSubwayRoad.Middle;
     }
 }

@@ -46,5 +46,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 
         public static int touchCount { get { return s_Touches.Length; } }
+        public static Touch GetTouch(int index) { return s_Touches[index]; }
     }
 }
