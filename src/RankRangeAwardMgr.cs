@@ -55,8 +55,30 @@ public class RankRangeAwardMgr
         return mRangeAwardDatas[mRangeAwardDatas.Count - 1];
     }
 
+    /// <summary>
+    /// Deletes the tiers' award images kept in the data folder (named after their URLs' file
+    /// names) once the award period is over.
+    /// </summary>
     public void deleteLoaclImageCache()
     {
-        throw new System.NotImplementedException();
+        foreach (RankRangeAwardData data in mRangeAwardDatas)
+        {
+            if (data.strImagURLs == null)
+            {
+                continue;
+            }
+            foreach (string url in data.strImagURLs)
+            {
+                if (string.IsNullOrEmpty(url))
+                {
+                    continue;
+                }
+                string path = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, System.IO.Path.GetFileName(url));
+                if (System.IO.File.Exists(path))
+                {
+                    System.IO.File.Delete(path);
+                }
+            }
+        }
     }
 }

@@ -210,9 +210,13 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
         NGUITools.SetActive(mRankBtn, isShow);
     }
 
+    /// <summary>
+    /// Refreshes the rank window with new rows; the rank network calls it with null after the
+    /// window's own callback has shown the rows, which leaves them as they are.
+    /// </summary>
     public void UpdateEndlessRankUI(List<EndlessRankData> rankDataList)
     {
-        if (mEndlessRankUI != null)
+        if (mEndlessRankUI != null && rankDataList != null)
         {
             mEndlessRankUI.UpdateEndlessRankUI(rankDataList);
         }
