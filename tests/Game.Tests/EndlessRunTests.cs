@@ -1,0 +1,55 @@
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class EndlessRunTests
+{
+    const string Lobby = "UIRoot/Lobby(Clone)/";
+    const string Hud = "UIRoot/IngameUIMgr(Clone)/IngameMain/";
+    const string Result = "UIRoot/LevelResultUIMgr(Clone)/LevelResultMainUI/";
+
+    static int Number(string output, string pattern)
+    {
+        Match match = Regex.Match(output, pattern);
+        Assert.True(match.Success, "no match for " + pattern);
+        return int.Parse(match.Groups[1].Value);
+    }
+
+    /// <summary>
+    /// Start costs an energy; the run collects the start piece's coins, the next piece's block in
+    /// the middle lane kills; without a revive the result credits the coins, which are kept, and
+    /// the score is ranked.
+    /// </summary>
+    [Fact]
+    public void ARunWithSwipesCollectsCoinsDiesAndEndsCreditedAndRanked()
+    {
+        Process server;
+        string url = GameRun.StartServer(out server);
+        string data = GameRun.NewDataFolder();
+        try
+        {
+            string run = GameRun.PlayWithServer(data, url, "click StartBtn", "click StartGameButton", "wait 4.5", "show",
+                "swipe left", "swipe right", "swipe up", "wait 6", "show", "click CloseBtn", "wait 3", "show",
+                "click BackBtn", "wait 1", "click UIRoot/PELRIMEXGameOverAchievementUIMgr(Clone)/Achievement/BackBtn", "wait 1",
+                "show", "click EndlessRankBtn", "wait 2", "show");
+            Assert.DoesNotContain("Exception", run);
+            Assert.Matches(Regex.Escape(Hud) + "Distance: label \"[1-9][0-9]*m\"", run);
+            Assert.Contains("UIRoot/WndResurrectUIMgr(Clone)/Resurrect/Times: label \"3\"", run);
+            int coins = Number(run, Regex.Escape(Result) + "CoinCount: label \"获得金币 \\[FEEF00\\]([0-9]+)");
+            int score = Number(run, Regex.Escape(Result) + "TotalScore: label \"([0-9]+)\"");
+            Assert.True(coins > 0 && score > coins);
+            Assert.Contains(Lobby + "Bg/MoneyBar/Coin: label \"" + (2000 + coins) + "\"", run);
+            Assert.Contains(Lobby + "Bg/MoneyBar/Energy: label \"4\"", run);
+            Assert.Contains("UIRoot/EndLessRank(Clone)/Scroll/Grid/RankItemSource(Clone)/Score: label \"" + score + "\"", run);
+            Assert.Contains("UIRoot/EndLessRank(Clone)/MyRank: label \"1\"", run);
+
+            string again = GameRun.Play(data, "show");
+            Assert.Contains(Lobby + "Bg/MoneyBar/Coin: label \"" + (2000 + coins) + "\"", again);
+            Assert.Contains(Lobby + "Bg/MoneyBar/Energy: label \"4\"", again);
+        }
+        finally
+        {
+            server.Kill();
+        }
+    }
+}
