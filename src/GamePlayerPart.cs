@@ -63,6 +63,10 @@ public partial class GamePlayer : MonoBehaviour
 	/// </summary>
 	private const float g_ComboTime = 2f;
 	/// <summary>
+	/// The stocked potion that revives for free.
+	/// </summary>
+	private const int g_FreeReviveItemID = 7001;
+	/// <summary>
 	/// Score for every whole unit run.
 	/// </summary>
 	public const int DistanceScore = 1;
@@ -604,9 +608,18 @@ public partial class GamePlayer : MonoBehaviour
 		this.Invoke("OnDeathEnd", 1f);
 	}
 
+	/// <summary>
+	/// The stocked potion (item g_FreeReviveItemID) revives for free, before the paid revive.
+	/// </summary>
 	private void OnDeathEnd()
 	{
-		if (!this.mIsPVP && this.nResurgenceTimes < 3)
+		if (!this.mIsPVP && GameProfile.SharedInstance.Player.SubItem(g_FreeReviveItemID, 1, string.Empty))
+		{
+			GameProfile.SharedInstance.Serialize();
+			IngameUIMgr.Instance.ControlCollider(false);
+			WndResurrectUIMgr.Instance.OpenFreeResurrectUI();
+		}
+		else if (!this.mIsPVP && this.nResurgenceTimes < 3)
 		{
 			IngameUIMgr.Instance.ControlCollider(false);
 			WndResurrectUIMgr.Instance.OpenWndResurrectUI();
@@ -618,12 +631,12 @@ public partial class GamePlayer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Back to the run with the health the run started with and a moment untouchable.
+	/// Back to the run with half the health (at least) and a moment untouchable.
 	/// </summary>
 	public void ResurrectPlayer()
 	{
 		this.IsDead = false;
-		this.PlayerCurrentBlood = Mathf.Max(this.PlayerCurrentBlood, this.mStartBlood);
+		this.PlayerCurrentBlood = Mathf.Max(this.PlayerCurrentBlood, this.mPlayerMaxBlood / 2);
 		this.mInvincibleTime = g_ReviveInvincibleTime;
 		this.HasInvincibility = true;
 		this.mRunSpeed = g_StartSpeed;

@@ -52,4 +52,30 @@ public class EndlessRunTests
             server.Kill();
         }
     }
+
+    /// <summary>
+    /// The stocked potion (item 7001) revives for free first; then a potion revives on the revive
+    /// screen and is spent; with none left the revive is a purchase, which SkyNet answers unpaid,
+    /// so the run ends.
+    /// </summary>
+    [Fact]
+    public void RevivesSpendTheStockedPotionThenAPotionAndWithoutOneTheRunEnds()
+    {
+        string data = GameRun.NewDataFolder();
+        System.IO.File.WriteAllText(System.IO.Path.Combine(data, "GameProfile.txt"),
+            "{\"Player\": {\"coinCount\": 2000, \"specialCurrencyCount\": 20, \"energyCount\": 5, \"resurgenceEnergy\": 1, \"activePlayerCharacter\": 1001, \"mDicItemNum\": {\"7001\": 1}}}");
+        const string Revive = "UIRoot/WndResurrectUIMgr(Clone)/Resurrect/";
+        string run = GameRun.Play(data, "click StartBtn", "click StartGameButton", "wait 9", "show", "wait 8", "show",
+            "click ResurrectBtn", "wait 8", "show", "click ResurrectBtn", "wait 1", "click OkBtn", "wait 1", "show",
+            "click CloseBtn", "wait 3", "show");
+        Assert.DoesNotContain("Exception", run);
+        Assert.Contains("UIRoot/WndResurrectUIMgr(Clone)/FreeResurrect/Icon: sprite 7001", run);
+        Assert.Contains(Revive + "ResurrectBtn/Potions: label \"1\"", run);
+        Assert.Contains(Revive + "ResurrectBtn/Potions: label \"0\"", run);
+        Assert.Contains(Revive + "Times: label \"2\"", run);
+        Assert.Contains("not paid", run);
+        Assert.Contains(Result + "TotalScore", run);
+        string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(data, "GameProfile.txt"));
+        Assert.Contains("\"resurgenceEnergy\":0", saved.Replace(" ", ""));
+    }
 }
