@@ -78,4 +78,20 @@ public class EndlessRunTests
         string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(data, "GameProfile.txt"));
         Assert.Contains("\"resurgenceEnergy\":0", saved.Replace(" ", ""));
     }
+
+    /// <summary>
+    /// Without energy the start asks to buy energy; SkyNet answers unpaid, so no run starts.
+    /// </summary>
+    [Fact]
+    public void WithoutEnergyTheStartIsAPurchaseThatIsNotPaid()
+    {
+        string data = GameRun.NewDataFolder();
+        System.IO.File.WriteAllText(System.IO.Path.Combine(data, "GameProfile.txt"),
+            "{\"Player\": {\"coinCount\": 2000, \"specialCurrencyCount\": 20, \"energyCount\": 0, \"activePlayerCharacter\": 1001}}");
+        string run = GameRun.Play(data, "click StartBtn", "click StartGameButton", "wait 1", "click OkBtn", "wait 5", "show");
+        Assert.Contains("not paid", run);
+        Assert.Contains(Lobby + "Bg/MoneyBar/Energy: label \"0\"", run);
+        Assert.DoesNotContain("UIRoot/IngameUIMgr(Clone)", run);
+        Assert.DoesNotContain("Exception", run);
+    }
 }
