@@ -145,6 +145,7 @@ public class GameController : MonoBehaviour
         IsShowLetterInEndless = mPlayGameMode == ePlayGameMode.ePlayGameMode_Endless && !GamePlayer.SharedInstance.mIsPVP;
         ScoreVerify.Instance.Reset();
         MovingBoxMgr.ShareInstance.Reset();
+        EndlessDistanceAwardDataMgr.Instance.Reset();
         mInputController.Reset();
         PELRIMEXGameOverAchievementUIMgr.Instance.ResetChangedData();
         PreLoadTrackBuilder.BuildTrack();

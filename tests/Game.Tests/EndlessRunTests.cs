@@ -16,8 +16,8 @@ public class EndlessRunTests
     }
 
     /// <summary>
-    /// Start costs an energy; the run collects the start piece's coins, the next piece's block in
-    /// the middle lane kills; without a revive the result credits the coins, which are kept, and
+    /// Start costs an energy; the run collects the start piece's coins, pauses and resumes, gets
+    /// the distance award's heal, and the next piece's block in the middle lane kills; without a revive the result credits the coins, which are kept, and
     /// the score is ranked.
     /// </summary>
     [Fact]
@@ -29,12 +29,16 @@ public class EndlessRunTests
         try
         {
             string run = GameRun.PlayWithServer(data, url, "click StartBtn", "click StartGameButton", "wait 4.5", "show",
+                "click PauseBtn", "wait 1", "show", "click ResumeBtn",
                 "swipe left", "swipe right", "swipe up", "wait 6", "show", "click CloseBtn", "wait 3", "show",
                 "click BackBtn", "wait 1", "click UIRoot/PELRIMEXGameOverAchievementUIMgr(Clone)/Achievement/BackBtn", "wait 1",
                 "show", "click EndlessRankBtn", "wait 2", "show");
             Assert.DoesNotContain("Exception", run);
             Assert.Matches(Regex.Escape(Hud) + "Distance: label \"[1-9][0-9]*m\"", run);
             Assert.Contains("UIRoot/WndResurrectUIMgr(Clone)/Resurrect/Times: label \"3\"", run);
+            // Paused, the run shows the resume button; the award at 40 heals 100 before the block.
+            Assert.Contains(Hud + "PausePanel/ResumeBtn: button", run);
+            Assert.Contains(Hud + "Blood: label \"400/500\"", run);
             int coins = Number(run, Regex.Escape(Result) + "CoinCount: label \"获得金币 \\[FEEF00\\]([0-9]+)");
             int score = Number(run, Regex.Escape(Result) + "TotalScore: label \"([0-9]+)\"");
             Assert.True(coins > 0 && score > coins);
