@@ -484,6 +484,29 @@ public partial class GamePlayer : MonoBehaviour
 	}
 
 	/// <summary>
+	/// A bull reached: falling onto its back (onTop) bounces off it with its award; otherwise it
+	/// hurts as a low obstacle does, unless boost, a moment untouchable or a shield take it.
+	/// </summary>
+	public void MeetBull(BullObstacle bull, bool onTop)
+	{
+		if (onTop && this.IsJumping && !this.IsJumpingUpPhase)
+		{
+			this.doJumpFromBull(bull, bull.GetComponent<Collider>());
+		}
+		else if (this.HasBoost || this.HasInvincibility)
+		{
+		}
+		else if (this.HasShield)
+		{
+			this.HurtShield(1);
+		}
+		else
+		{
+			this.Crash(100, true);
+		}
+	}
+
+	/// <summary>
 	/// Run speed with super shoes and the boost left out.
 	/// </summary>
 	public float getModfiedMaxRunVelocity()

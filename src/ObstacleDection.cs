@@ -40,7 +40,8 @@ public class ObstacleDection : MonoBehaviour
         Bounds playerBounds = new Bounds(pos + Vector3.up * (height * 0.5f), new Vector3(g_PlayerHalfWidth * 2f, height, g_PlayerHalfWidth * 2f));
         foreach (Obstacle obstacle in mObstacles)
         {
-            if (obstacle.mIsHit || !obstacle.gameObject.activeInHierarchy)
+            // A zero box (a bull driver, which only starts a herd) hits nothing.
+            if (obstacle.mIsHit || obstacle.mSize == Vector3.zero || !obstacle.gameObject.activeInHierarchy)
             {
                 continue;
             }

@@ -23,6 +23,11 @@ public class PreLoadTrackBuilder
 	private static List<TrackPiece> sTrackPieces = new List<TrackPiece>();
 	private static float sTrackEnd;
 
+	private static SpawnPool GetPoolObject(string name)
+	{
+		return PoolManager.Pools[name];
+	}
+
 	private static SpawnPool GetPool(eSaveRoadState state)
 	{
 		return PoolManager.Pools[state.ToString()];
@@ -72,12 +77,7 @@ public class PreLoadTrackBuilder
 	{
 		SpawnPool spawnPool = GetPool(state);
 		prefabPool = spawnPool._perPrefabPoolOptions[index];
-		Transform trans = spawnPool.Spawn(prefabPool.prefab);
-		if (parent != null)
-		{
-			trans.parent = parent;
-		}
-		return trans;
+		return spawnPool.Spawn(prefabPool.prefab, parent);
 	}
 
 	/// <summary>
@@ -150,6 +150,11 @@ public class PreLoadTrackBuilder
 	/// </summary>
 	public static void ClearTrack()
 	{
+		foreach (BullObstacle bull in GetPoolObject("BullPool").GetComponentsInChildren<BullObstacle>())
+		{
+			bull.OnDespwan();
+		}
+		BullMgr.DespwanAllResources();
 		foreach (TrackPiece piece in sTrackPieces)
 		{
 			if (piece != null)

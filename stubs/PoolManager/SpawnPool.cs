@@ -86,6 +86,24 @@ public class SpawnPool : MonoBehaviour
         return inst;
     }
 
+    /// <summary>
+    /// Spawns under parent, so the instance wakes (OnEnable) already in place.
+    /// </summary>
+    public Transform Spawn(Transform prefab, Transform parent)
+    {
+        PrefabPool prefabPool = GetPrefabPool(prefab);
+        if (prefabPool == null)
+        {
+            prefabPool = new PrefabPool(prefab);
+            CreatePrefabPool(prefabPool);
+        }
+        Transform inst = prefabPool.Take(Vector3.zero, Quaternion.identity);
+        inst.parent = parent != null ? parent : transform;
+        inst.gameObject.SetActive(true);
+        inst.gameObject.SendMessage("OnSpawned", this, SendMessageOptions.DontRequireReceiver);
+        return inst;
+    }
+
     public bool IsSpawned(Transform instance)
     {
         foreach (PrefabPool prefabPool in mPrefabPools)

@@ -39,6 +39,10 @@ public class EndlessRunTests
             // Paused, the run shows the resume button; the award at 40 heals 100 before the block.
             Assert.Contains(Hud + "PausePanel/ResumeBtn: button", run);
             Assert.Contains(Hud + "Blood: label \"400/500\"", run);
+            // Three coins in a row: the first counts half, the next two make combo 3, each adding
+            // the combo to the extra score (2 + 3).
+            Assert.Contains("UIRoot/IngameUIMgr(Clone)/Combo/Parent/Scale/Count: label \"3\"", run);
+            Assert.Contains("UIRoot/IngameUIMgr(Clone)/Combo/Parent/ExtraScore: label \"5\"", run);
             int coins = Number(run, Regex.Escape(Result) + "CoinCount: label \"获得金币 \\[FEEF00\\]([0-9]+)");
             int score = Number(run, Regex.Escape(Result) + "TotalScore: label \"([0-9]+)\"");
             Assert.True(coins > 0 && score > coins);
@@ -97,5 +101,20 @@ public class EndlessRunTests
         Assert.Contains(Lobby + "Bg/MoneyBar/Energy: label \"0\"", run);
         Assert.DoesNotContain("UIRoot/IngameUIMgr(Clone)", run);
         Assert.DoesNotContain("Exception", run);
+    }
+
+    /// <summary>
+    /// Falling onto the bull of the start piece's left lane bounces off it with the 500 award;
+    /// the score stays valid and the jump counts for the achievements.
+    /// </summary>
+    [Fact]
+    public void JumpingOntoABullGivesItsAward()
+    {
+        string run = GameRun.Play(GameRun.NewDataFolder(), "click StartBtn", "click StartGameButton", "wait 3.6", "swipe left",
+            "wait 3.8", "swipe up", "wait 2", "swipe right", "wait 6", "click CloseBtn", "wait 3", "click BackBtn", "wait 1", "show");
+        Assert.DoesNotContain("Exception", run);
+        Assert.DoesNotContain("数据异常", run);
+        Assert.Contains("OneRoundJumpFromBullCount 0->1", run);
+        Assert.True(Number(run, "Achievement/Score: label \"([0-9]+)\"") > 500);
     }
 }
