@@ -27,8 +27,13 @@ public class AwardSceneGameControl
 
     public eASGameState mASGameState = eASGameState.eASGameState_Nor;
 
+    /// <summary>
+    /// The award scene is over (its glide prop was missed or flown): the state goes back to
+    /// none and the glide panel closes, which hands the run back (GameController.TriggerEndPlayAs).
+    /// </summary>
     public void EndAwardScene()
     {
-        throw new System.NotImplementedException();
+        mASGameState = eASGameState.eASGameState_Nor;
+        IDSASCullPanelMgr.Instance.Open(false);
     }
 }

@@ -191,13 +191,24 @@ public class GameController : MonoBehaviour
         PELRIMEXPrewarPropsMgr.Instance.mPELRIMEXPrewarPropsMainUI.PreWindowCallBack = lobby.OpenWndCharacterSelectUI;
     }
 
+    /// <summary>
+    /// The glide panel hands over to the award scene: the run goes on with the award scene's HUD.
+    /// </summary>
     public void TriggerPlayAs()
     {
-        throw new System.NotImplementedException();
+        IsPaused = false;
+        mInputController.Reset();
+        IngameUIMgr.Instance.OpenAwardSceneUI();
     }
 
+    /// <summary>
+    /// The award scene has ended: the run goes on with the usual HUD.
+    /// </summary>
     public void TriggerEndPlayAs()
     {
-        throw new System.NotImplementedException();
+        IsPaused = false;
+        mInputController.Reset();
+        IngameUIMgr.Instance.FadeOutTipTrack();
+        IngameUIMgr.Instance.OpenIngameMainUI(false);
     }
 }

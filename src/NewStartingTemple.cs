@@ -5,8 +5,12 @@ using UnityEngine;
 /// </summary>
 public class NewStartingTemple : MonoBehaviour
 {
+    /// <summary>
+    /// The camera opens on the player: the new camera at the run's follow distance.
+    /// </summary>
     public void StartTemple()
     {
-        throw new System.NotImplementedException();
+        GameCamera.SharedInstance.Reset();
+        GameCamera.SharedInstance.mIsNewCamera = true;
     }
 }
