@@ -242,6 +242,7 @@ public partial class GamePlayer : MonoBehaviour
 		this.JumpFromBullCount = 0;
 		this.nResurgenceTimes = 0;
 		this.IsDead = false;
+		this.mIsMoveStartPiece = false;
 		this.PlayerFinalSprinting = false;
 		this.HasBoost = false;
 		this.HasInvincibility = false;
@@ -297,6 +298,10 @@ public partial class GamePlayer : MonoBehaviour
 		position.x = Mathf.MoveTowards(position.x, laneX, g_LaneChangeSpeed * dt);
 
 		this.OnTrackPiece = PreLoadTrackBuilder.GetTrackPiece(position.z);
+		if (this.OnTrackPiece != null && this.OnTrackPiece.mPieceType != PieceType.Start)
+		{
+			this.mIsMoveStartPiece = true;
+		}
 		float groundY = 0f;
 		List<Vector3> path = this.OnTrackPiece != null ? this.GetGeneratedPath() : null;
 		if (path != null && path.Count > 0)
@@ -716,10 +721,18 @@ public partial class GamePlayer : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Name tags come as prizes (PlayerStats.CommonAddAwardItem); a run here wins none, so there
+	/// are none to add.
+	/// </summary>
 	public void AddNameBrandNum()
 	{
 	}
 
+	/// <summary>
+	/// The game holds no activity or day task tables, so a run has no progress to record there;
+	/// its records go to the achievements (PlayerStats.UpdateRunResult).
+	/// </summary>
 	public void UpdataGameActiveData()
 	{
 	}
