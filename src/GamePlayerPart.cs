@@ -262,6 +262,17 @@ public partial class GamePlayer : MonoBehaviour
 		this.mComboTime = 0f;
 		this.mPlayerBuffDataList.Clear();
 		this.mDropItems.Clear();
+		// The prewar props held for this mode (seat 3 serves every mode) give their effects to
+		// the run; the result screen reads them for its bonuses.
+		this.bPrewarPropsStates.Clear();
+		int seat = (int)(GameController.SharedInstance.mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss ? PrewarProps_State.PrewarProps_State_Boss : PrewarProps_State.PrewarProps_State_EndLess);
+		foreach (PrewarPropsData data in GameProfile.SharedInstance.Player.mPrewarPropsDataMgr.PrewarPropsListData)
+		{
+			if (data.configData.mShowSeat == 3 || data.configData.mShowSeat == seat)
+			{
+				this.bPrewarPropsStates[data.ePrewarPropEffectType] = true;
+			}
+		}
 		this.ResetSecondFloor();
 		CharacterStats character = GameProfile.SharedInstance.GetActiveCharacter();
 		this.mStartBlood = character.initHp * 100;
