@@ -150,7 +150,7 @@ public class PreLoadTrackBuilder
 	/// </summary>
 	public static void ClearTrack()
 	{
-		foreach (BullObstacle bull in GetPoolObject("BullPool").GetComponentsInChildren<BullObstacle>())
+		foreach (BullObstacle bull in GetPoolObject("BullGroupPool").GetComponentsInChildren<BullObstacle>())
 		{
 			bull.OnDespwan();
 		}
