@@ -151,7 +151,11 @@ public class GameController : MonoBehaviour
         PreLoadTrackBuilder.BuildTrack();
         GamePlayer.SharedInstance.StartRun();
         IsGameStarted = true;
-        IngameUIMgr.Instance.OpenIngameMainUI(true);
+        IngameUIMgr ingameUI = IngameUIMgr.Instance;
+        ingameUI.ResetData();
+        ingameUI.CloseComboMainUI();
+        ingameUI.CloseTipsUI();
+        ingameUI.OpenIngameMainUI(true);
     }
 
     /// <summary>
