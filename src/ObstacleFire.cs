@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// An NPC on a track piece that throws an object towards mEndPosition (local to the piece) once
-/// the player comes within mThrowDistance: the object flies in an arc for mFlyTime and hurts the
-/// player it meets on the way, as an obstacle does.
+/// the player comes within mThrowDistance: the object flies in an arc for mFlyTime and lies where
+/// it lands; it hurts the player it meets, flying or lying, as an obstacle does.
 /// </summary>
 public class ObstacleFire : MonoBehaviour
 {
@@ -61,17 +61,17 @@ public class ObstacleFire : MonoBehaviour
             mThrowing = transform.position.z - playerPos.z < mThrowDistance;
             return;
         }
-        if (mTime >= mFlyTime)
+        if (mTime < mFlyTime)
         {
-            return;
+            mTime += Time.deltaTime;
+            float t = Mathf.Clamp01(mTime / mFlyTime);
+            Vector3 start = transform.TransformPoint(mStartLocal);
+            Vector3 end = transform.parent != null ? transform.parent.TransformPoint(mEndPosition) : mEndPosition;
+            Vector3 flying = start + (end - start) * t;
+            flying.y += 4f * g_ArcHeight * t * (1f - t);
+            mThrowTrans.position = flying;
         }
-        mTime += Time.deltaTime;
-        float t = Mathf.Clamp01(mTime / mFlyTime);
-        Vector3 start = transform.TransformPoint(mStartLocal);
-        Vector3 end = transform.parent != null ? transform.parent.TransformPoint(mEndPosition) : mEndPosition;
-        Vector3 pos = start + (end - start) * t;
-        pos.y += 4f * g_ArcHeight * t * (1f - t);
-        mThrowTrans.position = pos;
+        Vector3 pos = mThrowTrans.position;
         if (!mHit && Mathf.Abs(pos.x - playerPos.x) < 0.8f && Mathf.Abs(pos.z - playerPos.z) < 0.8f && pos.y < playerPos.y + 1.8f)
         {
             mHit = true;
