@@ -308,7 +308,13 @@ public partial class GamePlayer : MonoBehaviour
 		float laneX = ((int)controller.CurrentPlayerAimLocation - 1) * TrackPiece.LaneWidth;
 		position.x = Mathf.MoveTowards(position.x, laneX, g_LaneChangeSpeed * dt);
 
+		TrackPiece lastPiece = this.OnTrackPiece;
 		this.OnTrackPiece = PreLoadTrackBuilder.GetTrackPiece(position.z);
+		// A second floor belongs to its piece: on the next piece the player falls back down.
+		if (this.OnTrackPiece != lastPiece)
+		{
+			this.FallToFirstFloor();
+		}
 		if (this.OnTrackPiece != null && this.OnTrackPiece.mPieceType != PieceType.Start)
 		{
 			this.mIsMoveStartPiece = true;
@@ -325,7 +331,7 @@ public partial class GamePlayer : MonoBehaviour
 			this.CurrentJumpVelocity += this.PlayerGravity * dt;
 			position.y += this.CurrentJumpVelocity * dt;
 			this.IsJumpingUpPhase = this.CurrentJumpVelocity > 0f;
-			if (position.y <= groundY + this.mFixedPositionYBySecondFloor && this.CurrentJumpVelocity <= 0f)
+			if (position.y <= groundY && this.CurrentJumpVelocity <= 0f)
 			{
 				position.y = groundY;
 				this.mFixedPositionYBySecondFloor = 0f;
