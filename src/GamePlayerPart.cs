@@ -529,11 +529,11 @@ public partial class GamePlayer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Run speed with super shoes and the boost left out.
+	/// Top run speed as the boost modifies it: the boost speed while boosting.
 	/// </summary>
 	public float getModfiedMaxRunVelocity()
 	{
-		return GameProfile.SharedInstance.GetMaxSpeed();
+		return this.HasBoost ? this.mBoostSpeed : GameProfile.SharedInstance.GetMaxSpeed();
 	}
 
 	/// <summary>
