@@ -155,6 +155,7 @@ public class GameController : MonoBehaviour
         ingameUI.ResetData();
         ingameUI.CloseComboMainUI();
         ingameUI.CloseTipsUI();
+        ingameUI.ControlCollider(true);
         ingameUI.OpenIngameMainUI(true);
     }
 
