@@ -82,6 +82,13 @@ public class GameController : MonoBehaviour
         _ = LoadConfigMgr.Instance;
         _ = GameProfile.SharedInstance;
 
+        // The statistics kept by earlier sessions are loaded and reported; the analysis data is
+        // deleted once reported, the button counts keep adding up.
+        DLStatisticsBtn.Instance.DeserializeDLStatisticsBtnCount();
+        DLStatisticsBtn.Instance.ReportedData();
+        DataAnalysisStatisticsMgr.Instance.ReadData();
+        DataAnalysisStatisticsMgr.Instance.ReportedData();
+
         PushGiftManager pushGift = ISingleton<PushGiftManager>.Instance;
         pushGift.Deserialize();
         pushGift.DownloadNow();

@@ -190,6 +190,10 @@ public class GameProfile
         {
             PELRIMEXShopDataMgr.Instance.LoadPropData(ToDictionary((Hashtable)save["ShopPropData"]));
         }
+        if (save["GamePlayer"] is Hashtable && GamePlayer.SharedInstance != null)
+        {
+            JSONReader.FillObject(GamePlayer.SharedInstance, (Hashtable)save["GamePlayer"]);
+        }
     }
 
     private static Dictionary<string, object> ToDictionary(Hashtable table)
@@ -260,6 +264,12 @@ public class GameProfile
         save["PropData"] = PropDataMgr.Instance.SavePropData();
         save["TipPropData"] = PropDataMgr.Instance.SaveTipPropData();
         save["ShopPropData"] = PELRIMEXShopDataMgr.Instance.SavePropData();
+        if (GamePlayer.SharedInstance != null)
+        {
+            Hashtable gamePlayer = new Hashtable();
+            gamePlayer["IsAllowSpawnPlayerParticleEffect"] = GamePlayer.SharedInstance.IsAllowSpawnPlayerParticleEffect;
+            save["GamePlayer"] = gamePlayer;
+        }
         File.WriteAllText(SaveFilePath, MiniJSON2.jsonEncode(save));
     }
 

@@ -36,6 +36,7 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
     public GameObject mChallengeBtn;
     public GameObject mEndlessRankBtn;
     public GameObject mSettingBtn;
+    public GameObject mNickNameBtn;
 
     private PELRIMEXSettingMainUI mPELRIMEXSettingMainUI;
 
@@ -69,6 +70,7 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
         UIEventListener.Get(mEndlessRankBtn).onClick += OnClickEndlessRankBtn;
         UIEventListener.Get(mRankBtn).onClick += OnClickDropRankBtn;
         UIEventListener.Get(mSettingBtn).onClick += OnClickSettingBtn;
+        UIEventListener.Get(mNickNameBtn).onClick += OnClickNickNameBtn;
     }
 
     private void OnClickCharacterInfoBtn(GameObject go)
@@ -141,6 +143,14 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
             mPELRIMEXSettingMainUI = UIDialogMgr.Instance.LoadDialog(eLoadDialog.eLoadDialog_PELRIMEXSettingMgr).GetComponentInChildren<PELRIMEXSettingMainUI>(true);
         }
         mPELRIMEXSettingMainUI.OpenPELRIMEXSettingMainUI();
+    }
+
+    /// <summary>
+    /// The nickname sent with the rank scores is typed in its own dialog over the lobby.
+    /// </summary>
+    private void OnClickNickNameBtn(GameObject go)
+    {
+        WndNickNameUIMgr.Instance.OpenWndNickNameUI();
     }
 
     public void OpenWndCharacterSelectUI()
