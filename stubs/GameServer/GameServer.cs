@@ -22,12 +22,11 @@ public class GameServer
     }
 
     readonly JsonData mData;
+    readonly SettingsServer mSettings = new SettingsServer();
     readonly Dictionary<string, RankEntry> mEndlessScores = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, RankEntry> mDrops = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, Dictionary<int, int>> mRoleLevels = new Dictionary<string, Dictionary<int, int>>();
     readonly Dictionary<string, List<int>> mGifts = new Dictionary<string, List<int>>();
-    readonly HashSet<string> mRedeemedKeys = new HashSet<string>();
-    readonly Dictionary<string, List<string>> mUserMessages = new Dictionary<string, List<string>>();
     string mLastEndlessUid;
     long mPostCount;
 
@@ -43,6 +42,12 @@ public class GameServer
         JsonData data;
         switch (path)
         {
+            case "user/getUid": data = SettingsServer.Uid(fields); break;
+            case "common/cdkey":
+                int errorCode;
+                data = mSettings.RedeemKey(mData["common/cdkey"], fields, out errorCode);
+                return Reply(errorCode, now, data);
+            case "common/userMessage": data = mSettings.UserMessage(fields); break;
             case "user/updateEndlessScore": data = UpdateEndlessScore(fields); break;
             case "user/endlessRankByScore": data = EndlessRank(fields); break;
             case "score/topUserRank": data = TopUserRank(fields); break;
@@ -53,9 +58,6 @@ public class GameServer
             case "common/roleInfo": data = RoleInfo(fields); break;
             case "activity/giveGifts": data = GiveGift(fields); break;
             case "activity/getLimitRole": data = LimitRoles(fields); break;
-            case "user/getUid": data = Uid(fields); break;
-            case "common/cdkey": return RedeemKey(fields, now);
-            case "common/userMessage": data = UserMessage(fields); break;
             default:
                 if (!mData.ContainsKey(path))
                 {
@@ -300,51 +302,5 @@ public class GameServer
         JsonData none = new JsonData();
         none.SetJsonType(JsonType.Array);
         return none;
-    }
-
-    // data.uid: the account id of the device (udid), 18 digits computed from it, so a device keeps
-    // its id across requests and server restarts.
-    static JsonData Uid(Dictionary<string, string> fields)
-    {
-        byte[] hash = System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(Field(fields, "udid")));
-        ulong number = BitConverter.ToUInt64(hash, 0) % 900000000000000000UL + 100000000000000000UL;
-        JsonData data = new JsonData();
-        data["uid"] = number.ToString(CultureInfo.InvariantCulture);
-        return data;
-    }
-
-    // A key of the data file's "common/cdkey" answers data.items, the items it names ({id, num}),
-    // once per uid; an unknown key answers error_code 1, a key the uid has used error_code 2.
-    string RedeemKey(Dictionary<string, string> fields, long now)
-    {
-        JsonData keys = mData["common/cdkey"];
-        string key = Field(fields, "cdkey");
-        if (!keys.ContainsKey(key))
-        {
-            return Reply(1, now, null);
-        }
-        if (!mRedeemedKeys.Add(Field(fields, "uid") + "|" + key))
-        {
-            return Reply(2, now, null);
-        }
-        JsonData data = new JsonData();
-        data["items"] = keys[key];
-        return Reply(0, now, data);
-    }
-
-    // Keeps the message under the uid; data.count: the uid's messages so far.
-    JsonData UserMessage(Dictionary<string, string> fields)
-    {
-        string uid = Field(fields, "uid");
-        List<string> messages;
-        if (!mUserMessages.TryGetValue(uid, out messages))
-        {
-            messages = new List<string>();
-            mUserMessages[uid] = messages;
-        }
-        messages.Add(Field(fields, "message"));
-        JsonData data = new JsonData();
-        data["count"] = messages.Count;
-        return data;
     }
 }
