@@ -273,7 +273,7 @@ public class GameProfile
 
     public void SerializeCommonEntityAward()
     {
-        throw new NotImplementedException();
+        EntityAwardCache.SaveEntityAwards();
     }
 
     public int GetBoughtedSuperGiftTime(int superGiftId)

@@ -293,9 +293,9 @@ public class LotteryMgr : UIBaseDialog
 
                 if (isLoad)
                 {				
-                    ++mEntityCount;
                     if (6 == item.type)
                     {
+                        ++mEntityCount;
                         StartCoroutine(downLoadEntityPicture(item.award_id, item.img, WriteImgForLoacal));
                     }
                 }

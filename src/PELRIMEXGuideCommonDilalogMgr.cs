@@ -68,8 +68,17 @@ public class PELRIMEXGuideCommonDilalogMgr : MonoBehaviour
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// Tells the player the physical prize draw can be played; OK opens it.
+    /// </summary>
     public void OpenPELRIMEXEntityTipUI()
     {
-        throw new System.NotImplementedException();
+        OpenGuideCommonDilalog("奖券已经够抽一次实物大奖了，去寻宝吧！", (bool isOk) =>
+        {
+            if (isOk)
+            {
+                LotteryMgr.Instance.OpenEntityLottery();
+            }
+        });
     }
 }

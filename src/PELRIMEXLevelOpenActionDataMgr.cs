@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Open state of the functions that unlock by clearing a level (eFuctionAction). The rows come
 /// from Config/LevelOpenFuction, keyed by actionID; a function with no row has no data (null).
+/// Whether a function's first-open guide is still pending is kept in PlayerPrefs.
 /// </summary>
 public class PELRIMEXLevelOpenActionDataMgr
 {
@@ -42,6 +44,7 @@ public class PELRIMEXLevelOpenActionDataMgr
         {
             LevelOpenActionData data = new LevelOpenActionData();
             data.configData = pair.Value;
+            data.isFristOpen = PlayerPrefs.GetString(FristOpenKey(pair.Key), "1") == "1";
             mDicOpenActionData[pair.Key] = data;
         }
     }
@@ -73,17 +76,53 @@ public class PELRIMEXLevelOpenActionDataMgr
         if (mDicOpenActionData.TryGetValue((int)action, out data))
         {
             data.isFristOpen = isFristOpen;
+            PlayerPrefs.SetString(FristOpenKey((int)action), isFristOpen ? "1" : "0");
         }
     }
 
-    public bool IsAppearCricle(eGuideCircleState state)
+    static string FristOpenKey(int action)
     {
-        throw new System.NotImplementedException();
+        return "LevelOpenFristOpen_" + action;
     }
 
+    /// <summary>
+    /// A lottery's guide circle shows while its tip is met; the other circles have no rule here.
+    /// </summary>
+    public bool IsAppearCricle(eGuideCircleState state)
+    {
+        return IsMeetTipLottery(state);
+    }
+
+    /// <summary>
+    /// Whether the player can pay a draw of the lottery the state names (LotteryMgr.g_lotteryVo):
+    /// its One state the single draw, its More state the multi draw, its parent state either, and
+    /// eGuideCircleState_Lottery any lottery. False before the lottery data is loaded.
+    /// </summary>
     public bool IsMeetTipLottery(eGuideCircleState state)
     {
-        throw new System.NotImplementedException();
+        LotteryVo vo = LotteryMgr.g_lotteryVo;
+        int index = (int)state - (int)eGuideCircleState.eGuideCircleState_CoinLottery;
+        if (vo == null || state < eGuideCircleState.eGuideCircleState_Lottery || state > eGuideCircleState.eGuideCircleState_MoreEnitiyLottery)
+        {
+            return false;
+        }
+        if (state == eGuideCircleState.eGuideCircleState_Lottery)
+        {
+            return IsMeetTipLottery(eGuideCircleState.eGuideCircleState_CoinLottery) || IsMeetTipLottery(eGuideCircleState.eGuideCircleState_DiamondLottery)
+                || IsMeetTipLottery(eGuideCircleState.eGuideCircleState_IntegralLottery) || IsMeetTipLottery(eGuideCircleState.eGuideCircleState_EnitiyLottery);
+        }
+        PlayerStats player = GameProfile.SharedInstance.Player;
+        LotteryButton[][] buttons = new LotteryButton[][] { vo.button3, vo.button2, vo.button1, vo.button4 };
+        int[] owned = new int[] { player.coinCount, player.specialCurrencyCount, ISingleton<PVPLocalData>.Instance.AccountData.integral, player.awardCount };
+        int kind = index % 3;
+        bool isMeet = false;
+        foreach (LotteryButton btn in buttons[index / 3] ?? new LotteryButton[0])
+        {
+            int price = btn.discount_rate > 0 ? btn.cost_count * btn.discount_rate / 100 : btn.cost_count;
+            bool isKind = kind == 0 || (kind == 1) == (btn.times == 1);
+            isMeet |= isKind && price <= owned[index / 3];
+        }
+        return isMeet;
     }
 
     public FuncOpenPopUI.GuideMode GetSkipGuideMode()

@@ -211,16 +211,49 @@ public class PlayerStats
                 CharacterThemeData.Instance.mOwnThemeIds.Add(goodsID);
             }
         }
+        else if (goodsType == PrizeGoodsType.PrizeGoods_Prop)
+        {
+            PropOwnData own = null;
+            if (!dicOwnPropData.TryGetValue(goodsID, out own))
+            {
+                own = new PropOwnData();
+                own.propItemType = goodsID;
+                dicOwnPropData[goodsID] = own;
+            }
+            own.propCount += num;
+        }
+        else if (goodsType == PrizeGoodsType.PrizeGoods_LimitCharacter_Prop)
+        {
+            // A locked character is lent for the prop's limit_Time seconds, added to a running loan.
+            LimitCharacterPropConfigData config = null;
+            if (LoadConfigMgr.Instance.mLimitCharacterPropConfigData.TryGetValue(goodsID, out config))
+            {
+                CharacterStats stats = GameProfile.SharedInstance.GetActiveCharacterForID(config.nCharacterId);
+                if (stats != null && !stats.unlocked)
+                {
+                    long start = stats.limited ? stats._limitEndTime : ISingleton<ServerTime>.Instance.currentTimeStamp;
+                    stats.MarkedAsLimited((int)(start + (long)config.limit_Time * num), false);
+                }
+            }
+        }
         else
         {
-            // Prewar props, limited-time characters and physical prizes.
-            throw new System.NotImplementedException();
+            AddCommonEntityAward(goodsID, goodsType, string.Empty, num);
         }
     }
 
+    /// <summary>
+    /// Keeps a prize won in the physical prize draw in EntityAwardCache; saved by
+    /// GameProfile.SerializeCommonEntityAward.
+    /// </summary>
     public void AddCommonEntityAward(int awardID, PrizeGoodsType goodsType, string awardName, int num)
     {
-        throw new System.NotImplementedException();
+        PrizeShowData award = new PrizeShowData();
+        award.eGoodsType = goodsType;
+        award.nGoodsId = awardID;
+        award.nGoodsNum = num;
+        award.strItemName = awardName;
+        EntityAwardCache.EntityAwards.Add(award);
     }
 
     public void AddAchieveCount(eAchievementType type, int num, bool isSet)

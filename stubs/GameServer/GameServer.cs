@@ -28,10 +28,12 @@ public class GameServer
     readonly Dictionary<string, List<int>> mGifts = new Dictionary<string, List<int>>();
     string mLastEndlessUid;
     long mPostCount;
+    readonly LotteryServer mLottery;
 
     public GameServer(JsonData data)
     {
         mData = data;
+        mLottery = new LotteryServer(data["lottery/baseData"]);
     }
 
     public string Answer(string path, Dictionary<string, string> fields)
@@ -51,6 +53,16 @@ public class GameServer
             case "common/roleInfo": data = RoleInfo(fields); break;
             case "activity/giveGifts": data = GiveGift(fields); break;
             case "activity/getLimitRole": data = LimitRoles(fields); break;
+            case "lottery/baseData": data = mLottery.BaseData(); break;
+            case "lottery/draw":
+                data = mLottery.Draw(fields, now);
+                if (data == null)
+                {
+                    return Reply(1, now, null);
+                }
+                break;
+            case "lottery/marquee": data = mLottery.Marquee(); break;
+            case "lottery/entityAward": data = mLottery.EntityAwards(Field(fields, "uid")); break;
             default:
                 if (!mData.ContainsKey(path))
                 {
@@ -282,18 +294,19 @@ public class GameServer
         return data;
     }
 
-    // data: the uid's limited characters [{id, limit_time, got_time}] from the data file; [] for a
-    // uid the file does not list.
+    // data: the uid's limited characters [{id, limit_time, got_time}] from the data file and from
+    // the lucky draw; [] for a uid that has none.
     JsonData LimitRoles(Dictionary<string, string> fields)
     {
         JsonData byUid = mData["activity/getLimitRole"];
         string uid = Field(fields, "uid");
-        if (byUid.ContainsKey(uid))
+        JsonData roles = new JsonData();
+        roles.SetJsonType(JsonType.Array);
+        for (int i = 0; byUid.ContainsKey(uid) && i < byUid[uid].Count; i++)
         {
-            return byUid[uid];
+            roles.Add(byUid[uid][i]);
         }
-        JsonData none = new JsonData();
-        none.SetJsonType(JsonType.Array);
-        return none;
+        mLottery.AddLimitRoles(uid, roles);
+        return roles;
     }
 }

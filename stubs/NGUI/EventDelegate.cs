@@ -1,5 +1,6 @@
-// Stand-in for NGUI's EventDelegate: a call to a method, given as a target behaviour and a method
-// name (parameterless), run by Execute.
+// Stand-in for NGUI's EventDelegate: a call to a method, given as a target behaviour, a method
+// name and its parameters (each an object; a GameObject given for a component parameter passes
+// that component), run by Execute.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -9,8 +10,15 @@ public class EventDelegate
 {
     public delegate void Callback();
 
+    [System.Serializable]
+    public class Parameter
+    {
+        public Object obj;
+    }
+
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
+    [SerializeField] Parameter[] mParameters = new Parameter[0];
 
     public bool oneShot = false;
 
@@ -29,14 +37,25 @@ public class EventDelegate
         MethodInfo method = null;
         for (System.Type t = mTarget.GetType(); t != null && method == null; t = t.BaseType)
         {
-            method = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
+            foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (m.Name == mMethodName && m.GetParameters().Length == mParameters.Length) method = m;
+            }
         }
         if (method == null)
         {
-            Debug.LogError("EventDelegate: " + mTarget.GetType().Name + " has no method " + mMethodName + "()");
+            Debug.LogError("EventDelegate: " + mTarget.GetType().Name + " has no method " + mMethodName + " with " + mParameters.Length + " parameters");
             return false;
         }
-        method.Invoke(mTarget, null);
+        ParameterInfo[] infos = method.GetParameters();
+        object[] args = new object[infos.Length];
+        for (int i = 0; i < args.Length; i++)
+        {
+            GameObject go = mParameters[i].obj as GameObject;
+            bool isComponent = typeof(Component).IsAssignableFrom(infos[i].ParameterType);
+            args[i] = isComponent && go != null ? go.GetComponent(infos[i].ParameterType) : (object)mParameters[i].obj;
+        }
+        method.Invoke(mTarget, args);
         return true;
     }
 

@@ -27,6 +27,11 @@ namespace UnityEngine
             m_Image = (byte[])data.Clone();
             return true;
         }
+
+        public byte[] EncodeToPNG()
+        {
+            return (byte[])m_Image.Clone();
+        }
     }
 
     public class Mesh : Object
