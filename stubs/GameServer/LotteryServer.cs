@@ -2,7 +2,8 @@
 // is the "lottery/baseData" entry of the data file: each row has a weight; a draw picks rows of the
 // paid tab by weight with the server's own random numbers. Wins are kept in memory while the server
 // runs: the marquee shows the latest, physical prizes (type 6) are listed per uid, limited
-// characters (type 4) are handed back by activity/getLimitRole.
+// characters (type 4) are handed back by activity/getLimitRole. The pictures of physical prizes are
+// served at ImageUrl + award id + ".png": a blank placeholder image.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +19,12 @@ public class LotteryServer
         public long time;
     }
 
+    public static string ImageUrl = string.Empty;
+
+    // A 1x1 transparent PNG.
+    public static readonly byte[] BlankPng = Convert.FromBase64String(
+        "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+
     readonly JsonData mTable;
     readonly Random mRandom = new Random();
     readonly List<Win> mWins = new List<Win>();
@@ -27,8 +34,17 @@ public class LotteryServer
         mTable = table;
     }
 
+    // The data file's rows with the picture address of each physical prize.
     public JsonData BaseData()
     {
+        JsonData lottery = mTable["lottery"];
+        for (int i = 0; i < lottery.Count; i++)
+        {
+            if (Int(lottery[i], "type") == 6)
+            {
+                lottery[i]["img"] = ImageUrl + Int(lottery[i], "award_id") + ".png";
+            }
+        }
         return mTable;
     }
 

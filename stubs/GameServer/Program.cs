@@ -23,6 +23,7 @@ public static class Program
         GameServer server = new GameServer(JsonMapper.ToObject(File.ReadAllText(dataPath)));
         HttpListener listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        LotteryServer.ImageUrl = "http://127.0.0.1:" + port + "/lottery/img/";
         listener.Start();
         Console.WriteLine("GameServer stand-in listening on http://127.0.0.1:" + port + "/");
         while (true)
@@ -36,6 +37,13 @@ public static class Program
                 if (key != null) fields[key] = query[key];
             }
             string path = context.Request.Url.AbsolutePath.Trim('/');
+            if (path.StartsWith("lottery/img/"))
+            {
+                context.Response.ContentType = "image/png";
+                context.Response.OutputStream.Write(LotteryServer.BlankPng, 0, LotteryServer.BlankPng.Length);
+                context.Response.Close();
+                continue;
+            }
             string reply = server.Answer(path, fields);
             Console.WriteLine("POST /" + path + " -> " + (reply.Length > 200 ? reply.Substring(0, 200) + "..." : reply));
             byte[] bytes = Encoding.UTF8.GetBytes(reply);
