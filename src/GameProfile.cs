@@ -283,7 +283,7 @@ public class GameProfile
 
     public void SerializeCommonEntityAward()
     {
-        throw new NotImplementedException();
+        EntityAwardCache.SaveEntityAwards();
     }
 
     public int GetBoughtedSuperGiftTime(int superGiftId)
