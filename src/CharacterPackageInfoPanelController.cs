@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Character gift panel ("UI/Package/CharacterPackageInfoPanel") for the gift award ids 6002-6004 and 6009-6013.
 /// </summary>
-public class CharacterPackageInfoPanelController : MonoBehaviour
+public class CharacterPackageInfoPanelController : SuperGiftPanel
 {
     private static CharacterPackageInfoPanelController instance;
     public static CharacterPackageInfoPanelController Instance
@@ -19,8 +19,12 @@ public class CharacterPackageInfoPanelController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Closing runs onCancel (onClose when there is none); a paid purchase runs onBought (onClose
+    /// when there is none).
+    /// </summary>
     public void showByAwardId(int awardId, System.Action onClose, System.Action onBought, System.Action onCancel)
     {
-        throw new System.NotImplementedException();
+        Show(awardId, onCancel != null ? onCancel : onClose, onBought != null ? onBought : onClose);
     }
 }

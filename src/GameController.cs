@@ -85,6 +85,7 @@ public class GameController : MonoBehaviour
         PushGiftManager pushGift = ISingleton<PushGiftManager>.Instance;
         pushGift.Deserialize();
         pushGift.DownloadNow();
+        ISingleton<DoubleGoldManager>.Instance.DownloadNow();
 
         CharacterListNetWork characterList = ISingleton<CharacterListNetWork>.Instance;
         characterList.DownloadNow();

@@ -283,14 +283,51 @@ public class GameProfile
         return times;
     }
 
+    /// <summary>
+    /// True once the super gift was bought as often as its config allows (mLimitTime, 0 for no
+    /// limit).
+    /// </summary>
     public bool BoughtEnoughSuperGiftTimes(int superGiftId)
     {
-        throw new NotImplementedException();
+        SuperGiftConfigData config;
+        if (!LoadConfigMgr.Instance.mDicSuperGiftData.TryGetValue(superGiftId, out config) || config.mLimitTime <= 0)
+        {
+            return false;
+        }
+        return GetBoughtedSuperGiftTime(superGiftId) >= config.mLimitTime;
     }
 
+    /// <summary>
+    /// Counts one purchase of the super gift; raises OnSuperGiftBoughtTimeOverLimitTime when that
+    /// reaches its limit.
+    /// </summary>
+    public void AddSuperGiftBoughtTime(int superGiftId)
+    {
+        mDicSuperGiftBoughtTime[superGiftId] = GetBoughtedSuperGiftTime(superGiftId) + 1;
+        if (BoughtEnoughSuperGiftTimes(superGiftId) && OnSuperGiftBoughtTimeOverLimitTime != null)
+        {
+            OnSuperGiftBoughtTimeOverLimitTime(superGiftId);
+        }
+    }
+
+    /// <summary>
+    /// The character is owned: each super gift that gives it (a limited character prop of that
+    /// character among the gift's goods) counts as bought, up to its limit.
+    /// </summary>
     public void AddSuperGiftBoughtTimeByCharacterId(int characterId)
     {
-        throw new NotImplementedException();
+        foreach (KeyValuePair<int, SuperGiftConfigData> gift in LoadConfigMgr.Instance.mDicSuperGiftData)
+        {
+            List<PrizeShowData> prizes = PrizeDataMgrMgr.Instance.GetPrizeInfo(gift.Value.nAwardID);
+            LimitCharacterPropConfigData prop;
+            if (prizes != null && !BoughtEnoughSuperGiftTimes(gift.Key) && prizes.Exists(prize =>
+                prize.eGoodsType == PrizeGoodsType.PrizeGoods_LimitCharacter_Prop
+                && LoadConfigMgr.Instance.mLimitCharacterPropConfigData.TryGetValue(prize.nGoodsId, out prop)
+                && prop.nCharacterId == characterId))
+            {
+                AddSuperGiftBoughtTime(gift.Key);
+            }
+        }
     }
 
     public float GetMaxSpeed()

@@ -101,6 +101,10 @@ public class JSONReader
             }
             return Convert.ToDouble(raw, CultureInfo.InvariantCulture) != 0;
         }
+        if (type == typeof(DateTime))
+        {
+            return DateTime.Parse(Convert.ToString(raw, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+        }
         if (type.IsPrimitive || type == typeof(decimal))
         {
             if (raw is string)

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The newer super welfare gift panel ("UI/Package/NewSuperWelfarePanel").
+/// The newer super welfare gift panel ("UI/Package/NewSuperWelfarePanel"); variant 1 is the gift 6005.
 /// </summary>
-public class NewSuperWelfarePanel : MonoBehaviour
+public class NewSuperWelfarePanel : SuperGiftPanel
 {
     private static NewSuperWelfarePanel instance;
     public static NewSuperWelfarePanel Instance
@@ -21,6 +21,6 @@ public class NewSuperWelfarePanel : MonoBehaviour
 
     public void Open(int index, System.Action onClose)
     {
-        throw new System.NotImplementedException();
+        Show(6004 + index, onClose, onClose);
     }
 }

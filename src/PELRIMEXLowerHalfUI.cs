@@ -11,8 +11,12 @@ public class PELRIMEXLowerHalfUI : MonoBehaviour
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// The props page: the prop rows to buy with coins or diamonds (WndPropUI).
+    /// </summary>
     public void UpdataUpperHalfUI()
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(gameObject, true);
+        WndPropUIMgr.Instance.OpenWndPropUI();
     }
 }

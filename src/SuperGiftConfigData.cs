@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// Super gift row (Config/SuperGiftConfigData): the gift's award id and its carousel icon
-/// (start time, hours shown, icon time, title sprite, effect).
+/// (start time, hours shown, icon time, title sprite, effect) and how often it can be bought.
 /// </summary>
 public class SuperGiftConfigData
 {
@@ -19,4 +19,9 @@ public class SuperGiftConfigData
     public bool mIsShowEffect;
 
     public string titleSpriteName;
+
+    /// <summary>
+    /// Purchases allowed; 0 for no limit.
+    /// </summary>
+    public int mLimitTime;
 }

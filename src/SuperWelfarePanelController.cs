@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Super welfare gift panel ("UI/Package/SuperWelfarePanel"); Open shows one of its variants.
+/// Super welfare gift panel ("UI/Package/SuperWelfarePanel"); Open shows one of its variants:
+/// 1 is the gift 6001, 3 to 5 the gifts 6006 to 6008.
 /// </summary>
-public class SuperWelfarePanelController : MonoBehaviour
+public class SuperWelfarePanelController : SuperGiftPanel
 {
     private static SuperWelfarePanelController instance;
     public static SuperWelfarePanelController Instance
@@ -21,6 +22,6 @@ public class SuperWelfarePanelController : MonoBehaviour
 
     public void Open(int index, System.Action onClose)
     {
-        throw new System.NotImplementedException();
+        Show(index == 1 ? 6001 : index + 6003, onClose, onClose);
     }
 }

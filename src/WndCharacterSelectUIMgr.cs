@@ -79,7 +79,7 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
 
     private void OnClickShopBtn(GameObject go)
     {
-        PELRIMEXShopMgr.Instance.OpenPELRIMEXShopMain(ePELRIMEXShopDataState.ePELRIMEXShopMainUIState_Nor);
+        PELRIMEXShopMgr.Instance.OpenPELRIMEXShopMain(ePELRIMEXShopDataState.ePELRIMEXShopMainUIState_Phy);
         PELRIMEXShopMgr.Instance.mPELRIMEXShopMainUI.PreWindowCallBack = OpenWndCharacterSelectUI;
     }
 
@@ -148,6 +148,9 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
         NGUITools.SetActive(mWndCharacterSelectUI, true);
         OpenBg(true);
         UpdateCharacterSelectUI();
+        // The gift carousel shows while it has a gift to offer.
+        NGUITools.SetActive(mCarouselPackageBtn, true);
+        NGUITools.SetActive(mCarouselPackageBtn, mCarouselPackageBtn.GetComponent<CarouselPackageManager>().Open());
     }
 
     /// <summary>

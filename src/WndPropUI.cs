@@ -44,7 +44,7 @@ public class WndPropUI : MonoBehaviour
     /// <param name="go"></param>
     void OnClickCoinAddBtn(GameObject go)
     {
-        ShopMgr.Instance.OpenShopMainUI();
+        PELRIMEXShopMgr.Instance.OpenPELRIMEXShopMain(ePELRIMEXShopDataState.ePELRIMEXShopMainUIState_Coin);
         // 关闭这个界面
         CloseWndPropUI();
     }
@@ -55,8 +55,8 @@ public class WndPropUI : MonoBehaviour
     /// <param name="go"></param>
     void OnClickDiamandAddBtn(GameObject go)
     {
-        // Both add buttons lead to the same shop screen and close this window.
-        ShopMgr.Instance.OpenShopMainUI();
+        // Each add button opens the shop on its currency and closes this window.
+        PELRIMEXShopMgr.Instance.OpenPELRIMEXShopMain(ePELRIMEXShopDataState.ePELRIMEXShopMainUIState_Diamond);
         // 关闭这个界面
         CloseWndPropUI();
     }
