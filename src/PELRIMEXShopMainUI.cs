@@ -187,7 +187,7 @@ public class PELRIMEXShopMainUI : UIBase
             }
             else
             {
-                for (; i < 3; i++)
+                for (; i < 3 && i < mPELRIMEXShopItems.Count; i++)
                 {
                     mPELRIMEXShopItems[i].UpdateSummerActivityUI(null);
                 }
@@ -195,7 +195,7 @@ public class PELRIMEXShopMainUI : UIBase
         }
         else
         {
-            for (; i < 3; i++)
+            for (; i < 3 && i < mPELRIMEXShopItems.Count; i++)
             {
                 mPELRIMEXShopItems[i].UpdateSummerActivityUI(null);
             }

@@ -96,7 +96,9 @@ public class ShopInProcessTests
         Assert.Equal(600, player.coinCount);
         Assert.Equal(10, player.specialCurrencyCount);
         Assert.Equal(99, player.dicOwnPropData[(int)BonusItemType.Bulletproof].propCount);
-        Assert.Contains("\"dicOwnPropData\"", File.ReadAllText(Path.Combine(Application.persistentDataPath, GameProfile.SaveFileName)));
+        string restart = GameRun.Play(Application.persistentDataPath, "show");
+        Assert.Contains("MoneyBar/Coin: label \"600\"", restart);
+        Assert.Contains("MoneyBar/Diamond: label \"10\"", restart);
     }
 
     [Fact]
@@ -119,6 +121,16 @@ public class ShopInProcessTests
         host.Frames(1);
         Assert.False(host.Find("UIRoot/SuperWelfarePanel(Clone)").activeSelf);
         Assert.True(host.Find("UIRoot/NewSuperWelfarePanel(Clone)").activeSelf);
+
+        // A paid gift credits its goods and counts as bought.
+        int coins = GameProfile.SharedInstance.Player.coinCount;
+        host.Run("click BuyBtn");
+        Assert.Equal(coins, GameProfile.SharedInstance.Player.coinCount);
+        SkyNet.SetNextPurchaseResultForTest(true);
+        host.Run("click BuyBtn");
+        Assert.Equal(coins + 20000, GameProfile.SharedInstance.Player.coinCount);
+        Assert.Equal(1, GameProfile.SharedInstance.GetBoughtedSuperGiftTime(3));
+        Assert.False(host.Find("UIRoot/NewSuperWelfarePanel(Clone)").activeSelf);
         GameProfile.SharedInstance.mDicSuperGiftBoughtTime.Clear();
     }
 
