@@ -22,11 +22,11 @@ public class GameServer
     }
 
     readonly JsonData mData;
+    readonly ShopServer mShop = new ShopServer();
     readonly Dictionary<string, RankEntry> mEndlessScores = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, RankEntry> mDrops = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, Dictionary<int, int>> mRoleLevels = new Dictionary<string, Dictionary<int, int>>();
     readonly Dictionary<string, List<int>> mGifts = new Dictionary<string, List<int>>();
-    readonly Dictionary<string, List<int>> mFirstBuys = new Dictionary<string, List<int>>();
     string mLastEndlessUid;
     long mPostCount;
 
@@ -51,9 +51,9 @@ public class GameServer
             case "common/roleChange": data = RoleChange(fields); break;
             case "common/roleInfo": data = RoleInfo(fields); break;
             case "activity/giveGifts": data = GiveGift(fields); break;
+            case "activity/firstBuyGifts": data = mShop.FirstBuyGifts(mData["activity/firstBuyGifts"], fields); break;
+            case "activity/firstBuyGiftBought": data = mShop.FirstBuyGiftBought(fields); break;
             case "activity/getLimitRole": data = LimitRoles(fields); break;
-            case "activity/firstBuyGifts": data = FirstBuyGifts(fields); break;
-            case "activity/firstBuyGiftBought": data = FirstBuyGiftBought(fields); break;
             default:
                 if (!mData.ContainsKey(path))
                 {
@@ -298,48 +298,5 @@ public class GameServer
         JsonData none = new JsonData();
         none.SetJsonType(JsonType.Array);
         return none;
-    }
-
-    List<int> FirstBuys(Dictionary<string, string> fields)
-    {
-        string uid = Field(fields, "uid");
-        List<int> bought;
-        if (!mFirstBuys.TryGetValue(uid, out bought))
-        {
-            bought = new List<int>();
-            mFirstBuys[uid] = bought;
-        }
-        return bought;
-    }
-
-    // data: the first-buy gifts of the data file [{prize_id, items}], each with is_bought (1 once the
-    // uid has reported buying it, else 0).
-    JsonData FirstBuyGifts(Dictionary<string, string> fields)
-    {
-        List<int> bought = FirstBuys(fields);
-        JsonData gifts = mData["activity/firstBuyGifts"];
-        JsonData data = new JsonData();
-        data.SetJsonType(JsonType.Array);
-        for (int i = 0; i < gifts.Count; i++)
-        {
-            JsonData gift = new JsonData();
-            gift["prize_id"] = gifts[i]["prize_id"];
-            gift["items"] = gifts[i]["items"];
-            gift["is_bought"] = bought.Contains((int)gifts[i]["prize_id"]) ? 1 : 0;
-            data.Add(gift);
-        }
-        return data;
-    }
-
-    // Marks the first-buy gift prize_id as bought by the uid.
-    JsonData FirstBuyGiftBought(Dictionary<string, string> fields)
-    {
-        List<int> bought = FirstBuys(fields);
-        int prizeId = IntField(fields, "prize_id");
-        if (!bought.Contains(prizeId))
-        {
-            bought.Add(prizeId);
-        }
-        return null;
     }
 }
