@@ -23,6 +23,7 @@ public class GameServer
 
     readonly JsonData mData;
     readonly SettingsServer mSettings = new SettingsServer();
+    readonly ShopServer mShop = new ShopServer();
     readonly Dictionary<string, RankEntry> mEndlessScores = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, RankEntry> mDrops = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, Dictionary<int, int>> mRoleLevels = new Dictionary<string, Dictionary<int, int>>();
@@ -59,6 +60,8 @@ public class GameServer
             case "common/roleChange": data = RoleChange(fields); break;
             case "common/roleInfo": data = RoleInfo(fields); break;
             case "activity/giveGifts": data = GiveGift(fields); break;
+            case "activity/firstBuyGifts": data = mShop.FirstBuyGifts(mData["activity/firstBuyGifts"], fields); break;
+            case "activity/firstBuyGiftBought": data = mShop.FirstBuyGiftBought(fields); break;
             case "activity/getLimitRole": data = LimitRoles(fields); break;
             case "lottery/baseData": data = mLottery.BaseData(); break;
             case "lottery/draw":
