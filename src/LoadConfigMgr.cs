@@ -41,6 +41,7 @@ public class LoadConfigMgr
     public Dictionary<int, DistanceAwardData> mDistanceAwardCfgData = new Dictionary<int, DistanceAwardData>();
     public Dictionary<int, ReadlyRoadBaseDate> mPackageRoadConfigData = new Dictionary<int, ReadlyRoadBaseDate>();
     public Dictionary<int, TipsConfigData> mTipsConfigData = new Dictionary<int, TipsConfigData>();
+    public Dictionary<int, PVPSceneConfigData> mDicPVPSceneConfigData = new Dictionary<int, PVPSceneConfigData>();
 
     public static LoadConfigMgr Instance
     {
@@ -82,6 +83,7 @@ public class LoadConfigMgr
         mResurrectDropConfigData = LoadTable(mResurrectDropConfigData, "ResurrectDropConfigData");
         mQuizConfigData = LoadTable(mQuizConfigData, "QuizConfigData");
         mDistanceAwardCfgData = LoadTable(mDistanceAwardCfgData, "DistanceAwardData");
+        mDicPVPSceneConfigData = LoadTable(mDicPVPSceneConfigData, "PVPSceneConfigData");
         LoadPropEffectsConfigData();
         LoadTipsConfigData();
         LoadPackageRoadDataConfigData();

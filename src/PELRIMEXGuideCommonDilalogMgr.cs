@@ -63,9 +63,18 @@ public class PELRIMEXGuideCommonDilalogMgr : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The lottery's integral is short: OK goes to the PK page, where integral is won.
+    /// </summary>
     public void OpenIDGotoPkUI()
     {
-        throw new System.NotImplementedException();
+        OpenGuideCommonDilalog("积分不足，去PK赢取积分吧！", (bool isOk) =>
+        {
+            if (isOk)
+            {
+                LotteryMgr.Instance.OnClickIntegraBtn();
+            }
+        });
     }
 
     public void OpenPELRIMEXEntityTipUI()

@@ -1,9 +1,13 @@
+using UnityEngine;
+
 /// <summary>
 /// The player's PVP account kept on the device: the account id and the integral (PK credits)
-/// spent in the lottery.
+/// won in PK matches and spent in the lottery. The integral is kept in PlayerPrefs.
 /// </summary>
 public class PVPLocalData : ISingleton<PVPLocalData>
 {
+    const string IntegralKey = "PVPLocalData_integral";
+
     public class PVPAccountData
     {
         public int integral;
@@ -13,8 +17,15 @@ public class PVPLocalData : ISingleton<PVPLocalData>
 
     public PVPAccountData AccountData = new PVPAccountData();
 
+    void Awake()
+    {
+        int.TryParse(PlayerPrefs.GetString(IntegralKey, "0"), out AccountData.integral);
+    }
+
     public void addIntegral(int num)
     {
         AccountData.integral += num;
+        PlayerPrefs.SetString(IntegralKey, AccountData.integral.ToString());
+        PlayerPrefs.Save();
     }
 }

@@ -1,11 +1,26 @@
 using UnityEngine;
 
 /// <summary>
-/// The PK (PVP) lobby page. The first use of Instance loads it.
+/// The PK (PVP) lobby page: the player's integral, the match's entry and reward, and the button
+/// that pays the entry and starts a run against the rival. The first use of Instance loads it;
+/// its view also holds PVPPlayUI, so it stays loaded through the run.
 /// </summary>
 public class PkPage : MonoBehaviour
 {
     static PkPage instance;
+
+    public GameObject mPage;
+    public UILabel mIntegralLabel;
+    public UILabel mCostLabel;
+    public UILabel mRewardLabel;
+    public UILabel mTipLabel;
+    public GameObject mStartBtn;
+    public GameObject mBackBtn;
+
+    /// <summary>
+    /// The PVPSceneConfigData row the page's matches are played in.
+    /// </summary>
+    public int mSceneId = 1;
 
     public static PkPage Instance
     {
@@ -20,11 +35,84 @@ public class PkPage : MonoBehaviour
         }
     }
 
+    void Awake()
+    {
+        UIEventListener.Get(mStartBtn).onClick += OnClickStartBtn;
+        UIEventListener.Get(mBackBtn).onClick += OnClickBackBtn;
+    }
+
+    PVPSceneConfigData SceneConfig
+    {
+        get
+        {
+            PVPSceneConfigData sceneConfig = null;
+            LoadConfigMgr.Instance.mDicPVPSceneConfigData.TryGetValue(mSceneId, out sceneConfig);
+            return sceneConfig;
+        }
+    }
+
     /// <summary>
     /// Also used as a window's back callback.
     /// </summary>
     public void Open()
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(mPage, true);
+        NGUITools.SetActive(mTipLabel.gameObject, false);
+        WndCharacterSelectUIMgr.Instance.CloseWndCharacterSelectUI(false);
+        WndCharacterSelectUIMgr.Instance.OpenBg(true);
+        mIntegralLabel.text = "积分：" + ISingleton<PVPLocalData>.Instance.AccountData.integral;
+        PVPSceneConfigData sceneConfig = SceneConfig;
+        if (sceneConfig != null)
+        {
+            ItemData item = PVPLogic.GetSceneItem(sceneConfig);
+            mCostLabel.text = "入场：" + sceneConfig.consume_count + (item != null ? item.strItemName : string.Empty);
+            mRewardLabel.text = "胜利奖励：" + PVPPlayUI.RewardText(sceneConfig);
+        }
+    }
+
+    public void Close()
+    {
+        NGUITools.SetActive(mPage, false);
+    }
+
+    /// <summary>
+    /// Pays the entry and starts the run through the cull panel; short of the entry only a tip
+    /// shows.
+    /// </summary>
+    void OnClickStartBtn(GameObject go)
+    {
+        PVPSceneConfigData sceneConfig = SceneConfig;
+        if (sceneConfig == null || !ISingleton<PVPLogic>.Instance.StartMatch(sceneConfig))
+        {
+            ItemData item = sceneConfig != null ? PVPLogic.GetSceneItem(sceneConfig) : null;
+            mTipLabel.text = (item != null ? item.strItemName : string.Empty) + "不足，无法开始对战！";
+            NGUITools.SetActive(mTipLabel.gameObject, true);
+            return;
+        }
+        WndCharacterSelectUIMgr.Instance.UpdataCharMoney();
+        GameController.SharedInstance.mPlayGameMode = ePlayGameMode.ePlayGameMode_Endless;
+        AudioManager.SharedInstance.PlayBackgroundMusic(AudioManager.Sound_List.Bg_InGame);
+        PELRIMEXCullPanelMgr.Instance.OpenPELRIMEXCullPanelUI(CullPanelSuccess, WaitCullPanelSuccess);
+    }
+
+    void WaitCullPanelSuccess()
+    {
+        Close();
+        WndCharacterSelectUIMgr.Instance.CloseBg();
+    }
+
+    void CullPanelSuccess()
+    {
+        GameController.SharedInstance.OneOnePressStartGame(ePlayGameMode.ePlayGameMode_Endless);
+    }
+
+    /// <summary>
+    /// Back to the lobby; the PVP match is over.
+    /// </summary>
+    void OnClickBackBtn(GameObject go)
+    {
+        Close();
+        GamePlayer.SharedInstance.mIsPVP = false;
+        WndCharacterSelectUIMgr.Instance.OpenWndCharacterSelectUI();
     }
 }
