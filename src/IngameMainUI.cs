@@ -62,6 +62,9 @@ public class IngameMainUI : MonoBehaviour
     {
         gameObject.SetActive(true);
         NGUITools.SetActive(mPausePanel, false);
+        // The rival's score and icon show again when PVPPlayUI opens in a PVP run.
+        NGUITools.SetActive(mEnemyScoreLab.gameObject, false);
+        NGUITools.SetActive(mEnemyIcon.gameObject, false);
         UpdateLetterEndless(LetterCollectManager.currentCollectWrong);
     }
 

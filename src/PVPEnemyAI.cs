@@ -54,13 +54,13 @@ public class PVPEnemyAI : ISingleton<PVPEnemyAI>
     }
 
     /// <summary>
-    /// A boost carries the rival over the distance, a point a metre.
+    /// A boost carries the rival over the distance, scored as the player's run is.
     /// </summary>
     public void AddBoost(float distance)
     {
         if (IsPicked(mSceneConfig.boost_pickup_prop))
         {
-            AddScore((int)distance);
+            AddScore((int)(distance * GamePlayer.DistanceScore));
         }
     }
 

@@ -66,11 +66,12 @@ public class PVPLogic : ISingleton<PVPLogic>
     }
 
     /// <summary>
-    /// Leaves the match's result for the PK page.
+    /// Leaves the match's run as for the lobby, and opens the PK page.
     /// </summary>
     public void OnExitGame(int nScore, int nCoinCount)
     {
         PVPPlayUI.Instance.Close();
+        GameController.SharedInstance.BackToLobby();
         PkPage.Instance.Open();
     }
 }
