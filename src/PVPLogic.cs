@@ -13,18 +13,20 @@ public class PVPLogic : ISingleton<PVPLogic>
     public PVPSceneConfigData mSceneConfig;
 
     /// <summary>
-    /// The config item of the scene's currency (ItemData with that nItemType), null if none.
+    /// The config item of the scene's currency: the ItemData of that nItemType with the lowest id
+    /// (1001 coins, 1002 diamonds; shop packs of the currency come later), null if none.
     /// </summary>
     public static ItemData GetSceneItem(PVPSceneConfigData sceneConfig)
     {
+        ItemData item = null;
         foreach (ItemData data in LoadConfigMgr.Instance.mDicItemData.Values)
         {
-            if (data.nItemType == sceneConfig.type)
+            if (data.nItemType == sceneConfig.type && (item == null || data.nItemID < item.nItemID))
             {
-                return data;
+                item = data;
             }
         }
-        return null;
+        return item;
     }
 
     /// <summary>

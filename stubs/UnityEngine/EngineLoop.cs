@@ -49,7 +49,9 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in Scene.s_Roots.ToArray()) go.m_Destroyed = true;
+            // Every object of the old scene reads as destroyed, so the game's cached singletons
+            // are made again on the next boot.
+            foreach (GameObject go in Scene.s_Roots.ToArray()) MarkDestroyed(go);
             Scene.Reset();
             Coroutines.Reset();
             Invoker.Reset();
@@ -65,6 +67,13 @@ namespace UnityEngine
             Screen.Reset();
             SystemInfo.Reset();
             Application.ResetQuit();
+        }
+
+        static void MarkDestroyed(GameObject go)
+        {
+            foreach (Component c in go.m_Components) c.m_Destroyed = true;
+            foreach (Transform child in go.transform.m_Children) MarkDestroyed(child.gameObject);
+            go.m_Destroyed = true;
         }
 
         public static void Tick(float dt)
