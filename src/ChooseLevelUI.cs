@@ -424,17 +424,16 @@ public class ChooseLevelUI : MonoBehaviour
 		SkyNetSDKController.PurchaseFailedEvent -= new Action<string>(this.OnSkyNetNomalLeveFailed);
 		PlayerStats player = GameProfile.SharedInstance.Player;
 		player.AddSDKSuccessItem(productsId);
-		// The level starts only if the purchase left at least one energy, yet one energy is
-		// charged either way.
+		// The level starts, and one energy is charged, only if the purchase left at least one.
 		if (GameProfile.SharedInstance.Player.energyCount - 1 >= 0)
 		{
 			this.realStartLevel();
 			GameController.SharedInstance.mPlayGameMode = ePlayGameMode.ePlayGameMode_Fuben;
 			GameController.SharedInstance.CurrentGameMode = GameMode.Subway;
 			AudioManager.SharedInstance.PlayBackgroundMusic(AudioManager.Sound_List.Bg_InGame, 0.3f, 1f);
+			string moneySDKText = DsTrack.GetMoneySDKText(eStatisticsSDK.START_LEVEL_ENERGY);
+			GameProfile.SharedInstance.Player.AddGameMoney(eItemType.ItemType_Energy, -1, moneySDKText, string.Empty);
 		}
-		string moneySDKText = DsTrack.GetMoneySDKText(eStatisticsSDK.START_LEVEL_ENERGY);
-		GameProfile.SharedInstance.Player.AddGameMoney(eItemType.ItemType_Energy, -1, moneySDKText, string.Empty);
 	}
 
 	private void OnSkyNetNomalLeveFailed(string error)

@@ -45,9 +45,20 @@ public class GameLeveDataMgr
         }
     }
 
+    /// <summary>
+    /// The rank of the level's best score in the level's rank ranges; 0 while the ranges are not
+    /// known.
+    /// </summary>
     public int GetMyLevelRank(int nLevelId)
     {
-        throw new System.NotImplementedException();
+        LevelRankRangeData data = GetLevelRankRangeData(nLevelId);
+        if (data == null || !data.HasBeenFilled)
+        {
+            return 0;
+        }
+        int score = 0;
+        mDicLevelScore.TryGetValue(nLevelId, out score);
+        return data.CalculateRank(score);
     }
 
     /// <summary>

@@ -23,7 +23,10 @@ public class GameProfile
 
     public List<CharacterStats> Characters = new List<CharacterStats>();
 
-    public int CurrentLevelID = GlobalConfig.g_FirstLevelId;
+    /// <summary>
+    /// The last level cleared; the one before the first level while none is.
+    /// </summary>
+    public int CurrentLevelID = GlobalConfig.g_FirstLevelId - 1;
 
     public int EndlessHighestCharId;
 
@@ -65,6 +68,7 @@ public class GameProfile
             {
                 instance = new GameProfile();
                 instance.Deserialize();
+                GameLevelMgr.SharedInstance.UpdateLevelState();
             }
             return instance;
         }
@@ -173,6 +177,11 @@ public class GameProfile
                 }
             }
         }
+        Hashtable levelData = save["LevelData"] as Hashtable;
+        if (levelData != null)
+        {
+            JSONReader.FillObject(Player.mGameLeveMgr, levelData);
+        }
         Hashtable theme = save["Theme"] as Hashtable;
         if (theme != null)
         {
@@ -252,9 +261,14 @@ public class GameProfile
         theme["currentThemeId"] = CharacterThemeData.Instance.currentThemeId;
         theme["mOwnThemeIds"] = CharacterThemeData.Instance.mOwnThemeIds;
 
+        Hashtable levelData = new Hashtable();
+        levelData["mDicLevelScore"] = Player.mGameLeveMgr.mDicLevelScore;
+        levelData["mDicLevelStar"] = Player.mGameLeveMgr.mDicLevelStar;
+
         Hashtable save = new Hashtable();
         save["Profile"] = profile;
         save["Player"] = player;
+        save["LevelData"] = levelData;
         save["Characters"] = characters;
         save["Theme"] = theme;
         save["PropData"] = PropDataMgr.Instance.SavePropData();

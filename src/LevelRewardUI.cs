@@ -284,6 +284,7 @@ public class LevelRewardUI : MonoBehaviour
                     }
 
                     prData = prz[i];
+                    int itemCoinNum = 0;
                     string goodName = string.Empty;
                     bool isDropGold = false;
                     //获取名称
@@ -296,6 +297,7 @@ public class LevelRewardUI : MonoBehaviour
                             // When an item of type 1 is among the rewards, the coins picked up in
                             // the run are added to the shown amount and to the score.
                             coinNum = GamePlayer.SharedInstance.CoinCountTotal;
+                            itemCoinNum = coinNum;
                             coinIndex = nCount - 1;
                             GamePlayer.SharedInstance.AddCoinsToScore(coinNum);
                             
@@ -315,7 +317,7 @@ public class LevelRewardUI : MonoBehaviour
                     }
 
                     mAwardItemLst[i].SetIconSprite(prData.eGoodsType, prData.nGoodsId, false);
-                    mAwardItemLst[i].SetNumber((prData.nGoodsNum + coinNum), goodName);
+                    mAwardItemLst[i].SetNumber((prData.nGoodsNum + itemCoinNum), goodName);
 
                     //金币翻倍活动中,发放双倍金币
                     if (isDropGold)
@@ -326,7 +328,7 @@ public class LevelRewardUI : MonoBehaviour
                         float doubleCoinOffset = ISingleton<DoubleGoldManager>.Instance.openRate - 1;
 
                         //显示的是双倍的金币  这里先算出来 规避掉四舍五入的浮点问题
-                        int doubleCoinNum = Mathf.FloorToInt((prData.nGoodsNum + coinNum) * doubleCoinOffset);
+                        int doubleCoinNum = Mathf.FloorToInt((prData.nGoodsNum + itemCoinNum) * doubleCoinOffset);
                         GameProfile.SharedInstance.Player.AddGameMoney(eItemType.ItemType_Coin, doubleCoinNum, eStatisticsSDK.eStatisticsSDK_LevelRewardDoubleGold.ToString(), string.Empty);
                         mAwardItemLst[nToltleIndex].SetDoubleCoinState();
                     }
@@ -529,6 +531,7 @@ public class LevelRewardUI : MonoBehaviour
         SkyNetSDKController.PurchaseSuccessEvent -= OnSkyNetNoamlSuccess;
         SkyNetSDKController.PurchaseFailedEvent -= OnSkyNetNomalLeveFailed;
 
+        GameProfile.SharedInstance.Player.AddSDKSuccessItem(productsId);
 
         ReadyStartNextGame();
 
@@ -587,12 +590,9 @@ public class LevelRewardUI : MonoBehaviour
 
         int levelName = -1;
         // Hides the button when the display number reaches the config count, e.g. stage "40" of 40
-        // configs. Nothing in this class shows it again.
-        if (int.TryParse(levelConfig.strFbName, out levelName)
-            && levelName >= levelCount)
-        {
-            nextLevelBtn.SetActive(false);
-        }
+        // configs, and shows it for the other stages.
+        nextLevelBtn.SetActive(!(int.TryParse(levelConfig.strFbName, out levelName)
+            && levelName >= levelCount));
     }
 
 

@@ -41,7 +41,7 @@ public class LevelWinUI : MonoBehaviour
                 break;
 
             case 3:
-                hpCountdown += nScoreAddNum;
+                hpCountdown += hpAddNum;
                 if (hpCountdown > hpScore)
                 {
                     hpCountdown = hpScore;
@@ -117,12 +117,12 @@ public class LevelWinUI : MonoBehaviour
         int curAddScore = LevelResultMainUI.AddScorePercent();
 
         toatalScore = LevelResultMainUI.GetTotalScore(curAddScore);
-        nScoreAddNum = toatalScore / 4;
+        nScoreAddNum = System.Math.Max(toatalScore / 4, 1);
         scoreCountdown = 0;
 
         // Each remaining health point is worth 10, so 30 health gives 300 points.
         hpScore = GamePlayer.SharedInstance.PlayerCurrentBlood * 10;
-        hpAddNum = hpScore / 20;
+        hpAddNum = System.Math.Max(hpScore / 20, 1);
         hpCountdown = 0;
 
         GameProfile.SharedInstance.Serialize();

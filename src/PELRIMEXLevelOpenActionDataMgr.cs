@@ -86,8 +86,19 @@ public class PELRIMEXLevelOpenActionDataMgr
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// The guide to show after a clear: the new character's unlock (eFuctionAction_Nv) once, when
+    /// the level that opens it has just been cleared.
+    /// </summary>
     public FuncOpenPopUI.GuideMode GetSkipGuideMode()
     {
-        throw new System.NotImplementedException();
+        LevelOpenActionData data = GetOpenFuctionValue(eFuctionAction.eFuctionAction_Nv);
+        if (data != null && data.isOpen && data.isFristOpen
+            && data.configData.openFuctionValue == GameLevelMgr.SharedInstance.LevelToPlay)
+        {
+            data.isFristOpen = false;
+            return FuncOpenPopUI.GuideMode.eDeblockingNv;
+        }
+        return FuncOpenPopUI.GuideMode.eNone;
     }
 }

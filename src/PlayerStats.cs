@@ -233,8 +233,25 @@ public class PlayerStats
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// Counts the tasks of the level being played that are finished now into
+    /// GameLevelMgr.mFinishTaskNum.
+    /// </summary>
     public void UpdateTollgateTaskData()
     {
-        throw new System.NotImplementedException();
+        GameLevelMgr levelMgr = GameLevelMgr.SharedInstance;
+        levelMgr.mFinishTaskNum = 0;
+        Dictionary<int, LevelTaskConfigData> tasks = null;
+        if (!LoadConfigMgr.Instance.mDicLevelTaskConfigData.TryGetValue(levelMgr.LevelToPlay, out tasks))
+        {
+            return;
+        }
+        foreach (LevelTaskConfigData task in tasks.Values)
+        {
+            if (levelMgr.IsTaskFinished(task))
+            {
+                levelMgr.mFinishTaskNum++;
+            }
+        }
     }
 }

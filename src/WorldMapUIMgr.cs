@@ -12,6 +12,15 @@ public class WorldMapUIMgr : UIBaseDialog
 
     public BackGroundUI backGroundUI;
 
+    public DragMapTips mDragMapTips;
+
+    public FuncOpenPopUI mFuncOpenPopUI;
+
+    /// <summary>
+    /// The drag hint shows on the first opening of the map in a session.
+    /// </summary>
+    bool bDragTipsShown = false;
+
     public static WorldMapUIMgr Instance
     {
         get
@@ -26,21 +35,35 @@ public class WorldMapUIMgr : UIBaseDialog
     }
 
     /// <summary>
-    /// Opens the world map; also used as a window's back callback.
+    /// Opens the world map over the lobby's background and money bar; also used as a window's
+    /// back callback.
     /// </summary>
     public void OpenBackGroundUI()
     {
-        throw new System.NotImplementedException();
+        WndCharacterSelectUIMgr.Instance.CloseWndCharacterSelectUI(false);
+        WndCharacterSelectUIMgr.Instance.OpenBg(true);
+        gameObject.SetActive(true);
+        backGroundUI.OpenUI();
+        if (!bDragTipsShown)
+        {
+            bDragTipsShown = true;
+            DragMapTips.bCanMapDrag = true;
+            mDragMapTips.OpenTips();
+        }
     }
 
     public void OpenFuncOpenUI(FuncOpenPopUI.GuideMode mode)
     {
-        throw new System.NotImplementedException();
+        mFuncOpenPopUI.Open(mode);
     }
 
+    /// <summary>
+    /// A drag in the hinted direction closes the hint after delayTime; further drags wait for it.
+    /// </summary>
     public void CloseDragTips(float delayTime)
     {
-        throw new System.NotImplementedException();
+        DragMapTips.bCanMapDrag = false;
+        mDragMapTips.Close(delayTime);
     }
 
     public override void CloseDialog()

@@ -26,12 +26,14 @@ public class GameServer
     readonly Dictionary<string, RankEntry> mDrops = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, Dictionary<int, int>> mRoleLevels = new Dictionary<string, Dictionary<int, int>>();
     readonly Dictionary<string, List<int>> mGifts = new Dictionary<string, List<int>>();
+    readonly LevelRanks mLevelRanks;
     string mLastEndlessUid;
     long mPostCount;
 
     public GameServer(JsonData data)
     {
         mData = data;
+        mLevelRanks = new LevelRanks(data["level/levelScoreInterval"]);
     }
 
     public string Answer(string path, Dictionary<string, string> fields)
@@ -51,6 +53,8 @@ public class GameServer
             case "common/roleInfo": data = RoleInfo(fields); break;
             case "activity/giveGifts": data = GiveGift(fields); break;
             case "activity/getLimitRole": data = LimitRoles(fields); break;
+            case "level/updateLevelScore": data = mLevelRanks.UpdateScore(fields); break;
+            case "level/levelScoreInterval": data = mLevelRanks.ScoreInterval(fields); break;
             default:
                 if (!mData.ContainsKey(path))
                 {
