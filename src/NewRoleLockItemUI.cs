@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class NewRoleLockItemUI : MonoBehaviour
 {
+    /// <summary>
+    /// The hint that the character unlocks in level mode.
+    /// </summary>
+    public GameObject mLevelModeGuideBtn;
+
     public void OpenRoleLockItemUI(CharacterStats characterState)
     {
         NGUITools.SetActive(gameObject, true);
@@ -17,6 +22,6 @@ public class NewRoleLockItemUI : MonoBehaviour
 
     public void UpdateLevelModeGuideBtn(bool isGuide)
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(mLevelModeGuideBtn, isGuide);
     }
 }
