@@ -27,12 +27,14 @@ public class GameServer
     readonly Dictionary<string, Dictionary<int, int>> mRoleLevels = new Dictionary<string, Dictionary<int, int>>();
     readonly Dictionary<string, List<int>> mGifts = new Dictionary<string, List<int>>();
     readonly Dictionary<string, List<int>> mFirstBuys = new Dictionary<string, List<int>>();
+    readonly LevelRanks mLevelRanks;
     string mLastEndlessUid;
     long mPostCount;
 
     public GameServer(JsonData data)
     {
         mData = data;
+        mLevelRanks = new LevelRanks(data["level/levelScoreInterval"]);
     }
 
     public string Answer(string path, Dictionary<string, string> fields)
@@ -54,6 +56,8 @@ public class GameServer
             case "activity/getLimitRole": data = LimitRoles(fields); break;
             case "activity/firstBuyGifts": data = FirstBuyGifts(fields); break;
             case "activity/firstBuyGiftBought": data = FirstBuyGiftBought(fields); break;
+            case "level/updateLevelScore": data = mLevelRanks.UpdateScore(fields); break;
+            case "level/levelScoreInterval": data = mLevelRanks.ScoreInterval(fields); break;
             default:
                 if (!mData.ContainsKey(path))
                 {
