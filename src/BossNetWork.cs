@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,6 +9,14 @@ using UnityEngine;
 /// </summary>
 public class BossNetWork : ISingleton<BossNetWork>, IBaseBossConfig
 {
+	public const string MSG_BOSS_CONFIG = "boss/bossConfig";
+	public const string MSG_BOSS_PLAY_TIME_COST = "boss/playTimeCost";
+	public const string MSG_BOSS_BUY_PLAY_TIME = "boss/buyPlayTime";
+	public const string MSG_BOSS_ENTER = "boss/enterBoss";
+	public const string MSG_BOSS_END = "boss/bossEnd";
+
+	private IMyNetwork net = new RealNetwork(GlobalConfig.SERVER_URL);
+
 	private BossLevelInfo mCurrentUsedLevelInfo;
 
 	/// <summary>
@@ -21,7 +30,20 @@ public class BossNetWork : ISingleton<BossNetWork>, IBaseBossConfig
 	/// </summary>
 	public void RequestToEnterBoss(Action callBack)
 	{
-		throw new System.NotImplementedException();
+		// The server takes a try when one is left and answers the tries held before; the screens
+		// check that number, then it drops to what is left.
+		net.PostMessage(MSG_BOSS_ENTER, delegate(Hashtable ht)
+		{
+			CommonDialogMgr.Instance.WaitUI(false);
+			Hashtable data = ReadData(ht);
+			if (data == null)
+			{
+				return;
+			}
+			BossConfigData.Instance.mResidueNum = JSONTools.ReadInt(data["residue_num"]);
+			callBack();
+			BossConfigData.Instance.mResidueNum = System.Math.Max(0, BossConfigData.Instance.mResidueNum - 1);
+		}, NewRequest());
 	}
 
 	/// <summary>
@@ -29,7 +51,16 @@ public class BossNetWork : ISingleton<BossNetWork>, IBaseBossConfig
 	/// </summary>
 	public void AskBossBuyPlayTime(Action callBack)
 	{
-		throw new System.NotImplementedException();
+		net.PostMessage(MSG_BOSS_BUY_PLAY_TIME, delegate(Hashtable ht)
+		{
+			Hashtable data = ReadData(ht);
+			if (data == null)
+			{
+				return;
+			}
+			BossConfigData.Instance.mResidueNum = JSONTools.ReadInt(data["residue_num"]);
+			callBack();
+		}, NewRequest());
 	}
 
 	/// <summary>
@@ -37,7 +68,22 @@ public class BossNetWork : ISingleton<BossNetWork>, IBaseBossConfig
 	/// </summary>
 	public void AskBossConfig(Action<bool> callBack)
 	{
-		throw new System.NotImplementedException();
+		net.PostMessage(MSG_BOSS_CONFIG, delegate(Hashtable ht)
+		{
+			Hashtable data = ReadData(ht);
+			BossLevelInfo info = null;
+			if (data != null && data["level_info"] is Hashtable)
+			{
+				info = new JSONReader().GetObjectFromHashtableWithType((Hashtable)data["level_info"], typeof(BossLevelInfo)) as BossLevelInfo;
+			}
+			if (info != null)
+			{
+				mCurrentUsedLevelInfo = info;
+				CurrentLevelId = JSONTools.ReadInt(data["level_id"]);
+				BossConfigData.Instance.mResidueNum = JSONTools.ReadInt(data["residue_num"]);
+			}
+			callBack(info != null);
+		}, NewRequest());
 	}
 
 	/// <summary>
@@ -45,7 +91,16 @@ public class BossNetWork : ISingleton<BossNetWork>, IBaseBossConfig
 	/// </summary>
 	public void AskBossPlayTimeCost()
 	{
-		throw new System.NotImplementedException();
+		net.PostMessage(MSG_BOSS_PLAY_TIME_COST, delegate(Hashtable ht)
+		{
+			Hashtable data = ReadData(ht);
+			if (data == null)
+			{
+				return;
+			}
+			BossConfigData.Instance.mCostType = JSONTools.ReadInt(data["cost_type"]);
+			BossConfigData.Instance.mCostCount = JSONTools.ReadInt(data["cost_count"]);
+		}, NewRequest());
 	}
 
 	/// <summary>
@@ -53,7 +108,36 @@ public class BossNetWork : ISingleton<BossNetWork>, IBaseBossConfig
 	/// </summary>
 	public void BossEndFinish(int result)
 	{
-		throw new System.NotImplementedException();
+		Hashtable request = NewRequest();
+		request.Add("level_id", CurrentLevelId);
+		request.Add("result", result);
+		net.PostMessage(MSG_BOSS_END, delegate(Hashtable ht)
+		{
+			Hashtable data = ReadData(ht);
+			if (data != null)
+			{
+				BossConfigData.Instance.mResidueNum = JSONTools.ReadInt(data["residue_num"]);
+			}
+		}, request);
+	}
+
+	private static Hashtable NewRequest()
+	{
+		Hashtable request = new Hashtable();
+		request.Add("uid", PlayerInfoDataMgr.g_Udid);
+		return request;
+	}
+
+	/// <summary>
+	/// The reply's data, or null when there is no reply or it is an error.
+	/// </summary>
+	private static Hashtable ReadData(Hashtable ht)
+	{
+		if (ht == null || JSONTools.ReadInt(ht["error_code"]) != 0)
+		{
+			return null;
+		}
+		return ht["data"] as Hashtable;
 	}
 
 	public int totalBlood

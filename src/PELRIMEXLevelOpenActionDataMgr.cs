@@ -76,9 +76,19 @@ public class PELRIMEXLevelOpenActionDataMgr
         }
     }
 
+    /// <summary>
+    /// The challenge chooser's circles show on a boss or PK button while the mode is open and has
+    /// not been entered yet.
+    /// </summary>
     public bool IsAppearCricle(eGuideCircleState state)
     {
-        throw new System.NotImplementedException();
+        if (state == eGuideCircleState.eGuideCircleState_PlayBoss || state == eGuideCircleState.eGuideCircleState_PlayPk)
+        {
+            LevelOpenActionData data = GetOpenFuctionValue(state == eGuideCircleState.eGuideCircleState_PlayBoss
+                ? eFuctionAction.eFuctionAction_Boss : eFuctionAction.eFuctionAction_Pk);
+            return data != null && data.isOpen && data.isFristOpen;
+        }
+        return IsMeetTipLottery(state);
     }
 
     public bool IsMeetTipLottery(eGuideCircleState state)

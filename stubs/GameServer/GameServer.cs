@@ -28,6 +28,7 @@ public class GameServer
     readonly Dictionary<string, List<int>> mGifts = new Dictionary<string, List<int>>();
     readonly Dictionary<string, List<int>> mFirstBuys = new Dictionary<string, List<int>>();
     readonly LevelRanks mLevelRanks;
+    readonly BossPlays mBossPlays;
     string mLastEndlessUid;
     long mPostCount;
 
@@ -35,6 +36,7 @@ public class GameServer
     {
         mData = data;
         mLevelRanks = new LevelRanks(data["level/levelScoreInterval"]);
+        mBossPlays = new BossPlays(data["boss"]);
     }
 
     public string Answer(string path, Dictionary<string, string> fields)
@@ -58,6 +60,11 @@ public class GameServer
             case "activity/firstBuyGiftBought": data = FirstBuyGiftBought(fields); break;
             case "level/updateLevelScore": data = mLevelRanks.UpdateScore(fields); break;
             case "level/levelScoreInterval": data = mLevelRanks.ScoreInterval(fields); break;
+            case "boss/bossConfig":
+            case "boss/playTimeCost":
+            case "boss/buyPlayTime":
+            case "boss/enterBoss":
+            case "boss/bossEnd": data = mBossPlays.Answer(path, fields); break;
             default:
                 if (!mData.ContainsKey(path))
                 {
