@@ -44,7 +44,10 @@ public class GameProfile
 
     public bool IsGuideBullComplete;
 
-    public bool IsBossNewbieGuide;
+    /// <summary>
+    /// The boss guide (PELRIMEXNewbieGuideMgr.OpenTipBoss) is still to show.
+    /// </summary>
+    public bool IsBossNewbieGuide = true;
 
     public bool HasBoughtRevive;
 
@@ -354,8 +357,19 @@ public class GameProfile
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The score a boss won in time seconds adds (Config/BossTimeScoreAdd: the row whose
+    /// [minRange, maxRange] holds the time); 0 when no row does.
+    /// </summary>
     public int GetPlayBossAddScore(int time)
     {
-        throw new NotImplementedException();
+        foreach (BossTimeScoreAdd row in LoadConfigMgr.Instance.mBossTimeScoreAddData.Values)
+        {
+            if (time >= row.minRange && time <= row.maxRange)
+            {
+                return row.scoreAdd;
+            }
+        }
+        return 0;
     }
 }

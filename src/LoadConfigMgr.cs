@@ -36,6 +36,7 @@ public class LoadConfigMgr
     public Dictionary<int, BossBoxConfigData> mBossBoxConfigData = new Dictionary<int, BossBoxConfigData>();
     public Dictionary<int, BossLotteryConfig> mBossLotteryConfigData = new Dictionary<int, BossLotteryConfig>();
     public Dictionary<int, BossResultConfig> mBossResultConfigData = new Dictionary<int, BossResultConfig>();
+    public Dictionary<int, BossTimeScoreAdd> mBossTimeScoreAddData = new Dictionary<int, BossTimeScoreAdd>();
     public Dictionary<int, ResurrectDropConfigData> mResurrectDropConfigData = new Dictionary<int, ResurrectDropConfigData>();
     public Dictionary<int, QuizConfigData> mQuizConfigData = new Dictionary<int, QuizConfigData>();
     public Dictionary<int, DistanceAwardData> mDistanceAwardCfgData = new Dictionary<int, DistanceAwardData>();
@@ -79,6 +80,7 @@ public class LoadConfigMgr
         mBossBoxConfigData = LoadTable(mBossBoxConfigData, "BossBoxConfigData");
         mBossLotteryConfigData = LoadTable(mBossLotteryConfigData, "BossLotteryConfig");
         mBossResultConfigData = LoadTable(mBossResultConfigData, "BossResultConfig");
+        mBossTimeScoreAddData = LoadTable(mBossTimeScoreAddData, "BossTimeScoreAdd");
         mResurrectDropConfigData = LoadTable(mResurrectDropConfigData, "ResurrectDropConfigData");
         mQuizConfigData = LoadTable(mQuizConfigData, "QuizConfigData");
         mDistanceAwardCfgData = LoadTable(mDistanceAwardCfgData, "DistanceAwardData");

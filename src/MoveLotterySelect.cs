@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -13,7 +14,32 @@ public class MoveLotterySelect : MonoBehaviour
 	/// </summary>
 	public void StartLottery(List<BossLotteryItem> items, int endIndex, Action<int> endCallBack, Action<int> moveNextCallBack)
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(gameObject, true);
+		StartCoroutine(MoveSelect(items, endIndex, endCallBack, moveNextCallBack));
+	}
+
+	/// <summary>
+	/// Two rounds over all items, then on to endIndex, each step a little slower than the last.
+	/// </summary>
+	private IEnumerator MoveSelect(List<BossLotteryItem> items, int endIndex, Action<int> endCallBack, Action<int> moveNextCallBack)
+	{
+		int steps = items.Count * 2 + endIndex;
+		float wait = 0.05f;
+		for (int i = 0; i <= steps; i++)
+		{
+			int index = i % items.Count;
+			transform.position = items[index].transform.position;
+			if (moveNextCallBack != null)
+			{
+				moveNextCallBack(index);
+			}
+			yield return new WaitForSeconds(wait);
+			wait += 0.01f;
+		}
+		if (endCallBack != null)
+		{
+			endCallBack(endIndex);
+		}
 	}
 
 	public void Close()

@@ -26,20 +26,31 @@ public class PELRIMEXNewbieGuideMgr : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the boss guide: slide into the rolling rattler to throw it back.
+	/// Shows the boss guide: slide into the rolling rattler to throw it back. The run waits until
+	/// a tap closes it; it shows once (GameProfile.IsBossNewbieGuide).
 	/// </summary>
 	public void OpenTipBoss()
 	{
-		throw new System.NotImplementedException();
+		mPELRIMEXNewbieGuideUI.bShowingBoss = true;
+		NGUITools.SetActive(mPELRIMEXNewbieGuideUI.gameObject, true);
+		GameController.SharedInstance.IsPaused = true;
 	}
 
 	public void ClosePELRIMEXNewbieGuideUI()
 	{
-		throw new System.NotImplementedException();
+		if (mPELRIMEXNewbieGuideUI.bShowingBoss)
+		{
+			GameProfile.SharedInstance.IsBossNewbieGuide = false;
+			GameProfile.SharedInstance.Serialize();
+		}
+		mPELRIMEXNewbieGuideUI.bShowingBoss = false;
+		mPELRIMEXNewbieGuideUI.bShowingTearGuide = false;
+		CloseBullGuide();
 	}
 
 	public void CloseBullGuide()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(mPELRIMEXNewbieGuideUI.gameObject, false);
+		GameController.SharedInstance.IsPaused = false;
 	}
 }
