@@ -6,8 +6,15 @@ using UnityEngine;
 /// </summary>
 public class AutoAnimForTargetShoot : MonoBehaviour
 {
+	/// <summary>
+	/// Plays the target's own animation (its default clip).
+	/// </summary>
 	public void TriggerAnimtion()
 	{
-		throw new System.NotImplementedException();
+		Animation anim = GetComponent<Animation>();
+		if (anim != null)
+		{
+			anim.Play();
+		}
 	}
 }

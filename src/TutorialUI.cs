@@ -5,17 +5,26 @@ using UnityEngine;
 /// </summary>
 public class TutorialUI : MonoBehaviour
 {
+	/// <summary>
+	/// The arrow; its sprite is named after the direction (ArroweLeft, ArroweRight).
+	/// </summary>
+	public UISprite mArrowSprite;
+
 	public void OpenTutorialUI(TouchDirection dir)
 	{
-		throw new System.NotImplementedException();
+		CancelInvoke("CommCloseUI");
+		NGUITools.SetActive(gameObject, true);
+		mArrowSprite.spriteName = "Arrow" + dir;
 	}
 
 	/// <summary>
-	/// Shows the arrow for dir when the next bull of a guided herd is in another lane.
+	/// Shows the arrow for dir when the next bull of a guided herd is in another lane, for time
+	/// seconds.
 	/// </summary>
 	public void BullTip(TouchDirection dir, float time)
 	{
-		throw new System.NotImplementedException();
+		OpenTutorialUI(dir);
+		Invoke("CommCloseUI", time);
 	}
 
 	public void CommCloseUI()

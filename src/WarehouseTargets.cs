@@ -5,8 +5,18 @@ using UnityEngine;
 /// </summary>
 public class WarehouseTargets : MonoBehaviour
 {
+	/// <summary>
+	/// Shows every target of the group again (their "Collider" children); the one just hit is
+	/// hidden after this by the bullet.
+	/// </summary>
 	public void InitShow()
 	{
-		throw new System.NotImplementedException();
+		foreach (Transform kTrans in GetComponentsInChildren<Transform>(true))
+		{
+			if (kTrans.name == "Collider")
+			{
+				kTrans.gameObject.SetActive(true);
+			}
+		}
 	}
 }
