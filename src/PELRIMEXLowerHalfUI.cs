@@ -11,8 +11,12 @@ public class PELRIMEXLowerHalfUI : MonoBehaviour
         NGUITools.SetActive(gameObject, true);
     }
 
+    /// <summary>
+    /// The props page: the prop rows to buy with coins or diamonds (WndPropUI).
+    /// </summary>
     public void UpdataUpperHalfUI()
     {
         NGUITools.SetActive(gameObject, true);
+        WndPropUIMgr.Instance.OpenWndPropUI();
     }
 }

@@ -257,8 +257,25 @@ public class PlayerStats
         AddAchieveCount(eAchievementType.eAchievementType_NomalPlayGameCount, 1, false);
     }
 
+    /// <summary>
+    /// Counts the tasks of the level being played that are finished now into
+    /// GameLevelMgr.mFinishTaskNum.
+    /// </summary>
     public void UpdateTollgateTaskData()
     {
-        throw new System.NotImplementedException();
+        GameLevelMgr levelMgr = GameLevelMgr.SharedInstance;
+        levelMgr.mFinishTaskNum = 0;
+        Dictionary<int, LevelTaskConfigData> tasks = null;
+        if (!LoadConfigMgr.Instance.mDicLevelTaskConfigData.TryGetValue(levelMgr.LevelToPlay, out tasks))
+        {
+            return;
+        }
+        foreach (LevelTaskConfigData task in tasks.Values)
+        {
+            if (levelMgr.IsTaskFinished(task))
+            {
+                levelMgr.mFinishTaskNum++;
+            }
+        }
     }
 }

@@ -26,12 +26,17 @@ public class GameServer
     readonly Dictionary<string, RankEntry> mDrops = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, Dictionary<int, int>> mRoleLevels = new Dictionary<string, Dictionary<int, int>>();
     readonly Dictionary<string, List<int>> mGifts = new Dictionary<string, List<int>>();
+    readonly Dictionary<string, List<int>> mFirstBuys = new Dictionary<string, List<int>>();
+    readonly LevelRanks mLevelRanks;
+    readonly BossPlays mBossPlays;
     string mLastEndlessUid;
     long mPostCount;
 
     public GameServer(JsonData data)
     {
         mData = data;
+        mLevelRanks = new LevelRanks(data["level/levelScoreInterval"]);
+        mBossPlays = new BossPlays(data["boss"]);
     }
 
     public string Answer(string path, Dictionary<string, string> fields)
@@ -51,6 +56,15 @@ public class GameServer
             case "common/roleInfo": data = RoleInfo(fields); break;
             case "activity/giveGifts": data = GiveGift(fields); break;
             case "activity/getLimitRole": data = LimitRoles(fields); break;
+            case "activity/firstBuyGifts": data = FirstBuyGifts(fields); break;
+            case "activity/firstBuyGiftBought": data = FirstBuyGiftBought(fields); break;
+            case "level/updateLevelScore": data = mLevelRanks.UpdateScore(fields); break;
+            case "level/levelScoreInterval": data = mLevelRanks.ScoreInterval(fields); break;
+            case "boss/bossConfig":
+            case "boss/playTimeCost":
+            case "boss/buyPlayTime":
+            case "boss/enterBoss":
+            case "boss/bossEnd": data = mBossPlays.Answer(path, fields); break;
             default:
                 if (!mData.ContainsKey(path))
                 {
@@ -295,5 +309,48 @@ public class GameServer
         JsonData none = new JsonData();
         none.SetJsonType(JsonType.Array);
         return none;
+    }
+
+    List<int> FirstBuys(Dictionary<string, string> fields)
+    {
+        string uid = Field(fields, "uid");
+        List<int> bought;
+        if (!mFirstBuys.TryGetValue(uid, out bought))
+        {
+            bought = new List<int>();
+            mFirstBuys[uid] = bought;
+        }
+        return bought;
+    }
+
+    // data: the first-buy gifts of the data file [{prize_id, items}], each with is_bought (1 once the
+    // uid has reported buying it, else 0).
+    JsonData FirstBuyGifts(Dictionary<string, string> fields)
+    {
+        List<int> bought = FirstBuys(fields);
+        JsonData gifts = mData["activity/firstBuyGifts"];
+        JsonData data = new JsonData();
+        data.SetJsonType(JsonType.Array);
+        for (int i = 0; i < gifts.Count; i++)
+        {
+            JsonData gift = new JsonData();
+            gift["prize_id"] = gifts[i]["prize_id"];
+            gift["items"] = gifts[i]["items"];
+            gift["is_bought"] = bought.Contains((int)gifts[i]["prize_id"]) ? 1 : 0;
+            data.Add(gift);
+        }
+        return data;
+    }
+
+    // Marks the first-buy gift prize_id as bought by the uid.
+    JsonData FirstBuyGiftBought(Dictionary<string, string> fields)
+    {
+        List<int> bought = FirstBuys(fields);
+        int prizeId = IntField(fields, "prize_id");
+        if (!bought.Contains(prizeId))
+        {
+            bought.Add(prizeId);
+        }
+        return null;
     }
 }
