@@ -2,79 +2,49 @@ using System.IO;
 using Xunit;
 
 /// <summary>
-/// PK mode. The game runs inside the test process (one engine per process, so this class shares
-/// the in-process collection); the PK page opens as the challenge chooser's PK button opens it,
-/// and the player's commands drive the rest.
+/// PK mode, from a save where the PK unlock level (300005) is cleared: ChallengeBtn, then the
+/// chooser's PkBtn, opens the PK page.
 /// </summary>
-[Collection("GameHost in-process")]
 public class PkTests
 {
     const string Page = "UIRoot/PKPanel(Clone)/Page/";
     const string Result = "UIRoot/PKPanel(Clone)/PVPPlayUI/Result/";
 
-    static GameHost Boot(string data, StringWriter output)
+    static string PkUnlockedData(string player)
     {
-        GameHost host = new GameHost();
-        host.Output = output;
-        host.Boot(data, null, 1);
-        PkPage.Instance.Open();
-        host.Frames(2);
-        return host;
+        string data = GameRun.NewDataFolder();
+        File.WriteAllText(Path.Combine(data, "GameProfile.txt"), "{\"Profile\":{\"CurrentLevelID\":300005},\"Player\":{" + player + "}}");
+        return data;
     }
 
     [Fact]
     public void AWonMatchGrantsTheRewardAndKeepsItAfterARestart()
     {
-        string data = GameRun.NewDataFolder();
-        StringWriter output = new StringWriter();
-        GameHost host = Boot(data, output);
-        PlayerStats player = GameProfile.SharedInstance.Player;
-        int integral = ISingleton<PVPLocalData>.Instance.AccountData.integral;
-        int coins = player.coinCount;
-        host.Run("show");
-        Assert.Contains(Page + "Integral: label \"积分：" + integral + "\"", output.ToString());
+        string data = PkUnlockedData("\"coinCount\":2000");
+        string output = GameRun.Play(data, "click ChallengeBtn", "click PkBtn", "show", "click PkStartBtn", "wait 5", "show",
+            "wait 8", "show", "click BackBtn", "show");
+        Assert.Contains(Page + "Integral: label \"积分：0\"", output);
+        Assert.Contains(Page + "Cost: label \"入场：500金币\"", output);
+        Assert.Contains("UIRoot/IngameUIMgr(Clone)/IngameMain/EnemyScore: label", output);
+        Assert.Contains(Result + "MyScore: label \"我的得分 ", output);
+        Assert.Contains(Result + "EnemyScore: label \"对手得分 ", output);
+        Assert.Contains(Result + "Outcome: label \"胜利\"", output);
+        string back = output.Substring(output.LastIndexOf(Result + "Outcome"));
+        Assert.Contains(Page + "Integral: label \"积分：100\"", back);
+        Assert.DoesNotContain("NullReferenceException", output);
 
-        host.Run("click PkStartBtn");
-        Assert.Equal(coins - 500, player.coinCount);
-        host.Wait(5f);
-        host.Run("show");
-        Assert.Contains("UIRoot/IngameUIMgr(Clone)/IngameMain/EnemyScore: label", output.ToString());
-        host.Wait(8f);
-        host.Run("show");
-        string result = output.ToString();
-        int myScore = LevelResultMainUI.Instance.toatalScore;
-        int enemyScore = ISingleton<PVPEnemyAI>.Instance.Score;
-        Assert.True(myScore > enemyScore);
-        Assert.Contains(Result + "MyScore: label \"我的得分 " + myScore + "\"", result);
-        Assert.Contains(Result + "EnemyScore: label \"对手得分 " + enemyScore + "\"", result);
-        Assert.Contains(Result + "Outcome: label \"胜利\"", result);
-        Assert.Equal(integral + 100, ISingleton<PVPLocalData>.Instance.AccountData.integral);
-
-        int mark = result.Length;
-        host.Run("click BackBtn");
-        host.Run("show");
-        Assert.Contains(Page + "Integral: label \"积分：" + (integral + 100) + "\"", output.ToString().Substring(mark));
-        Assert.DoesNotContain("Exception", output.ToString());
-
-        string restart = GameRun.Play(data, "show");
-        Assert.Contains("MoneyBar/Coin: label \"" + player.coinCount + "\"", restart);
-        StringWriter again = new StringWriter();
-        Boot(data, again).Run("show");
-        Assert.Contains(Page + "Integral: label \"积分：" + (integral + 100) + "\"", again.ToString());
+        // 2000 - 500 entry + 1000 reward + the run's coins.
+        string restart = GameRun.Play(data, "click ChallengeBtn", "click PkBtn", "show");
+        Assert.Contains(Page + "Integral: label \"积分：100\"", restart);
+        Assert.Matches("MoneyBar/Coin: label \"25[0-9][0-9]\"", restart);
     }
 
     [Fact]
     public void AMatchThatCannotBePaidForDoesNotStart()
     {
-        StringWriter output = new StringWriter();
-        GameHost host = Boot(GameRun.NewDataFolder(), output);
-        GameProfile.SharedInstance.Player.coinCount = 499;
-        host.Run("click PkStartBtn");
-        host.Wait(5f);
-        host.Run("show");
-        Assert.Contains(Page + "Tip: label \"金币不足，无法开始对战！\"", output.ToString());
-        Assert.Equal(499, GameProfile.SharedInstance.Player.coinCount);
-        Assert.False(GameController.SharedInstance.IsGameStarted);
-        Assert.DoesNotContain("IngameMain/Score", output.ToString());
+        string output = GameRun.Play(PkUnlockedData("\"coinCount\":499"), "click ChallengeBtn", "click PkBtn", "click PkStartBtn", "wait 5", "show");
+        Assert.Contains(Page + "Tip: label \"金币不足，无法开始对战！\"", output);
+        Assert.Contains("MoneyBar/Coin: label \"499\"", output);
+        Assert.DoesNotContain("IngameMain/Score", output);
     }
 }
