@@ -13,7 +13,6 @@ public class PkPage : MonoBehaviour
     public UILabel mIntegralLabel;
     public UILabel mCostLabel;
     public UILabel mRewardLabel;
-    public UILabel mTipLabel;
     public GameObject mStartBtn;
     public GameObject mBackBtn;
 
@@ -57,7 +56,6 @@ public class PkPage : MonoBehaviour
     public void Open()
     {
         NGUITools.SetActive(mPage, true);
-        NGUITools.SetActive(mTipLabel.gameObject, false);
         WndCharacterSelectUIMgr.Instance.CloseWndCharacterSelectUI(false);
         WndCharacterSelectUIMgr.Instance.OpenBg(true);
         mIntegralLabel.text = "积分：" + ISingleton<PVPLocalData>.Instance.AccountData.integral;
@@ -76,17 +74,18 @@ public class PkPage : MonoBehaviour
     }
 
     /// <summary>
-    /// Pays the entry and starts the run through the cull panel; short of the entry only a tip
-    /// shows.
+    /// Pays the entry and starts the run through the cull panel. Short of the entry nothing
+    /// starts: the shop opens on the entry's currency, and its back returns to this page.
     /// </summary>
     void OnClickStartBtn(GameObject go)
     {
         PVPSceneConfigData sceneConfig = SceneConfig;
         if (sceneConfig == null || !ISingleton<PVPLogic>.Instance.StartMatch(sceneConfig))
         {
-            ItemData item = sceneConfig != null ? PVPLogic.GetSceneItem(sceneConfig) : null;
-            mTipLabel.text = (item != null ? item.strItemName : string.Empty) + "不足，无法开始对战！";
-            NGUITools.SetActive(mTipLabel.gameObject, true);
+            Close();
+            PELRIMEXShopMgr.Instance.mPELRIMEXShopMainUI.PreWindowCallBack = Open;
+            PELRIMEXShopMgr.Instance.OpenPELRIMEXShopMain(sceneConfig != null && sceneConfig.type == (int)eItemType.ItemType_Diamond
+                ? ePELRIMEXShopDataState.ePELRIMEXShopMainUIState_Diamond : ePELRIMEXShopDataState.ePELRIMEXShopMainUIState_Coin);
             return;
         }
         WndCharacterSelectUIMgr.Instance.UpdataCharMoney();

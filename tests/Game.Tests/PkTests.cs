@@ -40,11 +40,50 @@ public class PkTests
     }
 
     [Fact]
-    public void AMatchThatCannotBePaidForDoesNotStart()
+    public void AMatchThatCannotBePaidForDoesNotStartAndTheShopReturnsToThePage()
     {
-        string output = GameRun.Play(PkUnlockedData("\"coinCount\":499"), "click ChallengeBtn", "click PkBtn", "click PkStartBtn", "wait 5", "show");
-        Assert.Contains(Page + "Tip: label \"金币不足，无法开始对战！\"", output);
-        Assert.Contains("MoneyBar/Coin: label \"499\"", output);
+        string output = GameRun.Play(PkUnlockedData("\"coinCount\":499"), "click ChallengeBtn", "click PkBtn", "click PkStartBtn",
+            "wait 5", "show", "click CloseBtn", "show");
+        string shop = output.Substring(0, output.IndexOf(Page));
+        Assert.Contains("UIRoot/PELRIMEXShopMgr(Clone)/ShopMainUI/CoinTab", shop);
+        Assert.Contains("MoneyBar/Coin: label \"499\"", shop);
         Assert.DoesNotContain("IngameMain/Score", output);
+        Assert.Contains(Page + "PkStartBtn: button", output);
+    }
+}
+
+/// <summary>
+/// The lottery's integral tip, which the lottery opens when its integral is short: it runs in the
+/// test process (the in-process collection), as the lottery screen itself is not there yet.
+/// </summary>
+[Collection("GameHost in-process")]
+public class PkInProcessTests
+{
+    [Fact]
+    public void TheIntegralTipLeadsToThePkPageOnceItIsUnlocked()
+    {
+        GameHost host = new GameHost();
+        StringWriter output = new StringWriter();
+        host.Output = output;
+        host.Boot(GameRun.NewDataFolder(), null, 1);
+        int levelId = GameProfile.SharedInstance.CurrentLevelID;
+        GameProfile.SharedInstance.CurrentLevelID = 300005;
+        GameLevelMgr.SharedInstance.UpdateLevelState();
+        try
+        {
+            PELRIMEXGuideCommonDilalogMgr.Instance.OpenIDGotoPkUI();
+            host.Frames(2);
+            host.Run("show");
+            host.Run("click GuideOkBtn");
+            host.Run("show");
+        }
+        finally
+        {
+            // The profile carries over to the other in-process tests.
+            GameProfile.SharedInstance.CurrentLevelID = levelId;
+            GameLevelMgr.SharedInstance.UpdateLevelState();
+        }
+        Assert.Contains("GuideCommonDilalog/GuideContent: label \"积分不足，去PK赢取积分吧！\"", output.ToString());
+        Assert.Contains("UIRoot/PKPanel(Clone)/Page/PkStartBtn: button", output.ToString());
     }
 }
