@@ -23,7 +23,10 @@ public class GameProfile
 
     public List<CharacterStats> Characters = new List<CharacterStats>();
 
-    public int CurrentLevelID = GlobalConfig.g_FirstLevelId;
+    /// <summary>
+    /// The last level cleared; the one before the first level while none is.
+    /// </summary>
+    public int CurrentLevelID = GlobalConfig.g_FirstLevelId - 1;
 
     public int EndlessHighestCharId;
 
@@ -41,7 +44,10 @@ public class GameProfile
 
     public bool IsGuideBullComplete;
 
-    public bool IsBossNewbieGuide;
+    /// <summary>
+    /// The boss guide (PELRIMEXNewbieGuideMgr.OpenTipBoss) is still to show.
+    /// </summary>
+    public bool IsBossNewbieGuide = true;
 
     public bool HasBoughtRevive;
 
@@ -65,6 +71,7 @@ public class GameProfile
             {
                 instance = new GameProfile();
                 instance.Deserialize();
+                GameLevelMgr.SharedInstance.UpdateLevelState();
             }
             return instance;
         }
@@ -173,6 +180,11 @@ public class GameProfile
                 }
             }
         }
+        Hashtable levelData = save["LevelData"] as Hashtable;
+        if (levelData != null)
+        {
+            JSONReader.FillObject(Player.mGameLeveMgr, levelData);
+        }
         Hashtable theme = save["Theme"] as Hashtable;
         if (theme != null)
         {
@@ -238,6 +250,7 @@ public class GameProfile
         player["mLevelUpPropNum"] = Player.mLevelUpPropNum;
         player["dicOwnPropData"] = Player.dicOwnPropData;
         player["mBuyItemList"] = Player.mBuyItemList;
+        player["mDicAchieveCount"] = Player.mDicAchieveCount;
 
         ArrayList characters = new ArrayList();
         foreach (CharacterStats stats in Characters)
@@ -256,9 +269,14 @@ public class GameProfile
         theme["currentThemeId"] = CharacterThemeData.Instance.currentThemeId;
         theme["mOwnThemeIds"] = CharacterThemeData.Instance.mOwnThemeIds;
 
+        Hashtable levelData = new Hashtable();
+        levelData["mDicLevelScore"] = Player.mGameLeveMgr.mDicLevelScore;
+        levelData["mDicLevelStar"] = Player.mGameLeveMgr.mDicLevelStar;
+
         Hashtable save = new Hashtable();
         save["Profile"] = profile;
         save["Player"] = player;
+        save["LevelData"] = levelData;
         save["Characters"] = characters;
         save["Theme"] = theme;
         save["PropData"] = PropDataMgr.Instance.SavePropData();
@@ -340,18 +358,35 @@ public class GameProfile
         }
     }
 
+    /// <summary>
+    /// Top run speed (units a second) a run's speed rises to.
+    /// </summary>
     public float GetMaxSpeed()
     {
-        throw new NotImplementedException();
+        return 22f;
     }
 
+    /// <summary>
+    /// Seconds the shield shows on the prop effect bar.
+    /// </summary>
     public float GetShieldDurationBoost()
     {
-        throw new NotImplementedException();
+        return 10f;
     }
 
+    /// <summary>
+    /// The score a boss won in time seconds adds (Config/BossTimeScoreAdd: the row whose
+    /// [minRange, maxRange] holds the time); 0 when no row does.
+    /// </summary>
     public int GetPlayBossAddScore(int time)
     {
-        throw new NotImplementedException();
+        foreach (BossTimeScoreAdd row in LoadConfigMgr.Instance.mBossTimeScoreAddData.Values)
+        {
+            if (time >= row.minRange && time <= row.maxRange)
+            {
+                return row.scoreAdd;
+            }
+        }
+        return 0;
     }
 }

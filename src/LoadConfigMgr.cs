@@ -36,11 +36,13 @@ public class LoadConfigMgr
     public Dictionary<int, BossBoxConfigData> mBossBoxConfigData = new Dictionary<int, BossBoxConfigData>();
     public Dictionary<int, BossLotteryConfig> mBossLotteryConfigData = new Dictionary<int, BossLotteryConfig>();
     public Dictionary<int, BossResultConfig> mBossResultConfigData = new Dictionary<int, BossResultConfig>();
+    public Dictionary<int, BossTimeScoreAdd> mBossTimeScoreAddData = new Dictionary<int, BossTimeScoreAdd>();
     public Dictionary<int, ResurrectDropConfigData> mResurrectDropConfigData = new Dictionary<int, ResurrectDropConfigData>();
     public Dictionary<int, QuizConfigData> mQuizConfigData = new Dictionary<int, QuizConfigData>();
     public Dictionary<int, DistanceAwardData> mDistanceAwardCfgData = new Dictionary<int, DistanceAwardData>();
     public Dictionary<int, ReadlyRoadBaseDate> mPackageRoadConfigData = new Dictionary<int, ReadlyRoadBaseDate>();
     public Dictionary<int, TipsConfigData> mTipsConfigData = new Dictionary<int, TipsConfigData>();
+    public Dictionary<int, PVPSceneConfigData> mDicPVPSceneConfigData = new Dictionary<int, PVPSceneConfigData>();
 
     public static LoadConfigMgr Instance
     {
@@ -79,9 +81,11 @@ public class LoadConfigMgr
         mBossBoxConfigData = LoadTable(mBossBoxConfigData, "BossBoxConfigData");
         mBossLotteryConfigData = LoadTable(mBossLotteryConfigData, "BossLotteryConfig");
         mBossResultConfigData = LoadTable(mBossResultConfigData, "BossResultConfig");
+        mBossTimeScoreAddData = LoadTable(mBossTimeScoreAddData, "BossTimeScoreAdd");
         mResurrectDropConfigData = LoadTable(mResurrectDropConfigData, "ResurrectDropConfigData");
         mQuizConfigData = LoadTable(mQuizConfigData, "QuizConfigData");
         mDistanceAwardCfgData = LoadTable(mDistanceAwardCfgData, "DistanceAwardData");
+        mDicPVPSceneConfigData = LoadTable(mDicPVPSceneConfigData, "PVPSceneConfigData");
         LoadPropEffectsConfigData();
         LoadTipsConfigData();
         LoadPackageRoadDataConfigData();

@@ -86,10 +86,17 @@ public class PELRIMEXLevelOpenActionDataMgr
     }
 
     /// <summary>
-    /// A lottery's guide circle shows while its tip is met; the other circles have no rule here.
+    /// The challenge chooser's circles show on a boss or PK button while the mode is open and has
+    /// not been entered yet.
     /// </summary>
     public bool IsAppearCricle(eGuideCircleState state)
     {
+        if (state == eGuideCircleState.eGuideCircleState_PlayBoss || state == eGuideCircleState.eGuideCircleState_PlayPk)
+        {
+            LevelOpenActionData data = GetOpenFuctionValue(state == eGuideCircleState.eGuideCircleState_PlayBoss
+                ? eFuctionAction.eFuctionAction_Boss : eFuctionAction.eFuctionAction_Pk);
+            return data != null && data.isOpen && data.isFristOpen;
+        }
         return IsMeetTipLottery(state);
     }
 
@@ -125,8 +132,19 @@ public class PELRIMEXLevelOpenActionDataMgr
         return isMeet;
     }
 
+    /// <summary>
+    /// The guide to show after a clear: the new character's unlock (eFuctionAction_Nv) once, when
+    /// the level that opens it has just been cleared.
+    /// </summary>
     public FuncOpenPopUI.GuideMode GetSkipGuideMode()
     {
-        throw new System.NotImplementedException();
+        LevelOpenActionData data = GetOpenFuctionValue(eFuctionAction.eFuctionAction_Nv);
+        if (data != null && data.isOpen && data.isFristOpen
+            && data.configData.openFuctionValue == GameLevelMgr.SharedInstance.LevelToPlay)
+        {
+            data.isFristOpen = false;
+            return FuncOpenPopUI.GuideMode.eDeblockingNv;
+        }
+        return FuncOpenPopUI.GuideMode.eNone;
     }
 }

@@ -8,7 +8,7 @@ public class PELRIMEXLowerHalfUI : MonoBehaviour
 {
     public void UpdataLowerHalfUI(bool isUp, PrewarProps_State state)
     {
-        throw new System.NotImplementedException();
+        NGUITools.SetActive(gameObject, true);
     }
 
     /// <summary>

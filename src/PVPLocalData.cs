@@ -2,29 +2,30 @@ using UnityEngine;
 
 /// <summary>
 /// The player's PVP account kept on the device: the account id and the integral (PK credits)
-/// spent in the lottery, kept in PlayerPrefs.
+/// won in PK matches and spent in the lottery. The integral is kept in PlayerPrefs.
 /// </summary>
 public class PVPLocalData : ISingleton<PVPLocalData>
 {
-    private const string Integral_key = "PVP_Integral";
+    const string IntegralKey = "PVPLocalData_integral";
 
     public class PVPAccountData
     {
         public int integral;
     }
 
-    public string UUID = PlayerInfoDataMgr.g_Udid;
+    public string UUID;
 
     public PVPAccountData AccountData = new PVPAccountData();
 
     void Awake()
     {
-        int.TryParse(PlayerPrefs.GetString(Integral_key), out AccountData.integral);
+        int.TryParse(PlayerPrefs.GetString(IntegralKey, "0"), out AccountData.integral);
     }
 
     public void addIntegral(int num)
     {
         AccountData.integral += num;
-        PlayerPrefs.SetString(Integral_key, AccountData.integral.ToString());
+        PlayerPrefs.SetString(IntegralKey, AccountData.integral.ToString());
+        PlayerPrefs.Save();
     }
 }

@@ -28,6 +28,8 @@ public class GameServer
     readonly Dictionary<string, RankEntry> mDrops = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, Dictionary<int, int>> mRoleLevels = new Dictionary<string, Dictionary<int, int>>();
     readonly Dictionary<string, List<int>> mGifts = new Dictionary<string, List<int>>();
+    readonly LevelRanks mLevelRanks;
+    readonly BossPlays mBossPlays;
     string mLastEndlessUid;
     long mPostCount;
     readonly LotteryServer mLottery;
@@ -36,6 +38,8 @@ public class GameServer
     {
         mData = data;
         mLottery = new LotteryServer(data["lottery/baseData"]);
+        mLevelRanks = new LevelRanks(data["level/levelScoreInterval"]);
+        mBossPlays = new BossPlays(data["boss"]);
     }
 
     public string Answer(string path, Dictionary<string, string> fields)
@@ -73,6 +77,13 @@ public class GameServer
                 break;
             case "lottery/marquee": data = mLottery.Marquee(); break;
             case "lottery/entityAward": data = mLottery.EntityAwards(Field(fields, "uid")); break;
+            case "level/updateLevelScore": data = mLevelRanks.UpdateScore(fields); break;
+            case "level/levelScoreInterval": data = mLevelRanks.ScoreInterval(fields); break;
+            case "boss/bossConfig":
+            case "boss/playTimeCost":
+            case "boss/buyPlayTime":
+            case "boss/enterBoss":
+            case "boss/bossEnd": data = mBossPlays.Answer(path, fields); break;
             default:
                 if (!mData.ContainsKey(path))
                 {
