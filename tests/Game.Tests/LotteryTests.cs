@@ -72,9 +72,9 @@ public class LotteryTests
         string data = GameRun.NewDataFolder();
         string[] runs = PlayTwice(data, new string[] { "click LotteryBtn", "wait 1", "click " + Lottery + "Btn1", "wait 3", "show",
             "click " + Reward + "OkBtn", "click GoOnBtn", "click " + Lottery + "Btn2", "wait 0.5", "show",
-            "click UIRoot/CommonDilalogMgr(Clone)/Dialog/OkBtn", "wait 1", "show" }, "show");
+            "click UIRoot/CommonDilalogMgr(Clone)/CommonDialogUI/OkBtn", "wait 1", "show" }, "show");
         string first = runs[0];
-        Assert.Contains("UIRoot/CommonDilalogMgr(Clone)/Dialog/Content: label \"还需", first);
+        Assert.Contains("UIRoot/CommonDilalogMgr(Clone)/CommonDialogUI/Content: label \"还需", first);
         Assert.Contains("not paid", first);
         Assert.Single(Regex.Matches(first, "method=LotteryPay"));
         MatchCollection prizes = Prizes(first);
