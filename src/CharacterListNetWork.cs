@@ -38,6 +38,8 @@ public class CharacterListNetWork : ISingleton<CharacterListNetWork> {
 
                     // The server sends pelrimex joined by '|'; they become the display order.
                     mCharacterIdList = SerializeUtil.GetListBySplit<int>(dataStr,'|');
+                    UpdateCharacterList();
+                    CharacterNameTagMgr.UpdateData();
                 }
             }
             else {

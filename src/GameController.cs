@@ -90,6 +90,8 @@ public class GameController : MonoBehaviour
         CharacterListNetWork characterList = ISingleton<CharacterListNetWork>.Instance;
         characterList.DownloadNow();
         characterList.UpdateCharacterList();
+        // The levels of the owned characters go to the server's backup once a start.
+        CharacterInfoBackup.Instance.OnFirstLogin();
 
         WndCharacterSelectUIMgr lobby = WndCharacterSelectUIMgr.Instance;
         CharacterNameTagMgr.UpdateData();

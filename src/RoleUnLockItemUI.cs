@@ -337,6 +337,7 @@ public class RoleUnLockItemUI : MonoBehaviour
                 WndCharacterSelectUIMgr.Instance.UpdataCharMoney();
                 AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.LevelUp_Get_Buy);
                 GameProfile.SharedInstance.Serialize();
+                CharacterInfoBackup.Instance.UpLoadCharacterInfo(mCurrentCharacterStats.characterId, mCurrentCharacterStats.leve);
                 int UsePro = 1;
                 if (mCurrentCharacterStats.limited)
                 {
@@ -493,6 +494,7 @@ public class RoleUnLockItemUI : MonoBehaviour
             UpdataUpLeveProperty(mCurrentCharacterStats);
             mCurrentCharacterStats.UpdateCharacterData();
             AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.OnKey2TopLevel);
+            CharacterInfoBackup.Instance.UpLoadCharacterInfo(mCurrentCharacterStats.characterId, mCurrentCharacterStats.leve);
             int UsePro = 1;
             if (mCurrentCharacterStats.limited)
             {
