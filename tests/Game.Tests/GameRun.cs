@@ -18,9 +18,10 @@ public static class GameRun
     }
 
     /// <summary>
-    /// Starts the server stand-in on a free local port; returns its URL.
+    /// Starts the server stand-in on a free local port (with its own data file, or the given one);
+    /// returns its URL.
     /// </summary>
-    public static string StartServer(out Process server)
+    public static string StartServer(out Process server, string dataFile = null)
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -30,6 +31,11 @@ public static class GameRun
         start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "GameServer.dll"));
         start.ArgumentList.Add("--port");
         start.ArgumentList.Add(port.ToString());
+        if (dataFile != null)
+        {
+            start.ArgumentList.Add("--data");
+            start.ArgumentList.Add(dataFile);
+        }
         start.RedirectStandardOutput = true;
         server = Process.Start(start);
         server.StandardOutput.ReadLine();
