@@ -242,13 +242,18 @@ public class GameServer
         return levels;
     }
 
+    // A character's backup level only rises: a start on a new device posts its level 1 characters.
     JsonData RoleChange(Dictionary<string, string> fields)
     {
-        RoleLevels(fields)[IntField(fields, "role_id")] = IntField(fields, "role_level");
+        Dictionary<int, int> levels = RoleLevels(fields);
+        int roleId = IntField(fields, "role_id");
+        int level;
+        levels.TryGetValue(roleId, out level);
+        levels[roleId] = Math.Max(level, IntField(fields, "role_level"));
         return null;
     }
 
-    // data.user_role_log: [{role_id, role_level}] as last posted.
+    // data.user_role_log: [{role_id, role_level}], the highest level posted for each character.
     JsonData RoleInfo(Dictionary<string, string> fields)
     {
         JsonData log = new JsonData();

@@ -41,7 +41,7 @@ public class CharacterTests
     {
         string data = GameRun.NewDataFolder();
         string first = GameRun.Play(data, "click CharacterInfoBtn", "wait 0.3", "show",
-            "click NextRoleBtn", "wait 0.3", "show", "click PreRoleBtn", "wait 0.3",
+            "click NextRoleBtn", "wait 0.3", "show", "click UnSelectedBtn", "click PreRoleBtn", "wait 0.3",
             "click UpLeveBtn", "wait 0.3", "click UpLeveBtn", "wait 0.3", "show",
             "click UpLeveBtn", "wait 0.3", "show", "click OkBtn", "wait 0.5",
             "click KeyMaxUpLeveBtn", "wait 0.3", "click OkBtn", "wait 0.5", "show",
@@ -56,10 +56,10 @@ public class CharacterTests
         string unpaid = After(first, "levelmax (no store: not paid)");
         Assert.Contains(Level + "CurLeve: label \"Lv.3\"", unpaid);
         Assert.Contains(Coin + "\"500\"", unpaid);
-        Assert.Contains(Lobby + "\"当前角色：阿飞\"", After(first, Info + "Store/UnLockState/KeyMaxUpLeveBtn/Label"));
+        Assert.Contains(Lobby + "\"当前角色：小美\"", After(first, Info + "Store/UnLockState/KeyMaxUpLeveBtn/Label"));
         Assert.DoesNotContain("Exception", first);
 
-        string second = GameRun.Play(data, "click CharacterInfoBtn", "wait 0.3", "show");
+        string second = GameRun.Play(data, "click CharacterInfoBtn", "wait 0.3", "click PreRoleBtn", "wait 0.3", "show");
         Assert.Contains(Level + "CurLeve: label \"Lv.3\"", second);
         Assert.Contains(Level + "CostNum: label \"x1500\"", second);
         Assert.Contains(Coin + "\"500\"", second);
