@@ -121,4 +121,30 @@ public class CharacterTests
         Assert.Contains(Lobby + "\"当前角色：阿飞\"", After(expired, "LimitPanel/LimitCloseBtn"));
         Assert.DoesNotContain("Exception", limited + expired);
     }
+
+    [Fact]
+    public void LevelsUploadedOnOneDeviceAreRestoredFromTheSettingsOnAnother()
+    {
+        Process server;
+        string url = GameRun.StartServer(out server);
+        try
+        {
+            GameRun.PlayWithServer(GameRun.NewDataFolder(), url, "wait 0.5", "click CharacterInfoBtn", "wait 0.3",
+                "click UpLeveBtn", "wait 0.3", "click UpLeveBtn", "wait 0.5");
+            string data = GameRun.NewDataFolder();
+            string restored = GameRun.PlayWithServer(data, url, "wait 0.5", "click SettingBtn", "click RevertCharacterBtn", "wait 0.5",
+                "show", "click OkBtn", "click CloseBtn", "click CharacterInfoBtn", "wait 0.3", "show");
+            Assert.Contains("CommonDialogUI/Content: label \"恢复成功！\"", restored);
+            Assert.Contains(Level + "CurLeve: label \"Lv.3\"", restored);
+            Assert.Contains(Coin + "\"2000\"", restored);
+            Assert.DoesNotContain("Exception", restored);
+
+            string restart = GameRun.Play(data, "click CharacterInfoBtn", "wait 0.3", "show");
+            Assert.Contains(Level + "CurLeve: label \"Lv.3\"", restart);
+        }
+        finally
+        {
+            server.Kill();
+        }
+    }
 }
