@@ -295,26 +295,19 @@ public class GameServer
         return data;
     }
 
-    // data: the uid's limited characters [{id, limit_time, got_time}] from the data file that are
-    // still running (got_time + limit_time seconds after now); [] for a uid the file does not list.
+    // data: the uid's limited characters [{id, limit_time, got_time}] from the data file; [] for a
+    // uid the file does not list.
     JsonData LimitRoles(Dictionary<string, string> fields)
     {
         JsonData byUid = mData["activity/getLimitRole"];
         string uid = Field(fields, "uid");
-        JsonData running = new JsonData();
-        running.SetJsonType(JsonType.Array);
         if (byUid.ContainsKey(uid))
         {
-            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            foreach (JsonData role in byUid[uid])
-            {
-                if (long.Parse(role["got_time"].ToString()) + long.Parse(role["limit_time"].ToString()) > now)
-                {
-                    running.Add(role);
-                }
-            }
+            return byUid[uid];
         }
-        return running;
+        JsonData none = new JsonData();
+        none.SetJsonType(JsonType.Array);
+        return none;
     }
 
     List<int> FirstBuys(Dictionary<string, string> fields)

@@ -108,12 +108,12 @@ public class CharacterTests
         string serverData = Path.Combine(GameRun.NewDataFolder(), "ServerData.json");
         string gotTime = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 100).ToString();
         File.WriteAllText(serverData, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData.json"))
-            .Replace("\"activity/getLimitRole\": {}", "\"activity/getLimitRole\": {\"\": [{\"id\": 3001, \"limit_time\": 86400, \"got_time\": " + gotTime + "}]}"));
+            .Replace("\"activity/getLimitRole\": {}", "\"activity/getLimitRole\": {\"\": [{\"id\": 5001, \"limit_time\": 259200, \"got_time\": " + gotTime + "}]}"));
         string data = GameRun.NewDataFolder();
         string limited = PlayOnServer(serverData, data, "wait 1", "click Next", "wait 0.5", "click Next", "wait 0.5",
             "click SelectButton", "click CharacterInfoBtn", "wait 0.3", "show");
         Assert.Contains(Info + "Store/Name: label \"小刚\"", limited);
-        Assert.Contains(Level + "LimitRestTime: label \"有效时间:[FFFF00]23:5", limited);
+        Assert.Contains(Level + "LimitRestTime: label \"有效时间:[FFFF00]71:5", limited);
         Assert.Contains(Level + "KeyMaxUpLeveBtn/Label: label \"永久拥有\"", limited);
 
         string expired = PlayOnServer(null, data, "wait 1", "show", "click LimitCloseBtn", "wait 0.3", "show");
