@@ -67,7 +67,27 @@ public class GameServer
                 data = mData[path];
                 break;
         }
+        if (path == "activity/getLimitRole")
+        {
+            data = Running(data, now);
+        }
         return Reply(0, now, data);
+    }
+
+    // The limited characters [{id, limit_time, got_time}] still running: got_time + limit_time
+    // seconds after now.
+    static JsonData Running(JsonData roles, long now)
+    {
+        JsonData running = new JsonData();
+        running.SetJsonType(JsonType.Array);
+        foreach (JsonData role in roles)
+        {
+            if (long.Parse(role["got_time"].ToString()) + long.Parse(role["limit_time"].ToString()) > now)
+            {
+                running.Add(role);
+            }
+        }
+        return running;
     }
 
     // error_code and server_time come before data: score/endlessScoreInterval is read from the raw
