@@ -75,12 +75,12 @@ public class CharacterTests
         Assert.Contains(Level + "CurLeve: label \"Lv.7\"", noProps);
         Assert.Contains(Coin + "\"20000\"", noProps);
 
-        string props = GameRun.Play(DataWithSave("{\"Player\":{\"coinCount\":20000,\"mLevelUpPropNum\":{\"2001\":2}},\"Characters\":[{\"characterId\":1001,\"leve\":7}]}"), levelUp);
+        string props = GameRun.Play(DataWithSave("{\"Player\":{\"coinCount\":20000,\"mLevelUpPropNum\":{\"4001\":2}},\"Characters\":[{\"characterId\":1001,\"leve\":7}]}"), levelUp);
         Assert.Contains(Level + "CurLeve: label \"Lv.8\"", props);
         Assert.Contains(Coin + "\"16500\"", props);
         Assert.Contains(Level + "LevelUpProp/PropItem1/Num: label \"1/2\"", props);
 
-        string max = GameRun.Play(DataWithSave("{\"Player\":{\"coinCount\":20000,\"mLevelUpPropNum\":{\"2001\":2,\"2002\":1}},\"Characters\":[{\"characterId\":1001,\"leve\":9}]}"), levelUp);
+        string max = GameRun.Play(DataWithSave("{\"Player\":{\"coinCount\":20000,\"mLevelUpPropNum\":{\"4001\":2,\"4002\":1}},\"Characters\":[{\"characterId\":1001,\"leve\":9}]}"), levelUp);
         Assert.Contains(Level + "CurLeve: label \"Lv.10\"", max);
         Assert.Contains(Level + "KeyMaxUpLeveBtn: button (disabled)", max);
         Assert.Contains(Level + "KeyMaxUpLeveBtn/Label: label \"已满级\"", max);
