@@ -106,10 +106,12 @@ public class CharacterTests
     public void ALimitedCharacterCanBeChosenUntilTheServerDropsItThenClosingGoesBackToTheFirst()
     {
         string serverData = Path.Combine(GameRun.NewDataFolder(), "ServerData.json");
-        string gotTime = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 100).ToString();
+        string role = "[{\"id\": 5001, \"limit_time\": 259200, \"got_time\": " + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 100) + "}]";
+        // The role is listed for this device's id and for an empty uid.
         File.WriteAllText(serverData, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData.json"))
-            .Replace("\"activity/getLimitRole\": {}", "\"activity/getLimitRole\": {\"\": [{\"id\": 5001, \"limit_time\": 259200, \"got_time\": " + gotTime + "}]}"));
+            .Replace("\"activity/getLimitRole\": {}", "\"activity/getLimitRole\": {\"\": " + role + ", \"limit-test\": " + role + "}"));
         string data = GameRun.NewDataFolder();
+        File.WriteAllText(Path.Combine(data, "device_id"), "limit-test");
         string limited = PlayOnServer(serverData, data, "wait 1", "click Next", "wait 0.5", "click Next", "wait 0.5",
             "click SelectButton", "click CharacterInfoBtn", "wait 0.3", "show");
         Assert.Contains(Info + "Store/Name: label \"小刚\"", limited);
