@@ -112,6 +112,29 @@ public class GameLevelMgr
         }
     }
 
+    /// <summary>
+    /// Each frame of a level run: counts the time run; reaching the level's length clears it. The
+    /// finished tasks are counted and the win screen opens.
+    /// </summary>
+    public void UpdateLevelRun(float deltaTime)
+    {
+        if (mLevelState != eGameLeveState.eGameLeveState_NoCalculate)
+        {
+            return;
+        }
+        mLevelRunTime += deltaTime;
+        FubenConfigData config = null;
+        if (!LoadConfigMgr.Instance.mDicFbConfigData.TryGetValue(LevelToPlay, out config)
+            || GameController.SharedInstance.DistanceTraveled < config.nLevelLength)
+        {
+            return;
+        }
+        mLevelState = eGameLeveState.eGameLeveState_Win;
+        GameProfile.SharedInstance.Player.UpdateTollgateTaskData();
+        bool bIsFirstPass = GameProfile.SharedInstance.Player.mLevelDataMgr.GetLevelStatsByLevelId(LevelToPlay).bIsFirstPass;
+        LevelResultUIMgr.Instance.OpenLevelWinUI(LevelToPlay, bIsFirstPass);
+    }
+
     public void StartLevel()
     {
         ResetState();
