@@ -122,10 +122,17 @@ public class GameController : MonoBehaviour
         System.GC.Collect();
     }
 
+    /// <summary>
+    /// Starts a run of the level GameLevelMgr.LevelToPlay as an endless run starts, with the
+    /// level's letters; the level-start tip then holds it until a tap.
+    /// </summary>
     public void NewStartGame(GameType gameType, bool bNewRound)
     {
-        LetterCollectManager.FillLetterName();
-        throw new System.NotImplementedException();
+        GamePlayer.SharedInstance.mCurrentGameType = gameType;
+        OneOnePressStartGame(ePlayGameMode.ePlayGameMode_Fuben);
+        // A replay after a declined revive gets the HUD's buttons back.
+        IngameUIMgr.Instance.ControlCollider(true);
+        IngameUIMgr.Instance.OpenLevelStartTipUI();
     }
 
     /// <summary>
@@ -161,6 +168,10 @@ public class GameController : MonoBehaviour
         if (IsGameStarted && !IsPaused && !GamePlayer.SharedInstance.IsDead)
         {
             mInputController.Update();
+            if (mPlayGameMode == ePlayGameMode.ePlayGameMode_Fuben)
+            {
+                GameLevelMgr.SharedInstance.UpdateLevelRun(Time.deltaTime);
+            }
         }
     }
 

@@ -114,7 +114,7 @@ public class GameLevelMgr
 
     /// <summary>
     /// Each frame of a level run: counts the time run; reaching the level's length clears it. The
-    /// finished tasks are counted and the win screen opens.
+    /// run stops, the finished tasks are counted and the win screen opens.
     /// </summary>
     public void UpdateLevelRun(float deltaTime)
     {
@@ -130,6 +130,7 @@ public class GameLevelMgr
             return;
         }
         mLevelState = eGameLeveState.eGameLeveState_Win;
+        GameController.SharedInstance.IsGameStarted = false;
         GameProfile.SharedInstance.Player.UpdateTollgateTaskData();
         bool bIsFirstPass = GameProfile.SharedInstance.Player.mLevelDataMgr.GetLevelStatsByLevelId(LevelToPlay).bIsFirstPass;
         LevelResultUIMgr.Instance.OpenLevelWinUI(LevelToPlay, bIsFirstPass);

@@ -671,6 +671,11 @@ public partial class GamePlayer : MonoBehaviour
 		{
 			LevelResultUIMgr.Instance.OpenResultUI();
 		}
+		else if (GameController.SharedInstance.mPlayGameMode == ePlayGameMode.ePlayGameMode_Fuben)
+		{
+			GameLevelMgr.SharedInstance.mLevelState = eGameLeveState.eGameLeveState_LoseCoordinateEnd;
+			LevelResultUIMgr.Instance.OpenLevelLoseUI(GameLevelMgr.SharedInstance.LevelToPlay);
+		}
 	}
 
 	/// <summary>

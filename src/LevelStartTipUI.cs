@@ -38,6 +38,8 @@ public class LevelStartTipUI : MonoBehaviour {
         // called.
         IngameUIMgr.Instance.mTurorialUI.ClearGuidStats();
 
+        // A held touch must not close the tip again on the next frames.
+        GameController.SharedInstance.IsWaitLevelStart = false;
         StartCoroutine(fadeOutUI());
     }
 

@@ -7,6 +7,8 @@ public class PELRIMEXTutorialHandClick : MonoBehaviour
 {
     static PELRIMEXTutorialHandClick instance;
 
+    public GameObject mHand;
+
     public static PELRIMEXTutorialHandClick Instance
     {
         get
@@ -20,9 +22,17 @@ public class PELRIMEXTutorialHandClick : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Shows (isShow) or hides the hand on the target, its finger turned to the direction.
+    /// </summary>
     public void Open(GameObject target, bool isShow, eFingerDirection direction)
     {
-        throw new System.NotImplementedException();
+        gameObject.SetActive(isShow);
+        if (target != null)
+        {
+            transform.position = target.transform.position;
+        }
+        mHand.transform.localRotation = Quaternion.Euler(0, 0, (int)direction * 90);
     }
 
     public void Close()
