@@ -63,4 +63,73 @@ public class LevelModeTests
         string after = GameRun.Play(data, "show");
         Assert.Contains("UIRoot/Lobby(Clone)/Bg/MoneyBar/Energy: label \"0\"", after);
     }
+
+    const string Result = "UIRoot/LevelResultUIMgr(Clone)/";
+    const string Win = "swipe left";
+
+    static readonly string[] StartLevel1 = { "click WorldMapBtn", "wait 0.5", "click Level1", "wait 0.5", "click NormalPassBtn", "wait 5" };
+
+    static string[] Commands(string[] first, params string[] then)
+    {
+        string[] all = new string[first.Length + then.Length];
+        first.CopyTo(all, 0);
+        then.CopyTo(all, first.Length);
+        return all;
+    }
+
+    [Fact]
+    public void AClearedLevelCountsUpGivesStarsAndPrizesAndOpensTheNextLevel()
+    {
+        string data = GameRun.NewDataFolder();
+        Process server;
+        string url = GameRun.StartServer(out server);
+        try
+        {
+            // The tip holds the run until a tap; the left lane of the first level is clear.
+            string run = GameRun.PlayWithServer(data, url, Commands(StartLevel1, "show", "swipe up", "wait 1", Win,
+                "wait 6.5", "show", "wait 4", "show", "click ContinueBtn", "wait 1", "show"));
+            string[] screens = run.Split("UIRoot/Lobby(Clone)/Bg/MoneyBar/Coin");
+            Assert.Contains("UIRoot/IngameUIMgr(Clone)/LevelStartTip/Title: label \"1\"", run);
+            Assert.Contains(Result + "LevelWinUI/Star1: sprite starYellow", run);
+            Assert.Contains(Result + "LevelWinUI/Star2: sprite starGray", run);
+            Assert.Contains(Result + "LevelRewardUI/Tip: label \"首次通关，获得丰厚奖励！\"", run);
+            Assert.Contains(Result + "LevelRewardUI/Items/Award0/Number: label \"金币 x5", run);
+            Assert.Contains(Result + "LevelRewardUI/Items/Award1/Number: label \"钻石 x5\"", run);
+            Assert.Contains(Map + "Map/Root/Map0/Level1: label \"1 2星\", button", screens[screens.Length - 1]);
+            Assert.Contains(Map + "Map/Root/Map0/Level2: label \"2 0星\", button\n", screens[screens.Length - 1]);
+            Assert.DoesNotContain("Exception: System.NotImplemented", run);
+
+            // After a restart: progress, prizes and the spent energy are kept; a second clear pays
+            // the prize of its stars.
+            string again = GameRun.PlayWithServer(data, url, "click WorldMapBtn", "wait 0.5", "show", "click Level1", "wait 0.5",
+                "click NormalPassBtn", "wait 5", "swipe up", "wait 1", Win, "wait 11", "show");
+            Assert.Contains("MoneyBar/Diamond: label \"25\"", again);
+            Assert.Contains("MoneyBar/Energy: label \"4\"", again);
+            Assert.Contains(Map + "Map/Root/Map0/Level1: label \"1 2星\", button", again);
+            Assert.Contains(Result + "LevelRewardUI/Tip: label \"恭喜！您获得了以下物\"", again);
+            Assert.Contains(Result + "LevelRewardUI/Items/Award0/Number: label \"金币 x2", again);
+            Assert.DoesNotContain(Result + "LevelRewardUI/Items/Award1", again);
+        }
+        finally
+        {
+            server.Kill();
+        }
+    }
+
+    [Fact]
+    public void ALostLevelShowsTheLoseScreenAndReplayStartsItAgain()
+    {
+        string data = GameRun.NewDataFolder();
+        string run = GameRun.Play(data, Commands(StartLevel1, "swipe up", "wait 6", "click CloseBtn", "wait 2", "show",
+            "click PlayAgainBtn", "wait 5", "show"));
+        string[] screens = run.Split(Result + "LevelLoseUI/Encourage");
+        Assert.Equal(2, screens.Length);
+        Assert.Contains(Result + "LevelLoseUI/PlayAgainBtn: button", screens[1]);
+        Assert.Contains("UIRoot/IngameUIMgr(Clone)/LevelStartTip/Title: label \"1\"", screens[1]);
+        Assert.DoesNotContain(Result + "LevelWinUI", run);
+
+        string after = GameRun.Play(data, "click WorldMapBtn", "wait 0.5", "show");
+        Assert.Contains("MoneyBar/Energy: label \"4\"", after);
+        Assert.Contains(Map + "Map/Root/Map0/Level2: label \"2 未开启\", button (disabled)", after);
+    }
 }
