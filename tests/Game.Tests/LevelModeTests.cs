@@ -65,7 +65,7 @@ public class LevelModeTests
     }
 
     const string Result = "UIRoot/LevelResultUIMgr(Clone)/";
-    const string Win = "swipe left";
+    const string Win = "swipe right";
 
     static readonly string[] StartLevel1 = { "click WorldMapBtn", "wait 0.5", "click Level1", "wait 0.5", "click NormalPassBtn", "wait 5" };
 
