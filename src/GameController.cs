@@ -132,10 +132,17 @@ public class GameController : MonoBehaviour
         System.GC.Collect();
     }
 
+    /// <summary>
+    /// Starts a run of the level GameLevelMgr.LevelToPlay as an endless run starts, with the
+    /// level's letters; the level-start tip then holds it until a tap.
+    /// </summary>
     public void NewStartGame(GameType gameType, bool bNewRound)
     {
-        LetterCollectManager.FillLetterName();
-        throw new System.NotImplementedException();
+        GamePlayer.SharedInstance.mCurrentGameType = gameType;
+        OneOnePressStartGame(ePlayGameMode.ePlayGameMode_Fuben);
+        // A replay after a declined revive gets the HUD's buttons back.
+        IngameUIMgr.Instance.ControlCollider(true);
+        IngameUIMgr.Instance.OpenLevelStartTipUI();
     }
 
     /// <summary>
@@ -155,12 +162,17 @@ public class GameController : MonoBehaviour
         IsShowLetterInEndless = mPlayGameMode == ePlayGameMode.ePlayGameMode_Endless && !GamePlayer.SharedInstance.mIsPVP;
         ScoreVerify.Instance.Reset();
         MovingBoxMgr.ShareInstance.Reset();
+        EndlessDistanceAwardDataMgr.Instance.Reset();
         mInputController.Reset();
         PELRIMEXGameOverAchievementUIMgr.Instance.ResetChangedData();
         PreLoadTrackBuilder.BuildTrack();
         GamePlayer.SharedInstance.StartRun();
         IsGameStarted = true;
-        IngameUIMgr.Instance.OpenIngameMainUI(true);
+        IngameUIMgr ingameUI = IngameUIMgr.Instance;
+        ingameUI.ResetData();
+        ingameUI.CloseComboMainUI();
+        ingameUI.CloseTipsUI();
+        ingameUI.OpenIngameMainUI(true);
     }
 
     /// <summary>
@@ -171,6 +183,10 @@ public class GameController : MonoBehaviour
         if (IsGameStarted && !IsPaused && !GamePlayer.SharedInstance.IsDead)
         {
             mInputController.Update();
+            if (mPlayGameMode == ePlayGameMode.ePlayGameMode_Fuben)
+            {
+                GameLevelMgr.SharedInstance.UpdateLevelRun(Time.deltaTime);
+            }
         }
     }
 
@@ -200,13 +216,24 @@ public class GameController : MonoBehaviour
         PELRIMEXPrewarPropsMgr.Instance.mPELRIMEXPrewarPropsMainUI.PreWindowCallBack = lobby.OpenWndCharacterSelectUI;
     }
 
+    /// <summary>
+    /// The glide panel hands over to the award scene: the run goes on with the award scene's HUD.
+    /// </summary>
     public void TriggerPlayAs()
     {
-        throw new System.NotImplementedException();
+        IsPaused = false;
+        mInputController.Reset();
+        IngameUIMgr.Instance.OpenAwardSceneUI();
     }
 
+    /// <summary>
+    /// The award scene has ended: the run goes on with the usual HUD.
+    /// </summary>
     public void TriggerEndPlayAs()
     {
-        throw new System.NotImplementedException();
+        IsPaused = false;
+        mInputController.Reset();
+        IngameUIMgr.Instance.FadeOutTipTrack();
+        IngameUIMgr.Instance.OpenIngameMainUI(false);
     }
 }

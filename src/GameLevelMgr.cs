@@ -112,6 +112,30 @@ public class GameLevelMgr
         }
     }
 
+    /// <summary>
+    /// Each frame of a level run: counts the time run; reaching the level's length clears it. The
+    /// run stops, the finished tasks are counted and the win screen opens.
+    /// </summary>
+    public void UpdateLevelRun(float deltaTime)
+    {
+        if (mLevelState != eGameLeveState.eGameLeveState_NoCalculate)
+        {
+            return;
+        }
+        mLevelRunTime += deltaTime;
+        FubenConfigData config = null;
+        if (!LoadConfigMgr.Instance.mDicFbConfigData.TryGetValue(LevelToPlay, out config)
+            || GameController.SharedInstance.DistanceTraveled < config.nLevelLength)
+        {
+            return;
+        }
+        mLevelState = eGameLeveState.eGameLeveState_Win;
+        GameController.SharedInstance.IsGameStarted = false;
+        GameProfile.SharedInstance.Player.UpdateTollgateTaskData();
+        bool bIsFirstPass = GameProfile.SharedInstance.Player.mLevelDataMgr.GetLevelStatsByLevelId(LevelToPlay).bIsFirstPass;
+        LevelResultUIMgr.Instance.OpenLevelWinUI(LevelToPlay, bIsFirstPass);
+    }
+
     public void StartLevel()
     {
         ResetState();

@@ -63,6 +63,10 @@ public partial class GamePlayer : MonoBehaviour
 	/// </summary>
 	private const float g_ComboTime = 2f;
 	/// <summary>
+	/// The stocked potion that revives for free.
+	/// </summary>
+	private const int g_FreeReviveItemID = 7001;
+	/// <summary>
 	/// Score for every whole unit run.
 	/// </summary>
 	public const int DistanceScore = 1;
@@ -238,6 +242,7 @@ public partial class GamePlayer : MonoBehaviour
 		this.JumpFromBullCount = 0;
 		this.nResurgenceTimes = 0;
 		this.IsDead = false;
+		this.mIsMoveStartPiece = false;
 		this.PlayerFinalSprinting = false;
 		this.HasBoost = false;
 		this.HasInvincibility = false;
@@ -257,6 +262,17 @@ public partial class GamePlayer : MonoBehaviour
 		this.mComboTime = 0f;
 		this.mPlayerBuffDataList.Clear();
 		this.mDropItems.Clear();
+		// The prewar props held for this mode (seat 3 serves every mode) give their effects to
+		// the run; the result screen reads them for its bonuses.
+		this.bPrewarPropsStates.Clear();
+		int seat = (int)(GameController.SharedInstance.mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss ? PrewarProps_State.PrewarProps_State_Boss : PrewarProps_State.PrewarProps_State_EndLess);
+		foreach (PrewarPropsData data in GameProfile.SharedInstance.Player.mPrewarPropsDataMgr.PrewarPropsListData)
+		{
+			if (data.configData.mShowSeat == 3 || data.configData.mShowSeat == seat)
+			{
+				this.bPrewarPropsStates[data.ePrewarPropEffectType] = true;
+			}
+		}
 		this.ResetSecondFloor();
 		CharacterStats character = GameProfile.SharedInstance.GetActiveCharacter();
 		this.mStartBlood = character.initHp * 100;
@@ -293,6 +309,10 @@ public partial class GamePlayer : MonoBehaviour
 		position.x = Mathf.MoveTowards(position.x, laneX, g_LaneChangeSpeed * dt);
 
 		this.OnTrackPiece = PreLoadTrackBuilder.GetTrackPiece(position.z);
+		if (this.OnTrackPiece != null && this.OnTrackPiece.mPieceType != PieceType.Start)
+		{
+			this.mIsMoveStartPiece = true;
+		}
 		float groundY = 0f;
 		List<Vector3> path = this.OnTrackPiece != null ? this.GetGeneratedPath() : null;
 		if (path != null && path.Count > 0)
@@ -480,6 +500,29 @@ public partial class GamePlayer : MonoBehaviour
 	}
 
 	/// <summary>
+	/// A bull reached: falling onto its back (onTop) bounces off it with its award; otherwise it
+	/// hurts as a low obstacle does, unless boost, a moment untouchable or a shield take it.
+	/// </summary>
+	public void MeetBull(BullObstacle bull, bool onTop)
+	{
+		if (onTop && this.IsJumping && !this.IsJumpingUpPhase)
+		{
+			this.doJumpFromBull(bull, bull.GetComponent<Collider>());
+		}
+		else if (this.HasBoost || this.HasInvincibility)
+		{
+		}
+		else if (this.HasShield)
+		{
+			this.HurtShield(1);
+		}
+		else
+		{
+			this.Crash(100, true);
+		}
+	}
+
+	/// <summary>
 	/// Run speed with super shoes and the boost left out.
 	/// </summary>
 	public float getModfiedMaxRunVelocity()
@@ -604,9 +647,18 @@ public partial class GamePlayer : MonoBehaviour
 		this.Invoke("OnDeathEnd", 1f);
 	}
 
+	/// <summary>
+	/// The stocked potion (item g_FreeReviveItemID) revives for free, before the paid revive.
+	/// </summary>
 	private void OnDeathEnd()
 	{
-		if (!this.mIsPVP && this.nResurgenceTimes < 3)
+		if (!this.mIsPVP && GameProfile.SharedInstance.Player.SubItem(g_FreeReviveItemID, 1, string.Empty))
+		{
+			GameProfile.SharedInstance.Serialize();
+			IngameUIMgr.Instance.ControlCollider(false);
+			WndResurrectUIMgr.Instance.OpenFreeResurrectUI();
+		}
+		else if (!this.mIsPVP && this.nResurgenceTimes < 3)
 		{
 			IngameUIMgr.Instance.ControlCollider(false);
 			WndResurrectUIMgr.Instance.OpenWndResurrectUI();
@@ -618,12 +670,12 @@ public partial class GamePlayer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Back to the run with the health the run started with and a moment untouchable.
+	/// Back to the run with half the health (at least) and a moment untouchable.
 	/// </summary>
 	public void ResurrectPlayer()
 	{
 		this.IsDead = false;
-		this.PlayerCurrentBlood = Mathf.Max(this.PlayerCurrentBlood, this.mStartBlood);
+		this.PlayerCurrentBlood = Mathf.Max(this.PlayerCurrentBlood, this.mPlayerMaxBlood / 2);
 		this.mInvincibleTime = g_ReviveInvincibleTime;
 		this.HasInvincibility = true;
 		this.mRunSpeed = g_StartSpeed;
@@ -658,6 +710,11 @@ public partial class GamePlayer : MonoBehaviour
 		{
 			LevelResultUIMgr.Instance.OpenResultUI();
 		}
+		else if (GameController.SharedInstance.mPlayGameMode == ePlayGameMode.ePlayGameMode_Fuben)
+		{
+			GameLevelMgr.SharedInstance.mLevelState = eGameLeveState.eGameLeveState_LoseCoordinateEnd;
+			LevelResultUIMgr.Instance.OpenLevelLoseUI(GameLevelMgr.SharedInstance.LevelToPlay);
+		}
 	}
 
 	/// <summary>
@@ -680,10 +737,18 @@ public partial class GamePlayer : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Name tags come as prizes (PlayerStats.CommonAddAwardItem); a run here wins none, so there
+	/// are none to add.
+	/// </summary>
 	public void AddNameBrandNum()
 	{
 	}
 
+	/// <summary>
+	/// The game holds no activity or day task tables, so a run has no progress to record there;
+	/// its records go to the achievements (PlayerStats.UpdateRunResult).
+	/// </summary>
 	public void UpdataGameActiveData()
 	{
 	}
