@@ -82,13 +82,23 @@ public class GameController : MonoBehaviour
         _ = LoadConfigMgr.Instance;
         _ = GameProfile.SharedInstance;
 
+        // The statistics kept by earlier sessions are loaded and reported; the analysis data is
+        // deleted once reported, the button counts keep adding up.
+        DLStatisticsBtn.Instance.DeserializeDLStatisticsBtnCount();
+        DLStatisticsBtn.Instance.ReportedData();
+        DataAnalysisStatisticsMgr.Instance.ReadData();
+        DataAnalysisStatisticsMgr.Instance.ReportedData();
+
         PushGiftManager pushGift = ISingleton<PushGiftManager>.Instance;
         pushGift.Deserialize();
         pushGift.DownloadNow();
+        ISingleton<DoubleGoldManager>.Instance.DownloadNow();
 
         CharacterListNetWork characterList = ISingleton<CharacterListNetWork>.Instance;
         characterList.DownloadNow();
         characterList.UpdateCharacterList();
+        // The levels of the owned characters go to the server's backup once a start.
+        CharacterInfoBackup.Instance.OnFirstLogin();
 
         WndCharacterSelectUIMgr lobby = WndCharacterSelectUIMgr.Instance;
         CharacterNameTagMgr.UpdateData();
@@ -122,10 +132,17 @@ public class GameController : MonoBehaviour
         System.GC.Collect();
     }
 
+    /// <summary>
+    /// Starts a run of the level GameLevelMgr.LevelToPlay as an endless run starts, with the
+    /// level's letters; the level-start tip then holds it until a tap.
+    /// </summary>
     public void NewStartGame(GameType gameType, bool bNewRound)
     {
-        LetterCollectManager.FillLetterName();
-        throw new System.NotImplementedException();
+        GamePlayer.SharedInstance.mCurrentGameType = gameType;
+        OneOnePressStartGame(ePlayGameMode.ePlayGameMode_Fuben);
+        // A replay after a declined revive gets the HUD's buttons back.
+        IngameUIMgr.Instance.ControlCollider(true);
+        IngameUIMgr.Instance.OpenLevelStartTipUI();
     }
 
     /// <summary>
@@ -167,6 +184,10 @@ public class GameController : MonoBehaviour
         if (IsGameStarted && !IsPaused && !GamePlayer.SharedInstance.IsDead)
         {
             mInputController.Update();
+            if (mPlayGameMode == ePlayGameMode.ePlayGameMode_Fuben)
+            {
+                GameLevelMgr.SharedInstance.UpdateLevelRun(Time.deltaTime);
+            }
         }
     }
 

@@ -23,7 +23,10 @@ public class GameProfile
 
     public List<CharacterStats> Characters = new List<CharacterStats>();
 
-    public int CurrentLevelID = GlobalConfig.g_FirstLevelId;
+    /// <summary>
+    /// The last level cleared; the one before the first level while none is.
+    /// </summary>
+    public int CurrentLevelID = GlobalConfig.g_FirstLevelId - 1;
 
     public int EndlessHighestCharId;
 
@@ -41,7 +44,10 @@ public class GameProfile
 
     public bool IsGuideBullComplete;
 
-    public bool IsBossNewbieGuide;
+    /// <summary>
+    /// The boss guide (PELRIMEXNewbieGuideMgr.OpenTipBoss) is still to show.
+    /// </summary>
+    public bool IsBossNewbieGuide = true;
 
     public bool HasBoughtRevive;
 
@@ -65,6 +71,7 @@ public class GameProfile
             {
                 instance = new GameProfile();
                 instance.Deserialize();
+                GameLevelMgr.SharedInstance.UpdateLevelState();
             }
             return instance;
         }
@@ -173,6 +180,11 @@ public class GameProfile
                 }
             }
         }
+        Hashtable levelData = save["LevelData"] as Hashtable;
+        if (levelData != null)
+        {
+            JSONReader.FillObject(Player.mGameLeveMgr, levelData);
+        }
         Hashtable theme = save["Theme"] as Hashtable;
         if (theme != null)
         {
@@ -189,6 +201,10 @@ public class GameProfile
         if (save["ShopPropData"] is Hashtable)
         {
             PELRIMEXShopDataMgr.Instance.LoadPropData(ToDictionary((Hashtable)save["ShopPropData"]));
+        }
+        if (save["GamePlayer"] is Hashtable && GamePlayer.SharedInstance != null)
+        {
+            JSONReader.FillObject(GamePlayer.SharedInstance, (Hashtable)save["GamePlayer"]);
         }
     }
 
@@ -253,14 +269,25 @@ public class GameProfile
         theme["currentThemeId"] = CharacterThemeData.Instance.currentThemeId;
         theme["mOwnThemeIds"] = CharacterThemeData.Instance.mOwnThemeIds;
 
+        Hashtable levelData = new Hashtable();
+        levelData["mDicLevelScore"] = Player.mGameLeveMgr.mDicLevelScore;
+        levelData["mDicLevelStar"] = Player.mGameLeveMgr.mDicLevelStar;
+
         Hashtable save = new Hashtable();
         save["Profile"] = profile;
         save["Player"] = player;
+        save["LevelData"] = levelData;
         save["Characters"] = characters;
         save["Theme"] = theme;
         save["PropData"] = PropDataMgr.Instance.SavePropData();
         save["TipPropData"] = PropDataMgr.Instance.SaveTipPropData();
         save["ShopPropData"] = PELRIMEXShopDataMgr.Instance.SavePropData();
+        if (GamePlayer.SharedInstance != null)
+        {
+            Hashtable gamePlayer = new Hashtable();
+            gamePlayer["IsAllowSpawnPlayerParticleEffect"] = GamePlayer.SharedInstance.IsAllowSpawnPlayerParticleEffect;
+            save["GamePlayer"] = gamePlayer;
+        }
         File.WriteAllText(SaveFilePath, MiniJSON2.jsonEncode(save));
     }
 
@@ -274,7 +301,7 @@ public class GameProfile
 
     public void SerializeCommonEntityAward()
     {
-        throw new NotImplementedException();
+        EntityAwardCache.SaveEntityAwards();
     }
 
     public int GetBoughtedSuperGiftTime(int superGiftId)
@@ -284,14 +311,51 @@ public class GameProfile
         return times;
     }
 
+    /// <summary>
+    /// True once the super gift was bought as often as its config allows (mLimitTime, 0 for no
+    /// limit).
+    /// </summary>
     public bool BoughtEnoughSuperGiftTimes(int superGiftId)
     {
-        throw new NotImplementedException();
+        SuperGiftConfigData config;
+        if (!LoadConfigMgr.Instance.mDicSuperGiftData.TryGetValue(superGiftId, out config) || config.mLimitTime <= 0)
+        {
+            return false;
+        }
+        return GetBoughtedSuperGiftTime(superGiftId) >= config.mLimitTime;
     }
 
+    /// <summary>
+    /// Counts one purchase of the super gift; raises OnSuperGiftBoughtTimeOverLimitTime when that
+    /// reaches its limit.
+    /// </summary>
+    public void AddSuperGiftBoughtTime(int superGiftId)
+    {
+        mDicSuperGiftBoughtTime[superGiftId] = GetBoughtedSuperGiftTime(superGiftId) + 1;
+        if (BoughtEnoughSuperGiftTimes(superGiftId) && OnSuperGiftBoughtTimeOverLimitTime != null)
+        {
+            OnSuperGiftBoughtTimeOverLimitTime(superGiftId);
+        }
+    }
+
+    /// <summary>
+    /// The character is owned: each super gift that gives it (a limited character prop of that
+    /// character among the gift's goods) counts as bought, up to its limit.
+    /// </summary>
     public void AddSuperGiftBoughtTimeByCharacterId(int characterId)
     {
-        throw new NotImplementedException();
+        foreach (KeyValuePair<int, SuperGiftConfigData> gift in LoadConfigMgr.Instance.mDicSuperGiftData)
+        {
+            List<PrizeShowData> prizes = PrizeDataMgrMgr.Instance.GetPrizeInfo(gift.Value.nAwardID);
+            LimitCharacterPropConfigData prop;
+            if (prizes != null && !BoughtEnoughSuperGiftTimes(gift.Key) && prizes.Exists(prize =>
+                prize.eGoodsType == PrizeGoodsType.PrizeGoods_LimitCharacter_Prop
+                && LoadConfigMgr.Instance.mLimitCharacterPropConfigData.TryGetValue(prize.nGoodsId, out prop)
+                && prop.nCharacterId == characterId))
+            {
+                AddSuperGiftBoughtTime(gift.Key);
+            }
+        }
     }
 
     /// <summary>
@@ -310,8 +374,19 @@ public class GameProfile
         return 10f;
     }
 
+    /// <summary>
+    /// The score a boss won in time seconds adds (Config/BossTimeScoreAdd: the row whose
+    /// [minRange, maxRange] holds the time); 0 when no row does.
+    /// </summary>
     public int GetPlayBossAddScore(int time)
     {
-        throw new NotImplementedException();
+        foreach (BossTimeScoreAdd row in LoadConfigMgr.Instance.mBossTimeScoreAddData.Values)
+        {
+            if (time >= row.minRange && time <= row.maxRange)
+            {
+                return row.scoreAdd;
+            }
+        }
+        return 0;
     }
 }

@@ -216,16 +216,49 @@ public class PlayerStats
                 CharacterThemeData.Instance.mOwnThemeIds.Add(goodsID);
             }
         }
+        else if (goodsType == PrizeGoodsType.PrizeGoods_Prop)
+        {
+            PropOwnData own = null;
+            if (!dicOwnPropData.TryGetValue(goodsID, out own))
+            {
+                own = new PropOwnData();
+                own.propItemType = goodsID;
+                dicOwnPropData[goodsID] = own;
+            }
+            own.propCount += num;
+        }
+        else if (goodsType == PrizeGoodsType.PrizeGoods_LimitCharacter_Prop)
+        {
+            // A locked character is lent for the prop's limit_Time seconds, added to a running loan.
+            LimitCharacterPropConfigData config = null;
+            if (LoadConfigMgr.Instance.mLimitCharacterPropConfigData.TryGetValue(goodsID, out config))
+            {
+                CharacterStats stats = GameProfile.SharedInstance.GetActiveCharacterForID(config.nCharacterId);
+                if (stats != null && !stats.unlocked)
+                {
+                    long start = stats.limited ? stats._limitEndTime : ISingleton<ServerTime>.Instance.currentTimeStamp;
+                    stats.MarkedAsLimited((int)(start + (long)config.limit_Time * num), false);
+                }
+            }
+        }
         else
         {
-            // Prewar props, limited-time characters and physical prizes.
-            throw new System.NotImplementedException();
+            AddCommonEntityAward(goodsID, goodsType, string.Empty, num);
         }
     }
 
+    /// <summary>
+    /// Keeps a prize won in the physical prize draw in EntityAwardCache; saved by
+    /// GameProfile.SerializeCommonEntityAward.
+    /// </summary>
     public void AddCommonEntityAward(int awardID, PrizeGoodsType goodsType, string awardName, int num)
     {
-        throw new System.NotImplementedException();
+        PrizeShowData award = new PrizeShowData();
+        award.eGoodsType = goodsType;
+        award.nGoodsId = awardID;
+        award.nGoodsNum = num;
+        award.strItemName = awardName;
+        EntityAwardCache.EntityAwards.Add(award);
     }
 
     /// <summary>
@@ -257,8 +290,25 @@ public class PlayerStats
         AddAchieveCount(eAchievementType.eAchievementType_NomalPlayGameCount, 1, false);
     }
 
+    /// <summary>
+    /// Counts the tasks of the level being played that are finished now into
+    /// GameLevelMgr.mFinishTaskNum.
+    /// </summary>
     public void UpdateTollgateTaskData()
     {
-        throw new System.NotImplementedException();
+        GameLevelMgr levelMgr = GameLevelMgr.SharedInstance;
+        levelMgr.mFinishTaskNum = 0;
+        Dictionary<int, LevelTaskConfigData> tasks = null;
+        if (!LoadConfigMgr.Instance.mDicLevelTaskConfigData.TryGetValue(levelMgr.LevelToPlay, out tasks))
+        {
+            return;
+        }
+        foreach (LevelTaskConfigData task in tasks.Values)
+        {
+            if (levelMgr.IsTaskFinished(task))
+            {
+                levelMgr.mFinishTaskNum++;
+            }
+        }
     }
 }

@@ -36,6 +36,7 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
     public GameObject mChallengeBtn;
     public GameObject mEndlessRankBtn;
     public GameObject mSettingBtn;
+    public GameObject mNickNameBtn;
 
     private PELRIMEXSettingMainUI mPELRIMEXSettingMainUI;
 
@@ -69,6 +70,7 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
         UIEventListener.Get(mEndlessRankBtn).onClick += OnClickEndlessRankBtn;
         UIEventListener.Get(mRankBtn).onClick += OnClickDropRankBtn;
         UIEventListener.Get(mSettingBtn).onClick += OnClickSettingBtn;
+        UIEventListener.Get(mNickNameBtn).onClick += OnClickNickNameBtn;
     }
 
     private void OnClickCharacterInfoBtn(GameObject go)
@@ -79,7 +81,7 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
 
     private void OnClickShopBtn(GameObject go)
     {
-        PELRIMEXShopMgr.Instance.OpenPELRIMEXShopMain(ePELRIMEXShopDataState.ePELRIMEXShopMainUIState_Nor);
+        PELRIMEXShopMgr.Instance.OpenPELRIMEXShopMain(ePELRIMEXShopDataState.ePELRIMEXShopMainUIState_Phy);
         PELRIMEXShopMgr.Instance.mPELRIMEXShopMainUI.PreWindowCallBack = OpenWndCharacterSelectUI;
     }
 
@@ -143,11 +145,22 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
         mPELRIMEXSettingMainUI.OpenPELRIMEXSettingMainUI();
     }
 
+    /// <summary>
+    /// The nickname sent with the rank scores is typed in its own dialog over the lobby.
+    /// </summary>
+    private void OnClickNickNameBtn(GameObject go)
+    {
+        WndNickNameUIMgr.Instance.OpenWndNickNameUI();
+    }
+
     public void OpenWndCharacterSelectUI()
     {
         NGUITools.SetActive(mWndCharacterSelectUI, true);
         OpenBg(true);
         UpdateCharacterSelectUI();
+        // The gift carousel shows while it has a gift to offer.
+        NGUITools.SetActive(mCarouselPackageBtn, true);
+        NGUITools.SetActive(mCarouselPackageBtn, mCarouselPackageBtn.GetComponent<CarouselPackageManager>().Open());
     }
 
     /// <summary>

@@ -22,16 +22,24 @@ public class GameServer
     }
 
     readonly JsonData mData;
+    readonly SettingsServer mSettings = new SettingsServer();
+    readonly ShopServer mShop = new ShopServer();
     readonly Dictionary<string, RankEntry> mEndlessScores = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, RankEntry> mDrops = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, Dictionary<int, int>> mRoleLevels = new Dictionary<string, Dictionary<int, int>>();
     readonly Dictionary<string, List<int>> mGifts = new Dictionary<string, List<int>>();
+    readonly LevelRanks mLevelRanks;
+    readonly BossPlays mBossPlays;
     string mLastEndlessUid;
     long mPostCount;
+    readonly LotteryServer mLottery;
 
     public GameServer(JsonData data)
     {
         mData = data;
+        mLottery = new LotteryServer(data["lottery/baseData"]);
+        mLevelRanks = new LevelRanks(data["level/levelScoreInterval"]);
+        mBossPlays = new BossPlays(data["boss"]);
     }
 
     public string Answer(string path, Dictionary<string, string> fields)
@@ -41,6 +49,12 @@ public class GameServer
         JsonData data;
         switch (path)
         {
+            case "user/getUid": data = SettingsServer.Uid(fields); break;
+            case "common/cdkey":
+                int errorCode;
+                data = mSettings.RedeemKey(mData["common/cdkey"], fields, out errorCode);
+                return Reply(errorCode, now, data);
+            case "common/userMessage": data = mSettings.UserMessage(fields); break;
             case "user/updateEndlessScore": data = UpdateEndlessScore(fields); break;
             case "user/endlessRankByScore": data = EndlessRank(fields); break;
             case "score/topUserRank": data = TopUserRank(fields); break;
@@ -50,7 +64,26 @@ public class GameServer
             case "common/roleChange": data = RoleChange(fields); break;
             case "common/roleInfo": data = RoleInfo(fields); break;
             case "activity/giveGifts": data = GiveGift(fields); break;
+            case "activity/firstBuyGifts": data = mShop.FirstBuyGifts(mData["activity/firstBuyGifts"], fields); break;
+            case "activity/firstBuyGiftBought": data = mShop.FirstBuyGiftBought(fields); break;
             case "activity/getLimitRole": data = LimitRoles(fields); break;
+            case "lottery/baseData": data = mLottery.BaseData(); break;
+            case "lottery/draw":
+                data = mLottery.Draw(fields, now);
+                if (data == null)
+                {
+                    return Reply(1, now, null);
+                }
+                break;
+            case "lottery/marquee": data = mLottery.Marquee(); break;
+            case "lottery/entityAward": data = mLottery.EntityAwards(Field(fields, "uid")); break;
+            case "level/updateLevelScore": data = mLevelRanks.UpdateScore(fields); break;
+            case "level/levelScoreInterval": data = mLevelRanks.ScoreInterval(fields); break;
+            case "boss/bossConfig":
+            case "boss/playTimeCost":
+            case "boss/buyPlayTime":
+            case "boss/enterBoss":
+            case "boss/bossEnd": data = mBossPlays.Answer(path, fields); break;
             default:
                 if (!mData.ContainsKey(path))
                 {
@@ -59,7 +92,27 @@ public class GameServer
                 data = mData[path];
                 break;
         }
+        if (path == "activity/getLimitRole")
+        {
+            data = Running(data, now);
+        }
         return Reply(0, now, data);
+    }
+
+    // The limited characters [{id, limit_time, got_time}] still running: got_time + limit_time
+    // seconds after now.
+    static JsonData Running(JsonData roles, long now)
+    {
+        JsonData running = new JsonData();
+        running.SetJsonType(JsonType.Array);
+        foreach (JsonData role in roles)
+        {
+            if (long.Parse(role["got_time"].ToString()) + long.Parse(role["limit_time"].ToString()) > now)
+            {
+                running.Add(role);
+            }
+        }
+        return running;
     }
 
     // error_code and server_time come before data: score/endlessScoreInterval is read from the raw
@@ -239,13 +292,18 @@ public class GameServer
         return levels;
     }
 
+    // A character's backup level only rises: a start on a new device posts its level 1 characters.
     JsonData RoleChange(Dictionary<string, string> fields)
     {
-        RoleLevels(fields)[IntField(fields, "role_id")] = IntField(fields, "role_level");
+        Dictionary<int, int> levels = RoleLevels(fields);
+        int roleId = IntField(fields, "role_id");
+        int level;
+        levels.TryGetValue(roleId, out level);
+        levels[roleId] = Math.Max(level, IntField(fields, "role_level"));
         return null;
     }
 
-    // data.user_role_log: [{role_id, role_level}] as last posted.
+    // data.user_role_log: [{role_id, role_level}], the highest level posted for each character.
     JsonData RoleInfo(Dictionary<string, string> fields)
     {
         JsonData log = new JsonData();
@@ -282,18 +340,19 @@ public class GameServer
         return data;
     }
 
-    // data: the uid's limited characters [{id, limit_time, got_time}] from the data file; [] for a
-    // uid the file does not list.
+    // data: the uid's limited characters [{id, limit_time, got_time}] from the data file and from
+    // the lucky draw; [] for a uid that has none.
     JsonData LimitRoles(Dictionary<string, string> fields)
     {
         JsonData byUid = mData["activity/getLimitRole"];
         string uid = Field(fields, "uid");
-        if (byUid.ContainsKey(uid))
+        JsonData roles = new JsonData();
+        roles.SetJsonType(JsonType.Array);
+        for (int i = 0; byUid.ContainsKey(uid) && i < byUid[uid].Count; i++)
         {
-            return byUid[uid];
+            roles.Add(byUid[uid][i]);
         }
-        JsonData none = new JsonData();
-        none.SetJsonType(JsonType.Array);
-        return none;
+        mLottery.AddLimitRoles(uid, roles);
+        return roles;
     }
 }
