@@ -48,6 +48,22 @@ public class PELRIMEXLowerHalfUI : MonoBehaviour
     public void UpdataUpperHalfUI()
     {
         NGUITools.SetActive(gameObject, true);
+        mPropPageOpen = true;
         WndPropUIMgr.Instance.OpenWndPropUI();
+    }
+
+    private bool mPropPageOpen;
+
+    /// <summary>
+    /// The props page belongs to the upper half: it goes away with it, when the screen closes back
+    /// to the result screen, without the page's own way back to character select.
+    /// </summary>
+    void OnDisable()
+    {
+        if (mPropPageOpen)
+        {
+            mPropPageOpen = false;
+            NGUITools.SetActive(WndPropUIMgr.Instance.mWndPropUI.gameObject, false);
+        }
     }
 }

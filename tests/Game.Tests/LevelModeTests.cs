@@ -132,4 +132,20 @@ public class LevelModeTests
         Assert.Contains("MoneyBar/Energy: label \"4\"", after);
         Assert.Contains(Map + "Map/Root/Map0/Level2: label \"2 未开启\", button (disabled)", after);
     }
+
+    [Fact]
+    public void TheLoseScreensUpgradePropsAndShopButtonsComeBackToIt()
+    {
+        string data = GameRun.NewDataFolder();
+        string run = GameRun.Play(data, Commands(StartLevel1, "swipe up", "wait 6", "click CloseBtn", "wait 2",
+            "click CharLevelUpBtn", "wait 1", "click CloseBtn", "wait 1", "show", "click UpdateSkillBtn", "wait 1", "show",
+            "click UIRoot/PELRIMEXPrewarPropsMgr(Clone)/MainUI/CloseButton", "wait 1", "show",
+            "click StarHelpRunBtn", "wait 1", "click CloseBtn", "wait 1", "show"));
+        string[] screens = run.Split(Result + "LevelLoseUI/Encourage");
+        Assert.Equal(4, screens.Length);
+        Assert.Contains("UIRoot/WndPropUIMgr(Clone)/WndPropUI/CloseButton", screens[1]);
+        Assert.DoesNotContain("WndPropUI", screens[2]);
+        Assert.DoesNotContain("ShopMainUI", screens[3]);
+        Assert.DoesNotContain("Exception", run);
+    }
 }
