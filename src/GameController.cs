@@ -151,7 +151,27 @@ public class GameController : MonoBehaviour
         PreLoadTrackBuilder.BuildTrack();
         GamePlayer.SharedInstance.StartRun();
         IsGameStarted = true;
+        if (mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss)
+        {
+            StartBossFight();
+            return;
+        }
         IngameUIMgr.Instance.OpenIngameMainUI(true);
+    }
+
+    /// <summary>
+    /// Boss mode: the boss runs in from the player's start (its 6 s intro) while the start banner
+    /// waits for a tap, which opens the HUD (BossGamingUIMgr.CloseBossStartTips). The boss's and
+    /// the runner's damage count in full.
+    /// </summary>
+    private void StartBossFight()
+    {
+        mBossPlayTime = 0f;
+        BossManager boss = BossManager.Instance;
+        boss.StartGame(null, null, GamePlayer.SharedInstance.transform);
+        boss.AttackAdd = 1f;
+        boss.dHurtCoefficient = 1f;
+        BossGamingUIMgr.Instance.OpenBossStartTips();
     }
 
     /// <summary>
@@ -162,6 +182,10 @@ public class GameController : MonoBehaviour
         if (IsGameStarted && !IsPaused && !GamePlayer.SharedInstance.IsDead)
         {
             mInputController.Update();
+            if (mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss)
+            {
+                mBossPlayTime += Time.deltaTime;
+            }
         }
     }
 

@@ -658,6 +658,13 @@ public partial class GamePlayer : MonoBehaviour
 		{
 			LevelResultUIMgr.Instance.OpenResultUI();
 		}
+		else if (GameController.SharedInstance.mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss)
+		{
+			// The boss stays alive: the fight is lost.
+			BossNetWork.Instance.BossEndFinish(0);
+			BossManager.Instance.Reset();
+			BossResultUIMgr.Instance.OpenBossLoseUI();
+		}
 	}
 
 	/// <summary>

@@ -49,7 +49,9 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in Scene.s_Roots.ToArray()) go.m_Destroyed = true;
+            // The old scene's objects and their components read as destroyed (== null), so the
+            // game's singletons from an earlier boot are made again.
+            foreach (GameObject go in Scene.s_Roots.ToArray()) MarkDestroyed(go);
             Scene.Reset();
             Coroutines.Reset();
             Invoker.Reset();
@@ -65,6 +67,13 @@ namespace UnityEngine
             Screen.Reset();
             SystemInfo.Reset();
             Application.ResetQuit();
+        }
+
+        static void MarkDestroyed(GameObject go)
+        {
+            go.m_Destroyed = true;
+            foreach (Component c in go.m_Components) c.m_Destroyed = true;
+            foreach (Transform child in go.transform.m_Children) MarkDestroyed(child.gameObject);
         }
 
         public static void Tick(float dt)
