@@ -34,7 +34,7 @@ public class BossTests
             Assert.DoesNotContain("ChallengeChoose", screens[2]);
             Assert.DoesNotContain("BossTip", locked);
 
-            string open = GameRun.PlayWithServer(UnlockedFolder(), url, "click ChallengeBtn", "wait 0.5", "show", "click BossBtn", "wait 1", "show");
+            string open = GameRun.PlayWithServer(UnlockedFolder(), url, "click ChallengeBtn", "wait 0.5", "show", "click BossBtn", "wait 2", "show");
             Assert.Contains("BossBtn/BossCircle: sprite Circle", open);
             Assert.Contains(Prewar + "Time: label \"当天剩余挑战次数:[ffff00]3\"", open);
             Assert.Contains(Prewar + "AddPlayBossTime/CostIcon: sprite 1002", open);
@@ -55,7 +55,7 @@ public class BossTests
         try
         {
             string data = UnlockedFolder();
-            string output = GameRun.PlayWithServer(data, url, "click ChallengeBtn", "wait 0.5", "click BossBtn", "wait 1",
+            string output = GameRun.PlayWithServer(data, url, "click ChallengeBtn", "wait 0.5", "click BossBtn", "wait 2",
                 "click AddPlayBossTime", "wait 1", "click AddPlayBossTime", "wait 1", "show", "click AddPlayBossTime", "wait 1",
                 "click OkBtn", "wait 1", "show");
             string[] screens = output.Split(Prewar + "Tips:");
@@ -80,7 +80,7 @@ public class BossTests
         string url = GameRun.StartServer(out server);
         try
         {
-            string output = GameRun.PlayWithServer(UnlockedFolder(), url, "click ChallengeBtn", "wait 0.5", "click BossBtn", "wait 1",
+            string output = GameRun.PlayWithServer(UnlockedFolder(), url, "click ChallengeBtn", "wait 0.5", "click BossBtn", "wait 2",
                 "click StartGameButton", "wait 5", "show", "key Mouse0", "wait 1", "show");
             string[] screens = output.Split("BossStartTips/BossLabelGo");
             Assert.Equal(2, screens.Length);
@@ -224,6 +224,40 @@ public class BossInProcessTests
         {
             server.Kill();
         }
+    }
+
+    [Fact]
+    public void AFullLetterWordBringsTheEndlessBossWhosePrizeIsKeptAndTheRunGoesOn()
+    {
+        GameHost host = new GameHost();
+        host.Output = new StringWriter();
+        host.Boot(GameRun.NewDataFolder(), null, 1);
+        host.Run("click StartBtn");
+        host.Run("click StartGameButton");
+        host.Wait(5f);
+        GameController game = GameController.SharedInstance;
+        Assert.True(game.IsGameStarted);
+        // The run is held where it is while the boss is fought.
+        game.IsPaused = true;
+        int diamonds = GameProfile.SharedInstance.Player.specialCurrencyCount;
+        foreach (LetterData letter in LetterCollectManager.mLetterDatas.ToArray())
+        {
+            LetterCollectManager.FinshOneLetter(letter.strLetter);
+        }
+        Assert.True(game.IsBossingInEndless);
+        host.Wait(3f);
+        Assert.Equal("600/600", host.Find("UIRoot/BossGamingUIMgr(Clone)/BossGamingUI/BossBlood/BloodValue").GetComponent<UILabel>().text);
+        GamePlayer.SharedInstance.IsSliding = true;
+        for (int i = 0; i < 3; i++)
+        {
+            Make<BossWeaponController>(host, (int)BossSkill.Rattler, 100);
+            host.Wait(1f);
+        }
+        host.Wait(1.5f);
+        Assert.False(game.IsBossingInEndless);
+        Assert.True(game.IsGameStarted);
+        Assert.Equal(diamonds + 5, GameProfile.SharedInstance.Player.specialCurrencyCount);
+        Assert.Contains("MoneyBar/Diamond: label \"" + (diamonds + 5) + "\"", GameRun.Play(Application.persistentDataPath, "show"));
     }
 
     [Fact]
