@@ -63,13 +63,31 @@ public class PELRIMEXGuideCommonDilalogMgr : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The lottery's integral is short: OK goes to the PK page, where integral is won.
+    /// </summary>
     public void OpenIDGotoPkUI()
     {
-        throw new System.NotImplementedException();
+        OpenGuideCommonDilalog("积分不足，去PK赢取积分吧！", (bool isOk) =>
+        {
+            if (isOk)
+            {
+                LotteryMgr.Instance.OnClickIntegraBtn();
+            }
+        });
     }
 
+    /// <summary>
+    /// Tells the player the physical prize draw can be played; OK opens it.
+    /// </summary>
     public void OpenPELRIMEXEntityTipUI()
     {
-        throw new System.NotImplementedException();
+        OpenGuideCommonDilalog("奖券已经够抽一次实物大奖了，去寻宝吧！", (bool isOk) =>
+        {
+            if (isOk)
+            {
+                LotteryMgr.Instance.OpenEntityLottery();
+            }
+        });
     }
 }

@@ -22,19 +22,22 @@ public class GameServer
     }
 
     readonly JsonData mData;
+    readonly SettingsServer mSettings = new SettingsServer();
+    readonly ShopServer mShop = new ShopServer();
     readonly Dictionary<string, RankEntry> mEndlessScores = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, RankEntry> mDrops = new Dictionary<string, RankEntry>();
     readonly Dictionary<string, Dictionary<int, int>> mRoleLevels = new Dictionary<string, Dictionary<int, int>>();
     readonly Dictionary<string, List<int>> mGifts = new Dictionary<string, List<int>>();
-    readonly Dictionary<string, List<int>> mFirstBuys = new Dictionary<string, List<int>>();
     readonly LevelRanks mLevelRanks;
     readonly BossPlays mBossPlays;
     string mLastEndlessUid;
     long mPostCount;
+    readonly LotteryServer mLottery;
 
     public GameServer(JsonData data)
     {
         mData = data;
+        mLottery = new LotteryServer(data["lottery/baseData"]);
         mLevelRanks = new LevelRanks(data["level/levelScoreInterval"]);
         mBossPlays = new BossPlays(data["boss"]);
     }
@@ -46,6 +49,12 @@ public class GameServer
         JsonData data;
         switch (path)
         {
+            case "user/getUid": data = SettingsServer.Uid(fields); break;
+            case "common/cdkey":
+                int errorCode;
+                data = mSettings.RedeemKey(mData["common/cdkey"], fields, out errorCode);
+                return Reply(errorCode, now, data);
+            case "common/userMessage": data = mSettings.UserMessage(fields); break;
             case "user/updateEndlessScore": data = UpdateEndlessScore(fields); break;
             case "user/endlessRankByScore": data = EndlessRank(fields); break;
             case "score/topUserRank": data = TopUserRank(fields); break;
@@ -55,9 +64,19 @@ public class GameServer
             case "common/roleChange": data = RoleChange(fields); break;
             case "common/roleInfo": data = RoleInfo(fields); break;
             case "activity/giveGifts": data = GiveGift(fields); break;
+            case "activity/firstBuyGifts": data = mShop.FirstBuyGifts(mData["activity/firstBuyGifts"], fields); break;
+            case "activity/firstBuyGiftBought": data = mShop.FirstBuyGiftBought(fields); break;
             case "activity/getLimitRole": data = LimitRoles(fields); break;
-            case "activity/firstBuyGifts": data = FirstBuyGifts(fields); break;
-            case "activity/firstBuyGiftBought": data = FirstBuyGiftBought(fields); break;
+            case "lottery/baseData": data = mLottery.BaseData(); break;
+            case "lottery/draw":
+                data = mLottery.Draw(fields, now);
+                if (data == null)
+                {
+                    return Reply(1, now, null);
+                }
+                break;
+            case "lottery/marquee": data = mLottery.Marquee(); break;
+            case "lottery/entityAward": data = mLottery.EntityAwards(Field(fields, "uid")); break;
             case "level/updateLevelScore": data = mLevelRanks.UpdateScore(fields); break;
             case "level/levelScoreInterval": data = mLevelRanks.ScoreInterval(fields); break;
             case "boss/bossConfig":
@@ -296,61 +315,19 @@ public class GameServer
         return data;
     }
 
-    // data: the uid's limited characters [{id, limit_time, got_time}] from the data file; [] for a
-    // uid the file does not list.
+    // data: the uid's limited characters [{id, limit_time, got_time}] from the data file and from
+    // the lucky draw; [] for a uid that has none.
     JsonData LimitRoles(Dictionary<string, string> fields)
     {
         JsonData byUid = mData["activity/getLimitRole"];
         string uid = Field(fields, "uid");
-        if (byUid.ContainsKey(uid))
+        JsonData roles = new JsonData();
+        roles.SetJsonType(JsonType.Array);
+        for (int i = 0; byUid.ContainsKey(uid) && i < byUid[uid].Count; i++)
         {
-            return byUid[uid];
+            roles.Add(byUid[uid][i]);
         }
-        JsonData none = new JsonData();
-        none.SetJsonType(JsonType.Array);
-        return none;
-    }
-
-    List<int> FirstBuys(Dictionary<string, string> fields)
-    {
-        string uid = Field(fields, "uid");
-        List<int> bought;
-        if (!mFirstBuys.TryGetValue(uid, out bought))
-        {
-            bought = new List<int>();
-            mFirstBuys[uid] = bought;
-        }
-        return bought;
-    }
-
-    // data: the first-buy gifts of the data file [{prize_id, items}], each with is_bought (1 once the
-    // uid has reported buying it, else 0).
-    JsonData FirstBuyGifts(Dictionary<string, string> fields)
-    {
-        List<int> bought = FirstBuys(fields);
-        JsonData gifts = mData["activity/firstBuyGifts"];
-        JsonData data = new JsonData();
-        data.SetJsonType(JsonType.Array);
-        for (int i = 0; i < gifts.Count; i++)
-        {
-            JsonData gift = new JsonData();
-            gift["prize_id"] = gifts[i]["prize_id"];
-            gift["items"] = gifts[i]["items"];
-            gift["is_bought"] = bought.Contains((int)gifts[i]["prize_id"]) ? 1 : 0;
-            data.Add(gift);
-        }
-        return data;
-    }
-
-    // Marks the first-buy gift prize_id as bought by the uid.
-    JsonData FirstBuyGiftBought(Dictionary<string, string> fields)
-    {
-        List<int> bought = FirstBuys(fields);
-        int prizeId = IntField(fields, "prize_id");
-        if (!bought.Contains(prizeId))
-        {
-            bought.Add(prizeId);
-        }
-        return null;
+        mLottery.AddLimitRoles(uid, roles);
+        return roles;
     }
 }

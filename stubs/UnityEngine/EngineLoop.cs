@@ -49,8 +49,8 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            // The old scene's objects and their components read as destroyed (== null), so the
-            // game's singletons from an earlier boot are made again.
+            // Every object of the old scene reads as destroyed, so the game's cached singletons
+            // are made again on the next boot.
             foreach (GameObject go in Scene.s_Roots.ToArray()) MarkDestroyed(go);
             Scene.Reset();
             Coroutines.Reset();
@@ -71,9 +71,9 @@ namespace UnityEngine
 
         static void MarkDestroyed(GameObject go)
         {
-            go.m_Destroyed = true;
             foreach (Component c in go.m_Components) c.m_Destroyed = true;
             foreach (Transform child in go.transform.m_Children) MarkDestroyed(child.gameObject);
+            go.m_Destroyed = true;
         }
 
         public static void Tick(float dt)
