@@ -211,7 +211,7 @@ public class BossInProcessTests
             GameProfile.SharedInstance.Player.specialCurrencyCount = 4;
             host.Run("click PlayAgainBtn");
             host.Wait(1f);
-            while (host.Show().Contains("CommonDilalogMgr(Clone)/Dialog/OkBtn"))
+            while (System.Text.RegularExpressions.Regex.IsMatch(host.Show(), @"CommonDilalogMgr\(Clone\)/\w+/OkBtn: button"))
             {
                 host.Run("click OkBtn");
                 host.Wait(1f);
