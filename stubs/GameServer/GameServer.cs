@@ -92,7 +92,27 @@ public class GameServer
                 data = mData[path];
                 break;
         }
+        if (path == "activity/getLimitRole")
+        {
+            data = Running(data, now);
+        }
         return Reply(0, now, data);
+    }
+
+    // The limited characters [{id, limit_time, got_time}] still running: got_time + limit_time
+    // seconds after now.
+    static JsonData Running(JsonData roles, long now)
+    {
+        JsonData running = new JsonData();
+        running.SetJsonType(JsonType.Array);
+        foreach (JsonData role in roles)
+        {
+            if (long.Parse(role["got_time"].ToString()) + long.Parse(role["limit_time"].ToString()) > now)
+            {
+                running.Add(role);
+            }
+        }
+        return running;
     }
 
     // error_code and server_time come before data: score/endlessScoreInterval is read from the raw
@@ -272,13 +292,18 @@ public class GameServer
         return levels;
     }
 
+    // A character's backup level only rises: a start on a new device posts its level 1 characters.
     JsonData RoleChange(Dictionary<string, string> fields)
     {
-        RoleLevels(fields)[IntField(fields, "role_id")] = IntField(fields, "role_level");
+        Dictionary<int, int> levels = RoleLevels(fields);
+        int roleId = IntField(fields, "role_id");
+        int level;
+        levels.TryGetValue(roleId, out level);
+        levels[roleId] = Math.Max(level, IntField(fields, "role_level"));
         return null;
     }
 
-    // data.user_role_log: [{role_id, role_level}] as last posted.
+    // data.user_role_log: [{role_id, role_level}], the highest level posted for each character.
     JsonData RoleInfo(Dictionary<string, string> fields)
     {
         JsonData log = new JsonData();
