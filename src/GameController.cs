@@ -161,12 +161,16 @@ public class GameController : MonoBehaviour
         PreLoadTrackBuilder.BuildTrack();
         GamePlayer.SharedInstance.StartRun();
         IsGameStarted = true;
+        IngameUIMgr ingameUI = IngameUIMgr.Instance;
+        ingameUI.ResetData();
+        ingameUI.CloseComboMainUI();
+        ingameUI.CloseTipsUI();
         if (mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss)
         {
             StartBossFight();
             return;
         }
-        IngameUIMgr.Instance.OpenIngameMainUI(true);
+        ingameUI.OpenIngameMainUI(true);
     }
 
     /// <summary>
@@ -225,13 +229,24 @@ public class GameController : MonoBehaviour
         PELRIMEXPrewarPropsMgr.Instance.mPELRIMEXPrewarPropsMainUI.PreWindowCallBack = lobby.OpenWndCharacterSelectUI;
     }
 
+    /// <summary>
+    /// The glide panel hands over to the award scene: the run goes on with the award scene's HUD.
+    /// </summary>
     public void TriggerPlayAs()
     {
-        throw new System.NotImplementedException();
+        IsPaused = false;
+        mInputController.Reset();
+        IngameUIMgr.Instance.OpenAwardSceneUI();
     }
 
+    /// <summary>
+    /// The award scene has ended: the run goes on with the usual HUD.
+    /// </summary>
     public void TriggerEndPlayAs()
     {
-        throw new System.NotImplementedException();
+        IsPaused = false;
+        mInputController.Reset();
+        IngameUIMgr.Instance.FadeOutTipTrack();
+        IngameUIMgr.Instance.OpenIngameMainUI(false);
     }
 }

@@ -242,6 +242,7 @@ public partial class GamePlayer : MonoBehaviour
 		this.JumpFromBullCount = 0;
 		this.nResurgenceTimes = 0;
 		this.IsDead = false;
+		this.mIsMoveStartPiece = false;
 		this.PlayerFinalSprinting = false;
 		this.HasBoost = false;
 		this.HasInvincibility = false;
@@ -261,6 +262,17 @@ public partial class GamePlayer : MonoBehaviour
 		this.mComboTime = 0f;
 		this.mPlayerBuffDataList.Clear();
 		this.mDropItems.Clear();
+		// The prewar props held for this mode (seat 3 serves every mode) give their effects to
+		// the run; the result screen reads them for its bonuses.
+		this.bPrewarPropsStates.Clear();
+		int seat = (int)(GameController.SharedInstance.mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss ? PrewarProps_State.PrewarProps_State_Boss : PrewarProps_State.PrewarProps_State_EndLess);
+		foreach (PrewarPropsData data in GameProfile.SharedInstance.Player.mPrewarPropsDataMgr.PrewarPropsListData)
+		{
+			if (data.configData.mShowSeat == 3 || data.configData.mShowSeat == seat)
+			{
+				this.bPrewarPropsStates[data.ePrewarPropEffectType] = true;
+			}
+		}
 		this.ResetSecondFloor();
 		CharacterStats character = GameProfile.SharedInstance.GetActiveCharacter();
 		this.mStartBlood = character.initHp * 100;
@@ -297,6 +309,10 @@ public partial class GamePlayer : MonoBehaviour
 		position.x = Mathf.MoveTowards(position.x, laneX, g_LaneChangeSpeed * dt);
 
 		this.OnTrackPiece = PreLoadTrackBuilder.GetTrackPiece(position.z);
+		if (this.OnTrackPiece != null && this.OnTrackPiece.mPieceType != PieceType.Start)
+		{
+			this.mIsMoveStartPiece = true;
+		}
 		float groundY = 0f;
 		List<Vector3> path = this.OnTrackPiece != null ? this.GetGeneratedPath() : null;
 		if (path != null && path.Count > 0)
@@ -481,6 +497,29 @@ public partial class GamePlayer : MonoBehaviour
 		this.tempCoinCount = 0;
 		this.ExtraScore = 0f;
 		this.mComboTime = 0f;
+	}
+
+	/// <summary>
+	/// A bull reached: falling onto its back (onTop) bounces off it with its award; otherwise it
+	/// hurts as a low obstacle does, unless boost, a moment untouchable or a shield take it.
+	/// </summary>
+	public void MeetBull(BullObstacle bull, bool onTop)
+	{
+		if (onTop && this.IsJumping && !this.IsJumpingUpPhase)
+		{
+			this.doJumpFromBull(bull, bull.GetComponent<Collider>());
+		}
+		else if (this.HasBoost || this.HasInvincibility)
+		{
+		}
+		else if (this.HasShield)
+		{
+			this.HurtShield(1);
+		}
+		else
+		{
+			this.Crash(100, true);
+		}
 	}
 
 	/// <summary>
@@ -700,10 +739,18 @@ public partial class GamePlayer : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Name tags come as prizes (PlayerStats.CommonAddAwardItem); a run here wins none, so there
+	/// are none to add.
+	/// </summary>
 	public void AddNameBrandNum()
 	{
 	}
 
+	/// <summary>
+	/// The game holds no activity or day task tables, so a run has no progress to record there;
+	/// its records go to the achievements (PlayerStats.UpdateRunResult).
+	/// </summary>
 	public void UpdataGameActiveData()
 	{
 	}
