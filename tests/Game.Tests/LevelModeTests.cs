@@ -56,7 +56,7 @@ public class LevelModeTests
         File.WriteAllText(Path.Combine(data, "GameProfile.txt"), "{\"Player\": {\"energyCount\": 0, \"activePlayerCharacter\": 1001}}");
         string output = GameRun.Play(data, "click WorldMapBtn", "wait 0.5", "click Level1", "wait 0.5",
             "click NormalPassBtn", "wait 0.5", "show", "click OkBtn", "wait 0.5", "show");
-        Assert.Contains("/Content: label \"还需1能量才能开始关卡游戏,", output);
+        Assert.Contains("CommonDialogUI/Content: label \"还需1能量才能开始关卡游戏,", output);
         Assert.Contains("not paid", output);
         Assert.DoesNotContain("CullPanel", output);
         Assert.Contains(Choose + "NormalPassBtn: button", output.Substring(output.LastIndexOf("not paid")));
