@@ -172,6 +172,7 @@ public class GameController : MonoBehaviour
         ingameUI.ResetData();
         ingameUI.CloseComboMainUI();
         ingameUI.CloseTipsUI();
+        ingameUI.ControlCollider(true);
         if (mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss)
         {
             StartBossFight();
