@@ -173,7 +173,27 @@ public class GameController : MonoBehaviour
         ingameUI.CloseComboMainUI();
         ingameUI.CloseTipsUI();
         ingameUI.ControlCollider(true);
+        if (mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss)
+        {
+            StartBossFight();
+            return;
+        }
         ingameUI.OpenIngameMainUI(true);
+    }
+
+    /// <summary>
+    /// Boss mode: the boss runs in from the player's start (its 6 s intro) while the start banner
+    /// waits for a tap, which opens the HUD (BossGamingUIMgr.CloseBossStartTips). The boss's and
+    /// the runner's damage count in full.
+    /// </summary>
+    private void StartBossFight()
+    {
+        mBossPlayTime = 0f;
+        BossManager boss = BossManager.Instance;
+        boss.StartGame(null, null, GamePlayer.SharedInstance.transform);
+        boss.AttackAdd = 1f;
+        boss.dHurtCoefficient = 1f;
+        BossGamingUIMgr.Instance.OpenBossStartTips();
     }
 
     /// <summary>
@@ -187,6 +207,10 @@ public class GameController : MonoBehaviour
             if (mPlayGameMode == ePlayGameMode.ePlayGameMode_Fuben)
             {
                 GameLevelMgr.SharedInstance.UpdateLevelRun(Time.deltaTime);
+            }
+            else if (mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss)
+            {
+                mBossPlayTime += Time.deltaTime;
             }
         }
     }

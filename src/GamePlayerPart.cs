@@ -721,6 +721,13 @@ public partial class GamePlayer : MonoBehaviour
 			GameLevelMgr.SharedInstance.mLevelState = eGameLeveState.eGameLeveState_LoseCoordinateEnd;
 			LevelResultUIMgr.Instance.OpenLevelLoseUI(GameLevelMgr.SharedInstance.LevelToPlay);
 		}
+		else if (GameController.SharedInstance.mPlayGameMode == ePlayGameMode.ePlayGameMode_Boss)
+		{
+			// The boss stays alive: the fight is lost.
+			BossNetWork.Instance.BossEndFinish(0);
+			BossManager.Instance.Reset();
+			BossResultUIMgr.Instance.OpenBossLoseUI();
+		}
 	}
 
 	/// <summary>
