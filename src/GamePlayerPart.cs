@@ -537,13 +537,15 @@ public partial class GamePlayer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs boostDistance at boostSpeed, untouchable; rampTime is the ease in, which nothing draws.
+	/// Runs boostDistance at boostSpeed, untouchable, and shows the boost banner with the active
+	/// character's face; rampTime is the ease in, which nothing draws.
 	/// </summary>
 	public void StartBoost(float boostDistance, float rampTime, float boostSpeed)
 	{
 		this.HasBoost = true;
 		this.mBoostDistance = boostDistance;
 		this.mBoostSpeed = boostSpeed;
+		IngameUIMgr.Instance.mBoostUI.OpenBoostUI("Face" + GameProfile.SharedInstance.GetActiveCharacter().profileImageId);
 		if (this.IsSliding)
 		{
 			this.StopSliding();

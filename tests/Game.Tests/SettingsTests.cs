@@ -106,4 +106,18 @@ public class SettingsTests
         Assert.False(File.Exists(Path.Combine(data, "DataAnalysisStatistics.txt")));
         Assert.True(File.Exists(Path.Combine(data, "DLStatisticsBtn.txt")));
     }
+
+    /// <summary>
+    /// A part nothing started before: the boost picked up on the right lane shows the boost banner
+    /// with the active character's face.
+    /// </summary>
+    [Fact]
+    public void ABoostPickedUpInTheRunShowsTheBoostBanner()
+    {
+        string run = GameRun.Play(GameRun.NewDataFolder(), "click StartBtn", "click StartGameButton", "wait 3.6", "swipe right",
+            "wait 4", "show");
+        Assert.DoesNotContain("Exception", run);
+        Assert.Contains("pickup_boost", run);
+        Assert.Contains("UIRoot/IngameUIMgr(Clone)/Boost/Left/Role: sprite Face1001", run);
+    }
 }
