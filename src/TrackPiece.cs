@@ -341,6 +341,12 @@ public partial class TrackPiece : DynamicElement
             mFire.meThrowObj = data.mThrowObj;
             mFire.Init();
         }
+
+        FatWomanMgr mFatWoman = go.GetComponentInChildren<FatWomanMgr>();
+        if (mFatWoman != null)
+        {
+            mFatWoman.ResetData();
+        }
     }
 
     private void ResetOtherState(GameObject go)
