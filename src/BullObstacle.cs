@@ -44,7 +44,7 @@ public class BullObstacle : MonoBehaviour
 		mStartMoveDistance = startMoveDistance;
 		spwanIndex = nIndex;
 		curOnSubWay = TrackPiece.GetChangeTrackState(transform, onPieceWhenSpawn);
-		curDistanceFromPlayer = pos.z - GamePlayer.SharedInstance.CachedTransform.position.z;
+		curDistanceFromPlayer = Vector3.Dot(pos - GamePlayer.SharedInstance.CachedTransform.position, GamePlayer.SharedInstance.currentDirection);
 		IsActive = true;
 		bStartMove = false;
 		mIsHit = false;
@@ -83,7 +83,7 @@ public class BullObstacle : MonoBehaviour
 			return;
 		}
 		Vector3 playerPos = player.CachedTransform.position;
-		curDistanceFromPlayer = transform.position.z - playerPos.z;
+		curDistanceFromPlayer = Vector3.Dot(transform.position - playerPos, player.currentDirection);
 		if (!bStartMove && curDistanceFromPlayer <= mStartMoveDistance)
 		{
 			BullGroup group = BullMgr.GetBullGroup(transform);

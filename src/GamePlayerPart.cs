@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
 /// The other half of the runner: its shared instance, the run's tallies and the state flags the
-/// moves read, and the run itself: it runs along +z on the track laid by PreLoadTrackBuilder,
+/// moves read, and the run itself: it runs along -z on the track laid by PreLoadTrackBuilder,
 /// speeding up to GameProfile.GetMaxSpeed, changes lanes (TrackPiece.LaneWidth apart), jumps and
 /// slides on the player's swipes, takes the props' effects, and is hurt or killed by obstacles.
 /// Nothing is drawn: effects and animations only play where a model is set.
@@ -280,7 +280,8 @@ public partial class GamePlayer : MonoBehaviour
 		this.PlayerCurrentBlood = this.mStartBlood;
 		this.PlayerGravity = g_Gravity;
 		this.mRunSpeed = g_StartSpeed;
-		this.currentDirection = Vector3.forward;
+		this.currentDirection = -Vector3.forward;
+		this.CachedTransform.forward = this.currentDirection;
 		this.PlayerVelocity = this.currentDirection * this.mRunSpeed;
 		this.CachedTransform.position = Vector3.zero;
 		this.currentPosition = Vector3.zero;
@@ -304,12 +305,13 @@ public partial class GamePlayer : MonoBehaviour
 		this.mRunSpeed = Mathf.Min(this.mRunSpeed + g_Acceleration * dt, GameProfile.SharedInstance.GetMaxSpeed());
 		float speed = this.HasBoost ? this.mBoostSpeed : this.mRunSpeed;
 		Vector3 position = this.CachedTransform.position;
-		position.z += speed * dt;
-		float laneX = ((int)controller.CurrentPlayerAimLocation - 1) * TrackPiece.LaneWidth;
+		position += this.currentDirection * (speed * dt);
+		// Lanes go along the runner's right, which is -x while it faces -z.
+		float laneX = ((int)controller.CurrentPlayerAimLocation - 1) * TrackPiece.LaneWidth * this.CachedTransform.right.x;
 		position.x = Mathf.MoveTowards(position.x, laneX, g_LaneChangeSpeed * dt);
 
 		TrackPiece lastPiece = this.OnTrackPiece;
-		this.OnTrackPiece = PreLoadTrackBuilder.GetTrackPiece(position.z);
+		this.OnTrackPiece = PreLoadTrackBuilder.GetTrackPiece(-position.z);
 		// A second floor belongs to its piece: on the next piece the player falls back down.
 		if (this.OnTrackPiece != lastPiece)
 		{
@@ -372,7 +374,7 @@ public partial class GamePlayer : MonoBehaviour
 			this.mDistanceScore -= score;
 			this.AddScore(score);
 		}
-		PreLoadTrackBuilder.UpdateTrack(position.z);
+		PreLoadTrackBuilder.UpdateTrack(-position.z);
 	}
 
 	private void UpdateTimers(float dt)

@@ -58,7 +58,7 @@ public class ObstacleFire : MonoBehaviour
         Vector3 playerPos = player.CachedTransform.position;
         if (!mThrowing)
         {
-            mThrowing = transform.position.z - playerPos.z < mThrowDistance;
+            mThrowing = Vector3.Dot(transform.position - playerPos, player.currentDirection) < mThrowDistance;
             return;
         }
         if (mTime < mFlyTime)

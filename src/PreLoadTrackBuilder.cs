@@ -5,8 +5,9 @@ using System.Collections.Generic;
 /// Pools of the track's prefabs, one SpawnPool per eSaveRoadState (road, coin, obstacle, prop,
 /// drop...), named after the state and set up under the PreLoadController. A prefab is found by
 /// its index in its state's pool; the packaged road config names prefabs by that index. It also
-/// lays the run's track: road pieces end to end along +z, spawned ahead of the player and put
-/// away behind.
+/// lays the run's track: road pieces end to end along the run (-z, each turned to face it),
+/// spawned ahead of the player and put away behind. Places on the track go by their distance
+/// along the run, -z.
 /// </summary>
 public class PreLoadTrackBuilder
 {
@@ -100,11 +101,11 @@ public class PreLoadTrackBuilder
 	}
 
 	/// <summary>
-	/// Keeps the track g_TrackAhead ahead of z and puts away the pieces g_TrackBehind behind it.
+	/// Keeps the track g_TrackAhead ahead of distance z and puts away the pieces g_TrackBehind behind it.
 	/// </summary>
 	public static void UpdateTrack(float z)
 	{
-		while (sTrackPieces.Count > 1 && sTrackPieces[0].transform.position.z + sTrackPieces[0].PieceLength < z - g_TrackBehind)
+		while (sTrackPieces.Count > 1 && -sTrackPieces[0].transform.position.z + sTrackPieces[0].PieceLength < z - g_TrackBehind)
 		{
 			TrackPiece piece = sTrackPieces[0];
 			sTrackPieces.RemoveAt(0);
@@ -122,7 +123,8 @@ public class PreLoadTrackBuilder
 	{
 		PrefabPool prefabPool = null;
 		Transform trans = OnSwapPrefab(eSaveRoadState.eSaveRoadState_Road, index, null, ref prefabPool);
-		trans.position = new Vector3(0f, 0f, sTrackEnd);
+		trans.position = new Vector3(0f, 0f, -sTrackEnd);
+		trans.rotation = Quaternion.LookRotation(-Vector3.forward);
 		TrackPiece piece = trans.GetComponent<TrackPiece>();
 		sTrackEnd += piece.PieceLength;
 		sTrackPieces.Add(piece);
@@ -130,13 +132,13 @@ public class PreLoadTrackBuilder
 	}
 
 	/// <summary>
-	/// The piece under z, or null off the track.
+	/// The piece under distance z, or null off the track.
 	/// </summary>
 	public static TrackPiece GetTrackPiece(float z)
 	{
 		for (int i = 0; i < sTrackPieces.Count; i++)
 		{
-			float start = sTrackPieces[i].transform.position.z;
+			float start = -sTrackPieces[i].transform.position.z;
 			if (z >= start && z < start + sTrackPieces[i].PieceLength)
 			{
 				return sTrackPieces[i];

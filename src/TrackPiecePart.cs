@@ -63,11 +63,7 @@ public partial class TrackPiece : DynamicElement
     /// </summary>
     public static GameModeSubwayRoad GetChangeTrackState(Transform trans, TrackPiece onPiece)
     {
-        float x = trans.position.x;
-        if (onPiece != null)
-        {
-            x -= onPiece.transform.position.x;
-        }
+        float x = onPiece != null ? onPiece.transform.InverseTransformPoint(trans.position).x : trans.position.x;
         if (x < -LaneWidth * 0.5f)
         {
             return GameModeSubwayRoad.Left;

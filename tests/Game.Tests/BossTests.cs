@@ -73,20 +73,28 @@ public class BossTests
         }
     }
 
+    /// <summary>
+    /// The boss runs ahead of the runner and throws at it; in the right lane (seed 1) the runner
+    /// picks up a missile the boss drops, which hits the boss. The first rolling rattler pauses
+    /// the run for the boss guide until a tap.
+    /// </summary>
     [Fact]
-    public void StartRunsTheFightAfterTheBannerWithTheBossBloodOnTheHud()
+    public void StartRunsTheFightAfterTheBannerAndInPlayAMissileTakesTheBossBlood()
     {
         Process server;
         string url = GameRun.StartServer(out server);
         try
         {
             string output = GameRun.PlayWithServer(UnlockedFolder(), url, "click ChallengeBtn", "wait 0.5", "click BossBtn", "wait 2",
-                "click StartGameButton", "wait 5", "show", "key Mouse0", "wait 1", "show");
+                "click StartGameButton", "wait 7", "show", "key Mouse0", "wait 1", "show",
+                "swipe right", "wait 9", "key Mouse0", "wait 10", "show");
             string[] screens = output.Split("BossStartTips/BossLabelGo");
             Assert.Equal(2, screens.Length);
             Assert.Contains("BossGamingUI/BossBlood/BloodValue: label \"1000/1000\"", screens[1]);
             Assert.Contains("BossGamingUI/TopLeft/Target: label \"0/1\"", screens[1]);
             Assert.Contains("IngameMain/Distance", screens[1]);
+            Assert.Contains("Audio: sound MissileExpose", screens[1]);
+            Assert.Contains("BossGamingUI/BossBlood/BloodValue: label \"900/1000\"", screens[1]);
             Assert.DoesNotContain("Exception", output);
         }
         finally
