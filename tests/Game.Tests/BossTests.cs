@@ -124,7 +124,7 @@ public class BossInProcessTests
         GameLevelMgr.SharedInstance.UpdateLevelState();
         host.Run("click ChallengeBtn");
         host.Run("click BossBtn");
-        host.Wait(1f);
+        host.Wait(3f);
         host.Run("click StartGameButton");
         host.Wait(11f);
         return host;
