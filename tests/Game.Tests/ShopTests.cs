@@ -58,6 +58,21 @@ public class ShopTests
         Assert.DoesNotContain("Exception", output);
     }
 
+    [Fact]
+    public void ATapOnTheLobbyCharacterPushesGift6003AndItsCloseKeepsTheCharacterScreen()
+    {
+        const string Gift = "UIRoot/CharacterPackageInfoPanel(Clone)/";
+        string output = GameRun.Play(GameRun.NewDataFolder(), "click CharacterCollider", "wait 1", "show", "click BuyBtn", "wait 0.5",
+            "click " + Gift + "CloseBtn", "wait 0.5", "show");
+        Assert.Contains(Gift + "Goods: label \"钻石x250 金币x10000\"", output);
+        Assert.Contains("gift6003 (no store: not paid)", output);
+        string closed = output.Substring(output.LastIndexOf("not paid"));
+        Assert.DoesNotContain(Gift, closed);
+        Assert.Contains("UIRoot/PELRIMEXCharacterInfoMgr(Clone)/MainUI/Num: label \"1/4\"", closed);
+        Assert.Contains("UIRoot/Lobby(Clone)/Bg/MoneyBar/Diamond: label \"20\"", closed);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     static GameHost Boot(string serverUrl)
     {
         GameHost host = new GameHost();
