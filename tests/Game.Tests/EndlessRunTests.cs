@@ -62,6 +62,37 @@ public class EndlessRunTests
     }
 
     /// <summary>
+    /// At one coin row in ten the seeded run's ninth piece (Road2) carries an R card on its left
+    /// lane's first coin: the left lane leads to it, the middle lane's blocks end the run, and the
+    /// drop rank lists the count under the player's name.
+    /// </summary>
+    [Fact]
+    public void AnRCardPickedUpCountsOnTheHudAndInTheDropRank()
+    {
+        Process server;
+        string url = GameRun.StartServer(out server);
+        try
+        {
+            string run = GameRun.PlayWithServer(GameRun.NewDataFolder(), url, "click NickNameBtn", "type NickName Runner", "click OkButton",
+                "click StartBtn", "click StartGameButton", "wait 3.6", "show", "swipe left", "wait 18", "show", "swipe right", "wait 6",
+                "click CloseBtn", "wait 3", "click BackBtn", "click UIRoot/PELRIMEXGameOverAchievementUIMgr(Clone)/Achievement/BackBtn",
+                "click DropRankBtn", "wait 2", "show");
+            Assert.DoesNotContain("Exception", run);
+            int picked = run.IndexOf(Hud + "DropCoin/Num: label \"1\"");
+            Assert.True(run.IndexOf(Hud + "Distance") < picked && !run.Substring(0, picked).Contains("DropCoin"));
+            const string Rank = "UIRoot/EndLessRank(Clone)/";
+            Assert.Contains(Rank + "MyScoreStatic: label \"当前收集\"", run);
+            Assert.Contains(Rank + "MyScore: label \"1\"", run);
+            Assert.Contains(Rank + "Scroll/Grid/RankItemSource(Clone)/Name: label \"Runner\"", run);
+            Assert.Contains(Rank + "Scroll/Grid/RankItemSource(Clone)/Score: label \"1\"", run);
+        }
+        finally
+        {
+            server.Kill();
+        }
+    }
+
+    /// <summary>
     /// The stocked potion (item 7001) revives for free first; then a potion revives on the revive
     /// screen and is spent; with none left the revive is a purchase, which SkyNet answers unpaid,
     /// so the run ends.
