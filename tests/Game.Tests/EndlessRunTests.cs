@@ -88,6 +88,27 @@ public class EndlessRunTests
     }
 
     /// <summary>
+    /// The revive screen drops pickups from the revive drop table where the runner fell; after the
+    /// potion revive the runner picks them up at once and runs on.
+    /// </summary>
+    [Fact]
+    public void APotionReviveDropsPickupsTheRunnerPicksUpAndRunsOn()
+    {
+        string data = GameRun.NewDataFolder();
+        System.IO.File.WriteAllText(System.IO.Path.Combine(data, "GameProfile.txt"),
+            "{\"Player\": {\"coinCount\": 2000, \"specialCurrencyCount\": 20, \"energyCount\": 5, \"resurgenceEnergy\": 1, \"activePlayerCharacter\": 1001}}");
+        string run = GameRun.Play(data, "click StartBtn", "click StartGameButton", "wait 9", "show",
+            "click ResurrectBtn", "wait 1.5", "show", "wait 2", "show");
+        Assert.DoesNotContain("Exception", run);
+        Assert.DoesNotContain("not spawned by this pool", run);
+        MatchCollection coins = Regex.Matches(run, Regex.Escape(Hud) + "Coin: label \"([0-9]+)\"");
+        MatchCollection meters = Regex.Matches(run, Regex.Escape(Hud) + "Distance: label \"([0-9]+)m\"");
+        Assert.True(int.Parse(coins[1].Groups[1].Value) > int.Parse(coins[0].Groups[1].Value));
+        Assert.True(int.Parse(meters[2].Groups[1].Value) > int.Parse(meters[1].Groups[1].Value));
+        Assert.DoesNotContain(Result + "TotalScore", run);
+    }
+
+    /// <summary>
     /// Without energy the start asks to buy energy; SkyNet answers unpaid, so no run starts.
     /// </summary>
     [Fact]
