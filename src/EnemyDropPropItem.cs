@@ -89,9 +89,9 @@ public class EnemyDropPropItem : MonoBehaviour {
         }
         else
         {
-            // Coins come from the coin pool and all others from the drop pool, the pools
-            // MyBonusItem.SetItemActive returns them to.
-            eSaveRoadState state = prefabName.Contains("Coin_prefab") ? eSaveRoadState.eSaveRoadState_Coin : eSaveRoadState.eSaveRoadState_Drop;
+            // Names containing prop_Coinprefab go to the coin pool and all others to the drop
+            // pool, the pools MyBonusItem.SetItemActive returns them to.
+            eSaveRoadState state = prefabName.Contains("prop_Coinprefab") ? eSaveRoadState.eSaveRoadState_Coin : eSaveRoadState.eSaveRoadState_Drop;
             int index = PreLoadTrackBuilder.GetPoolPrefabIndex(state, prefabName);
             // -1 means the prefab is not pooled yet, so it is added on demand.
             if (index == -1)
