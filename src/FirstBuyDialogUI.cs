@@ -200,8 +200,10 @@ public class PELRIMEXShopDataMgr
 	{
 		if(mDicShopItemData != null)
 		{
+			Dictionary<string,object> propData = SavePropData();
 			mDicShopItemData.Clear();
 			Init();
+			LoadPropData(propData);
 		}
 	}
 
@@ -209,6 +211,7 @@ public class PELRIMEXShopDataMgr
 	{
 		if (!mDicShopItemData.ContainsKey(state)) {
 			Debug.LogError("not find state = " + state);
+			return new List<PELRIMEXShopBaseData>();
 		}
 		return mDicShopItemData[state];
 	}

@@ -441,6 +441,7 @@ public class PushGiftManager : ISingleton<PushGiftManager>
             //判断档案是否正确
             if (!SaveLoad.Load(dict))
             {
+                datas = getDefaultConfig();
                 return;
             }
 
@@ -681,14 +682,14 @@ public class PushGiftManager : ISingleton<PushGiftManager>
                 case 6011:
                 case 6012:
                 case 6013:
-                    // Returns true even when the limited-character panel is showing and no package
-                    // panel opens.
+                    // While the limited-character panel is showing no package panel opens, and the
+                    // gift counts as not shown.
                     if (!LimitCharacterOutOfDataInfoPanelController.Instance.showing)
                         CharacterPackageInfoPanelController.Instance.showByAwardId(id,
                                                                                    OnCloseCurrentWindow,
                                                                                    null,
                                                                                    OnCloseCurrentWindow);
-                    return true;
+                    return !LimitCharacterOutOfDataInfoPanelController.Instance.showing;
                 default:
                     {
                         return false;

@@ -24,8 +24,11 @@ public class ShopTests
         string url = GameRun.StartServer(out server);
         try
         {
-            string output = GameRun.PlayWithServer(GameRun.NewDataFolder(), url, "click ShopBtn", "wait 1", "show",
-                "click CoinTab", "wait 0.5", "show", "click " + Row + "BuyBtn", "click OkBtn", "wait 0.5", "show", "click CloseBtn", "show");
+            string data = GameRun.NewDataFolder();
+            File.WriteAllText(Path.Combine(data, "GameProfile.txt"), "{\"ShopPropData\":{\"1004\":3}}");
+            string output = GameRun.PlayWithServer(data, url, "click ShopBtn", "wait 1", "show",
+                "click CoinTab", "wait 0.5", "show", "click " + Row + "BuyBtn", "click OkBtn", "wait 0.5", "show", "click CloseBtn", "show",
+                "click CharacterInfoBtn", "wait 0.3", "click UpLeveBtn", "wait 0.3");
             Assert.Contains(Shop + "PhyTab: label \"体力\", button", output);
             Assert.Contains(Shop + "SuperGiftTab: label \"超值礼包\", button", output);
             Assert.Contains(Row + "Name: label \"3体力\"", output);
@@ -37,6 +40,8 @@ public class ShopTests
             Assert.Contains("UIRoot/Lobby(Clone)/Bg/MoneyBar/Coin: label \"2000\"", output.Substring(output.LastIndexOf("not paid")));
             // The lobby's buttons show again only once the shop is closed.
             Assert.Contains("UIRoot/Lobby(Clone)/CharacterSelect/ShopBtn: button", output);
+            // The server's prices rebuild the shop rows; the prop level saved by the level-up stays.
+            Assert.Contains("\"1004\":3", File.ReadAllText(Path.Combine(data, "GameProfile.txt")));
             Assert.DoesNotContain("Exception", output);
         }
         finally
@@ -193,6 +198,12 @@ public class ShopTests
         Assert.Equal(1, GameProfile.SharedInstance.GetBoughtedSuperGiftTime(3));
         Assert.False(host.Find("UIRoot/NewSuperWelfarePanel(Clone)").activeSelf);
         GameProfile.SharedInstance.mDicSuperGiftBoughtTime.Clear();
+
+        // Behind the limited-character panel the package gifts open nothing, so the action ends.
+        LimitCharacterOutOfDataInfoPanelController.Instance.Show(1003, null, false);
+        closed = false;
+        PushGiftManager.Instance.ExcutePushActionByActionId(Push_Action.Push_Action_GameLevel_Win, () => closed = true);
+        Assert.True(closed);
     }
 
     [Fact]
