@@ -79,9 +79,8 @@ public class CharacterListNetWork : ISingleton<CharacterListNetWork> {
                     currentCharIndex = i;
             }
 
-            // Returns from the whole method, not just this id, once a tagged character already
-            // sits right after the active one.
-            if(NextIndex(currentCharIndex) == charIndex) { return; }
+            // A tagged character that already sits right after the active one stays there.
+            if(NextIndex(currentCharIndex) == charIndex) { continue; }
 
 
             // Moves the exchangeable character into the first non-tagged slot after the active

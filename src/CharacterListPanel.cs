@@ -151,10 +151,18 @@ public class CharacterListPanel : MonoBehaviour
 
     /// <summary>
     /// Centres on the matching item in the middle copy and scales it and its neighbours: centre
-    /// 1.4, adjacent 1.0, two away 0.8.
+    /// 1.4, adjacent 1.0, two away 0.8; every other item is set back to 1.0 first.
     /// </summary>
     void SetCurrentChoosedCharacter(int charId)
     {
+        foreach (List<CharacterListItem> list in mSortedListItems)
+        {
+            foreach (CharacterListItem listItem in list)
+            {
+                listItem.transform.localScale = Vector3.one;
+            }
+        }
+
         foreach (CharacterListItem item in mSortedListItems[1])
         {
             if (item.mCharacterId == charId)
@@ -186,7 +194,8 @@ public class CharacterListPanel : MonoBehaviour
                     mLastCenterItem = mSortedListItems[i][j];
                     
                     next.transform.localScale = Vector3.one;
-                    pre.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+                    if (pre != null)
+                        pre.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 
                     beginNext = true;
                     continue;
@@ -231,8 +240,8 @@ public class CharacterListPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs when the centre-on-child settles; the same centred character as last time is ignored to
-    /// avoid reopening the store info.
+    /// Runs when the centre-on-child settles; the same centred item as last time is ignored, and the
+    /// same character settled in another copy is only re-centred, without reopening the store info.
     /// </summary>
     void OnDragFinished(GameObject centerObj)
     {
@@ -240,13 +249,14 @@ public class CharacterListPanel : MonoBehaviour
 
         if (mLastCenterItem != null)
         {
-            if (mLastCenterItem.mCharacterId == item.mCharacterId)
+            if (mLastCenterItem == item)
             {
                 return;
             }
         }
 
-        UpdateCharacterStoreInfo(item.mCharacterId);
+        if (mLastCenterItem == null || mLastCenterItem.mCharacterId != item.mCharacterId)
+            UpdateCharacterStoreInfo(item.mCharacterId);
 
         mLastCenterItem = item;
 

@@ -150,3 +150,26 @@ public class CharacterTests
         }
     }
 }
+
+/// <summary>
+/// The character list's sizes inside the test process (see ShopTests).
+/// </summary>
+[Collection("GameHost in-process")]
+public class CharacterInProcessTests
+{
+    [Fact]
+    public void AClickOnADistantCharacterLeavesOnlyItAndItsNeighboursResized()
+    {
+        const string Grid = "UIRoot/PELRIMEXCharacterInfoMgr(Clone)/MainUI/ListPanel/Grid/";
+        GameHost host = new GameHost();
+        host.Output = new StringWriter();
+        host.Boot(GameRun.NewDataFolder(), null, 1);
+        host.Run("click CharacterInfoBtn");
+        host.Wait(0.3f);
+        Assert.Equal(1.4f, host.Find(Grid + "1_000").transform.localScale.x);
+        host.Run("click " + Grid + "1_003");
+        host.Wait(0.5f);
+        Assert.Equal(1.4f, host.Find(Grid + "1_003").transform.localScale.x);
+        Assert.Equal(1f, host.Find(Grid + "1_000").transform.localScale.x);
+    }
+}
