@@ -109,6 +109,7 @@ public class CarouselPackageManager : MonoBehaviour {
 		currentIndex = UnityEngine.Random.Range(0, mListToCarouselPackages.Count);
 		int superGiftId = mListToCarouselPackages[currentIndex][0];
 		lastTime = mListToCarouselPackages[currentIndex][1];
+		currentIndex = currentIndex + 1 >= mListToCarouselPackages.Count ? 0 : currentIndex + 1;
 
 		SetCurrentIconById(superGiftId);
 
@@ -134,8 +135,8 @@ public class CarouselPackageManager : MonoBehaviour {
 			currentAddiveTime += Time.deltaTime;
 
 			// When the timer expires, FindNextCarouseItem resets it and returns the entry at the
-			// current index before advancing. Because Open already shows that entry, the first
-			// switch shows the same gift again.
+			// current index before advancing; Open has already moved the index past the entry it
+			// shows.
 			if (currentAddiveTime > lastTime)
 			{
 				SetCurrentIconById(FindNextCarouseItem());

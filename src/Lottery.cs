@@ -25,6 +25,7 @@ public class Lottery : MonoBehaviour
 
     public void SetIcon(PrizeGoodsType type, int itemID)
     {
+        StopAllCoroutines();
         bool isShowImg = type == PrizeGoodsType.PrizeGoods_Award ? true : false;
         mLoadIcon.gameObject.SetActive(isShowImg);
         icon.gameObject.SetActive(!isShowImg);

@@ -270,8 +270,8 @@ public class LotteryMgr : UIBaseDialog
         if (string.IsNullOrEmpty(www.error))
         {
             cb(www.texture, EntiyID);
-            www.Dispose();
         }
+        www.Dispose();
 
         --mEntityCount;
     }

@@ -60,8 +60,8 @@ public class LotteryPrizeItemUI : MonoBehaviour
             float deltaTime = Time.deltaTime;
 
             transform.localPosition = pos;
-            // Scale uses the path curve, not _scaleCurve, so size follows the same progress.
-            transform.localScale = _flyPathCurve.Evaluate(dAddUpTime / dFlyDuration) * Vector3.one;
+            // Scale follows _scaleCurve over the same progress.
+            transform.localScale = _scaleCurve.Evaluate(dAddUpTime / dFlyDuration) * Vector3.one;
             dAddUpTime += deltaTime;
             // Each frame rotates its share of dAllRotation, so the total is about dAllRotation
             // over the flight, after which the rotation snaps back to identity.
