@@ -25,7 +25,7 @@ public class CharacterReflectMesh : MonoBehaviour {
 		//定义四个顶点
 		m.vertices = new Vector3[] { p0, p1, p2, p3 };
 		//定义索引
-		m.triangles = new int[] { 0, 1, 2, 1, 2, 3 };
+		m.triangles = new int[] { 0, 1, 2, 2, 1, 3 };
 		//定义该mesh的UV坐标（此贴图坐标与NGUI贴图的坐标体系是一样的）
 		m.uv = new Vector2[] { new Vector2(0f, 0f), new Vector2(0, 1), new Vector2(1, 0), new Vector2(1, 1) };
         //反射影子魔影的mesh，做好前先把它隐藏

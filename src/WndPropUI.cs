@@ -91,7 +91,7 @@ public class WndPropUI : MonoBehaviour
                     {
                         PropItem item = PropItemList[propCount];
                         item.PropItemDataUpdate(itemData);
-                        Vector3 vec = this.Root.position;
+                        Vector3 vec = this.Root.localPosition;
                         // Rows are stacked below Root by mOffsetY per index, so row 2 sits 190
                         // units lower than row 0.
                         vec.y += mOffsetY * propCount;
