@@ -57,16 +57,14 @@ public class LevelResultMainUI: MonoBehaviour {
     }
 
     /// <summary>
-    /// Counts the score up over about 20 frames, one twentieth of the total per frame. The label is
-    /// clamped to the exact total on the last step, and that step also switches the rolling sound
-    /// to the end sound.
+    /// Counts the score up over about 20 frames, one twentieth of the total (at least 1) per frame.
+    /// The label is clamped to the exact total on the last step, and that step also switches the
+    /// rolling sound to the end sound.
     /// </summary>
     void Update()
     {
         if (bIsGetFinalResult)
         {
-            // When the total is under 20, the step is 0. The count then never passes the total,
-            // and the roll and its looping sound never stop here.
             if (scoreCountdown <= toatalScore)
             {
                 scoreCountdown += nScoreAddNum ;
@@ -239,7 +237,7 @@ public class LevelResultMainUI: MonoBehaviour {
 
         // From here Update starts counting up to the final score.
         bIsGetFinalResult = true;
-        nScoreAddNum = toatalScore / 20;
+        nScoreAddNum = Mathf.Max(toatalScore / 20, 1);
         AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.RollScoreA, true, 1, 1);
 
         comboCountLabel.text = "Combo [FEEF00]" + GamePlayer.SharedInstance.MaxComboCount + "[-]";
