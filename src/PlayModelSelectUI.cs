@@ -90,8 +90,8 @@ public class PlayModelSelectUI : MonoBehaviour
         PlayerStats Player = GameProfile.SharedInstance.Player;
         if (Player != null)
         {
-            // The lock visuals change only when the highest type is Nomal; otherwise the previous
-            // lock state is kept.
+            // At Nomal both modes are locked with their conditions shown; past it each mode the
+            // highest type reaches is unlocked.
             mHighGameType = Player.nHighestGameType;
 
             if (mHighGameType == GameType.GameType_Nomal)
@@ -125,6 +125,14 @@ public class PlayModelSelectUI : MonoBehaviour
                 {
                     this.mDiffConditionLabel.text = string.Empty;
                 }
+            }
+            else
+            {
+                NGUITools.SetActive(this.mFastLockObj, false);
+                NGUITools.SetActive(this.mDiffLockObj, (int)mHighGameType < (int)GameType.GameType_Fly);
+
+                this.mFastModelBtn.GetComponent<UIImageButton>().isEnabled = true;
+                this.mDiffModelBtn.GetComponent<UIImageButton>().isEnabled = (int)mHighGameType >= (int)GameType.GameType_Fly;
             }
         }
     }
