@@ -54,8 +54,8 @@ public class LevelWinUI : MonoBehaviour
                     step++;
                 }
 
-                // Health drops by the score step each frame and stops at zero.
-                int nHp = GamePlayer.SharedInstance.PlayerCurrentBlood - nScoreAddNum;
+                // Health falls as its points are counted (10 a point of health) and stops at zero.
+                int nHp = (hpScore - hpCountdown) / 10;
                 if (nHp < 0)
                 {
                     nHp = 0;

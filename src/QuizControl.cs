@@ -77,7 +77,7 @@ public class QuizControl : MonoBehaviour {
         Debug.Log("animateIceBroken");
         // The drop target depends on the screen height. For example, a height of 1920 gives a
         // target y of -1645.
-        iceBrokenYPosition = -Screen.currentResolution.height + 275f;
+        iceBrokenYPosition = -Screen.height + 275f;
 
         TweenPosition tp = TweenPosition.Begin(QuizAnswerObjectWithIce, iceFallingSpeed, new Vector3(0f, iceBrokenYPosition, 0f));
         tp.method = UITweener.Method.BounceOut;
