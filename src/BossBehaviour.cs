@@ -156,6 +156,9 @@ public class BossBehaviour : MonoBehaviour
 	/// </summary>
 	public void Reset(bool clearPrize = true)
 	{
+		// Throws and the endless start still pending end with the reset.
+		StopAllCoroutines();
+		CancelInvoke("doBossStartEndless");
 		NGUITools.SetActive(mBossShowEndless.gameObject, false);
 
 		GameController.SharedInstance.IsBossingInEndless = false;
@@ -516,8 +519,8 @@ public class BossBehaviour : MonoBehaviour
 					}
 					sumWeight += (propInfo.prop_list[j] as NetPropListInfo).prop_weight;
 				}
-				// With weights 3 and 5, draws 0..3 take the first entry and 4..7 take the second,
-				// because an entry wins when the draw is <= its weight.
+				// With weights 3 and 5, draws 0..2 take the first entry and 3..7 take the second,
+				// because an entry wins when the draw is < its weight.
 				int randomNum = UnityEngine.Random.Range(0, sumWeight);
 				// If every entry is already chosen, result stays 0 and the first entry is spawned
 				// again.
@@ -529,7 +532,7 @@ public class BossBehaviour : MonoBehaviour
 						continue;
 					}
 					int weight = (propInfo.prop_list[j] as NetPropListInfo).prop_weight;
-					if (randomNum > weight)
+					if (randomNum >= weight)
 					{
 						randomNum -= weight;
 					}
@@ -675,7 +678,7 @@ public class BossBehaviour : MonoBehaviour
 
 					kItem.Fly(startPos, desPos, dFlyTime, dReachTopTimeScale, dStartYSpeed);
 				}
-				else
+				else if (kItem != null)
 				{
 					// Other skills rise from y -5 and land 36 units behind desZ in 0.5 s.
 					startPos.y = -5f;

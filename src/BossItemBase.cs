@@ -45,8 +45,15 @@ public class BossItemBase : MonoBehaviour
         }
         if (mCollectEffect != null)
 			mCollectEffect.Stop();
+        if (mStartFlyEffect != null)
+        {
+            mStartFlyEffect.Stop(true);
+            mStartFlyEffect.Clear(true);
+        }
+        CancelInvoke("RealClearMySelf");
 
         bStartMoving = false;
+        bRotateFinish = bFlyFinish = false;
 		mBossFactory = null;
         // The child transform may have been moved by animations or flight; resetting it keeps a
         // reused item from spawning offset or scaled.

@@ -63,9 +63,9 @@ public class BossLoseUI : MonoBehaviour
 		{
 			costType = "金币";
 		}
-		// When showMaxAccountingByAction returns false the confirmation is skipped and the
+		// When showMaxAccountingByAction returns true the confirmation is skipped and the
 		// purchase goes ahead directly.
-		if (!ISingleton<PushGiftManager>.Instance.showMaxAccountingByAction ( Accounting_Prop_Action.BossBuyTime,Accounting_Prop_Type.All )) {
+		if (ISingleton<PushGiftManager>.Instance.showMaxAccountingByAction ( Accounting_Prop_Action.BossBuyTime,Accounting_Prop_Type.All )) {
 			OnClickBuyPlayTime(true);//直接刷新
 		} else {
 			CommonDialogMgr.Instance.mCommonDialogUI.mOnClickDelegate += OnClickBuyPlayTime;
@@ -137,6 +137,7 @@ public class BossLoseUI : MonoBehaviour
 	/// </summary>
 	private void OnClickBuyPlayTime(bool isOk)
 	{
+		CommonDialogMgr.Instance.mCommonDialogUI.mOnClickDelegate -= OnClickBuyPlayTime;
 		if ( isOk )
 		{
 			PlayerStats playerStats = GameProfile.SharedInstance.Player;

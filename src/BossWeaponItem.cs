@@ -68,7 +68,7 @@ public class BossWeaponItem : BossItemBase
             transform.localScale = Vector3.one;
             // GunTong stops other clips, then Roll is queued to play after it.
             mAnimation.Play("GunTong", AnimationPlayMode.Stop);
-		    mAnimation.Play("Roll", AnimationPlayMode.Queue);
+		    mAnimation.PlayQueued("Roll", QueueMode.CompleteOthers);
 		    bStartMoving = true;
             
             AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.RattlerRunning);

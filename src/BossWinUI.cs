@@ -121,9 +121,8 @@ public class BossWinUI : MonoBehaviour
 			{
 				mItems[itemIndex].Open();
 				mItems[itemIndex].SetIconSprite((PrizeGoodsType)item.itemType,item.itemID,false);
-				// The shown number comes from lotteryNumArr by slot, while the credited amount is
-				// the item's getItemNum.
-				mItems[itemIndex].SetNumber(data.lotteryNumArr[itemIndex],string.Empty);
+				// The shown number is the item's getItemNum, the amount credited below.
+				mItems[itemIndex].SetNumber(item.getItemNum,string.Empty);
 				++ itemIndex;
 				playerStatus.CommonAddAwardItem((PrizeGoodsType)item.itemType,item.itemID,item.getItemNum,string.Empty);
 			}

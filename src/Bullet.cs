@@ -13,6 +13,7 @@ public class Bullet : MonoBehaviour {
 	public float Speed;
 	public float LifeTime;
     public float LookTime;
+    private float mLookTime;
 
 	public Transform TransBulletSpark;
 
@@ -33,6 +34,11 @@ public class Bullet : MonoBehaviour {
     private GamePlayer player;
 
     public BulletOwner Owner;
+
+	void Awake () {
+		// The prefab's homing time, given back by Init to a bullet reused from the pool.
+		mLookTime = LookTime;
+	}
 
 	// Update is called once per frame
 	void Update () {
@@ -101,6 +107,7 @@ public class Bullet : MonoBehaviour {
 		LifeTime = lifeTime;
 		Damage = hurt;
         Owner = owner;
+        LookTime = mLookTime;
 
 
         // This aims on spawn, so the first frame already flies toward the enemy.
@@ -174,7 +181,7 @@ public class Bullet : MonoBehaviour {
                 }
                 other.gameObject.SetActive(false);
 
-                Destroy(gameObject);
+                Despawn();
             }
             // This is an exact comparison, so each mask must hold exactly the one enemy layer. A
             // mask with several layers never matches.

@@ -195,19 +195,20 @@ public class PELRIMEXPrewarPropsMainUI:UIBase
 
         // Here true means the cost is spent without asking; false shows a confirm dialog first.
         bool isPayMoney = ISingleton<PushGiftManager>.Instance.showMaxAccountingByAction(Accounting_Prop_Action.BossBuyTime, Accounting_Prop_Type.All);
-        if (isPayMoney == false)
+        if (isPayMoney)
         {
             OnBuyAndPlayBoss(true);
         }
         else
         {
-            // Added with +=, so a listener left over from an earlier dialog would also run.
+            // Added with +=; OnBuyAndPlayBoss takes itself off on the answer.
             CommonDialogMgr.Instance.mCommonDialogUI.mOnClickDelegate += OnBuyAndPlayBoss;
             CommonDialogMgr.Instance.OpenCommonDialogUI("挑战次数不足,购买一次需消耗"+BossConfigData.Instance.mCostCount+strType+"\n是否继续？");
         }
     }
     private void OnBuyAndPlayBoss(bool isOk)
     {
+        CommonDialogMgr.Instance.mCommonDialogUI.mOnClickDelegate -= OnBuyAndPlayBoss;
         if (isOk)
         {
             OnClickBuyPlayTime(true,PlayBoss);

@@ -74,8 +74,36 @@ public class BossTests
     }
 
     /// <summary>
+    /// With no tries left the start asks before it spends 10 diamonds on one; a cancelled ask buys
+    /// nothing when a later ask is confirmed.
+    /// </summary>
+    [Fact]
+    public void WithNoTriesLeftTheStartAsksBeforeBuyingOneAndOnlyTheConfirmedAskBuys()
+    {
+        string serverData = Path.Combine(GameRun.NewDataFolder(), "ServerData.json");
+        File.WriteAllText(serverData, File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "ServerData.json"))
+            .Replace("\"daily_tries\": 3", "\"daily_tries\": 0"));
+        Process server;
+        string url = GameRun.StartServer(out server, serverData);
+        try
+        {
+            string data = UnlockedFolder();
+            string output = GameRun.PlayWithServer(data, url, "click ChallengeBtn", "wait 0.5", "click BossBtn", "wait 2",
+                "click StartGameButton", "wait 1", "show", "click CancelBtn", "wait 0.5", "click StartGameButton", "wait 1",
+                "click OkBtn", "wait 3", "show");
+            Assert.Contains("挑战次数不足,购买一次需消耗10钻石", output);
+            Assert.Contains("CullPanel/Logo/BossExplain", output);
+            Assert.Contains("MoneyBar/Diamond: label \"10\"", GameRun.PlayWithServer(data, url, "show"));
+        }
+        finally
+        {
+            server.Kill();
+        }
+    }
+
+    /// <summary>
     /// The boss runs ahead of the runner and throws at it; in the right lane (seed 1) the runner
-    /// picks up a missile the boss drops, which hits the boss. The first rolling rattler pauses
+    /// picks up two missiles the boss drops, which hit the boss. The first rolling rattler pauses
     /// the run for the boss guide until a tap.
     /// </summary>
     [Fact]
@@ -94,7 +122,7 @@ public class BossTests
             Assert.Contains("BossGamingUI/TopLeft/Target: label \"0/1\"", screens[1]);
             Assert.Contains("IngameMain/Distance", screens[1]);
             Assert.Contains("Audio: sound MissileExpose", screens[1]);
-            Assert.Contains("BossGamingUI/BossBlood/BloodValue: label \"900/1000\"", screens[1]);
+            Assert.Contains("BossGamingUI/BossBlood/BloodValue: label \"800/1000\"", screens[1]);
             Assert.DoesNotContain("Exception", output);
         }
         finally
@@ -161,11 +189,18 @@ public class BossInProcessTests
             player.IsSliding = false;
             int blood = player.PlayerCurrentBlood;
             Make<BossWeaponController>(host, (int)BossSkill.Lance, 100);
-            host.Wait(0.5f);
+            host.Wait(0.2f);
             Assert.Equal(blood - 100, player.PlayerCurrentBlood);
+            // A revive clears the weapons while the hit lance's clear is pending; the lance the
+            // pool gives next stays.
+            boss.ClearWeapons();
+            BossItemBase lance = boss.GetComponentInChildren<BossWeaponController>().CreatItem(player.transform.position + new Vector3(0, 0, -10), 0, (int)BossSkill.Lance);
+            host.Wait(0.5f);
+            Assert.True(lance.gameObject.activeSelf);
 
             PlayerStats stats = GameProfile.SharedInstance.Player;
             int coins = stats.coinCount;
+            int diamonds = stats.specialCurrencyCount;
             player.IsSliding = true;
             for (int i = 0; i < 4; i++)
             {
@@ -180,7 +215,15 @@ public class BossInProcessTests
             Assert.Contains("Win/Grade: sprite SS", win);
             Assert.Contains("Win/CoinItem/Num", win);
             Assert.Contains("Lottery/LotteryTimes: label \"3\"", win);
-            Assert.True(stats.coinCount >= coins + 1000);
+            // Each prize slot shows what it credits: coins (1001) and diamonds (1002).
+            foreach (ChooseLevelCommItem item in host.Find("UIRoot/BossResultUIMgr(Clone)/Win").GetComponent<BossWinUI>().mItems)
+            {
+                int num = int.Parse(item.NumberLabel.text.Substring(2));
+                coins += item.IconSprite.spriteName == "1001" ? num : 0;
+                diamonds += item.IconSprite.spriteName == "1002" ? num : 0;
+            }
+            Assert.Equal(coins + 1000, stats.coinCount);
+            Assert.Equal(diamonds, stats.specialCurrencyCount);
 
             host.Run("click LotteryBtn");
             host.Wait(5f);
@@ -188,6 +231,36 @@ public class BossInProcessTests
             string restart = GameRun.PlayWithServer(Application.persistentDataPath, url, "show");
             Assert.Contains("MoneyBar/Coin: label \"" + stats.coinCount + "\"", restart);
             Assert.Contains("MoneyBar/Diamond: label \"" + stats.specialCurrencyCount + "\"", restart);
+        }
+        finally
+        {
+            server.Kill();
+        }
+    }
+
+    /// <summary>
+    /// A fight that ends while the boss is mid-throw leaves no weapon behind.
+    /// </summary>
+    [Fact]
+    public void AFightEndedMidThrowLeavesNoWeaponBehind()
+    {
+        Process server;
+        string url = GameRun.StartServer(out server);
+        try
+        {
+            GameHost host = StartFight(url);
+            host.Run("key Mouse0");
+            host.Wait(1f);
+            host.Run("swipe right");
+            Animation anim = BossManager.Instance.GetComponentInChildren<Animation>();
+            for (int i = 0; i < 600 && !anim.IsPlaying("Attack01") && !anim.IsPlaying("Attack02"); i++)
+            {
+                host.Wait(1 / 30f);
+            }
+            Assert.True(anim.IsPlaying("Attack01") || anim.IsPlaying("Attack02"));
+            BossManager.Instance.Reset();
+            host.Wait(1.5f);
+            Assert.DoesNotContain(BossManager.Instance.GetComponentsInChildren<BossItemBase>(true), item => item.gameObject.activeSelf);
         }
         finally
         {
