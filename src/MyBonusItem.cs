@@ -149,7 +149,7 @@ public class MyBonusItem : MonoBehaviour
         // The squared distance 2 is about 1.41 units.
         if (distanceSqr < 2)
         {
-            // The rival can claim each item at most once; the flag is never cleared in this class.
+            // The rival can claim each item at most once each time it is laid; ResetData clears the flag.
             bCheckedPvpEnemy = true;
 
             switch (this.BonusType)
@@ -168,7 +168,8 @@ public class MyBonusItem : MonoBehaviour
                     ISingleton<PVPEnemyAI>.Instance.AddStarScore(200);
                     break;
                 case BonusItemType.Boost:
-                    ISingleton<PVPEnemyAI>.Instance.AddBoost(defaultBoostDistance);
+                    PropBaseData boostPropBaseData = PropDataMgr.Instance.GetPropBaseData(nPropID);
+                    ISingleton<PVPEnemyAI>.Instance.AddBoost(boostPropBaseData != null ? boostPropBaseData.nPropFunctionValue : 500f);
                     break;
             }
         }
@@ -309,10 +310,10 @@ public class MyBonusItem : MonoBehaviour
                 // Converts distance into time at top speed; for example, 500 units at a velocity
                 // of 50 gives 10 seconds on the effect bar.
                 float propTime = this.defaultBoostDistance / GamePlayer.SharedInstance.getModfiedMaxRunVelocity();
-                // propBaseData is dereferenced here even though the code above allows it to be
-                // null, so a Boost item with no prop data throws at this line. The same holds for
-                // the Vacuum, Shield and Shoe branches.
-                float timeLiness = GamePlayer.SharedInstance.PropTimeliness((ePropFuctionType)(propBaseData.nPropFunctionType), propTime);
+                // The buff is kept under the effect's own function type, the one the effect bar
+                // looks up, so a Boost item with no prop data works too. The same holds for the
+                // Vacuum, Shield and Shoe branches.
+                float timeLiness = GamePlayer.SharedInstance.PropTimeliness(ePropFuctionType.ePropFuctionType_Boost, propTime);
                 IngameUIMgr.Instance.ShowPropEffectsUI(ePropFuctionType.ePropFuctionType_Boost, PrizeGoodsType.PrizeGoods_Item, nPropID, timeLiness);
             }
             else if (this.BonusType == BonusItemType.Vacuum)
@@ -327,7 +328,7 @@ public class MyBonusItem : MonoBehaviour
                 GamePlayer.SharedInstance.StartVacuum(num2);
                 AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.pickup_Magnet, false, 1f, 1f, false);
                 GamePlayer.SharedInstance.SpawnPlayerParticleEffect(PlayerParticleEffect.GetProp,1,true);
-                float timeLiness = GamePlayer.SharedInstance.PropTimeliness((ePropFuctionType)(propBaseData.nPropFunctionType), num2);
+                float timeLiness = GamePlayer.SharedInstance.PropTimeliness(ePropFuctionType.ePropFuctionType_Vacuum, num2);
                 IngameUIMgr.Instance.ShowPropEffectsUI(ePropFuctionType.ePropFuctionType_Vacuum, PrizeGoodsType.PrizeGoods_Item, nPropID, timeLiness);
 
 
@@ -343,7 +344,7 @@ public class MyBonusItem : MonoBehaviour
                 GamePlayer.SharedInstance.StartShield(lifecount);
                 AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.pickup_shield, false, 1f, 1f, false);
 
-                float timeLiness = GamePlayer.SharedInstance.PropTimeliness((ePropFuctionType)(propBaseData.nPropFunctionType), GameProfile.SharedInstance.GetShieldDurationBoost());
+                float timeLiness = GamePlayer.SharedInstance.PropTimeliness(ePropFuctionType.ePropFuctionType_Shield, GameProfile.SharedInstance.GetShieldDurationBoost());
                 IngameUIMgr.Instance.ShowPropEffectsUI(ePropFuctionType.ePropFuctionType_Shield, PrizeGoodsType.PrizeGoods_Item, nPropID, timeLiness);
             }
             else if (this.BonusType == BonusItemType.Gem)
@@ -433,7 +434,7 @@ public class MyBonusItem : MonoBehaviour
                 GamePlayer.SharedInstance.StartSuperShoe(num2);
                 AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.PickUp_Prop, false, 1f, 1f, false);
                 GamePlayer.SharedInstance.SpawnPlayerParticleEffect(PlayerParticleEffect.GetProp, 1f,true);
-                float timeLiness = GamePlayer.SharedInstance.PropTimeliness((ePropFuctionType)(propBaseData.nPropFunctionType), num2);
+                float timeLiness = GamePlayer.SharedInstance.PropTimeliness(ePropFuctionType.ePropFuctionType_RunningShoes, num2);
                 IngameUIMgr.Instance.ShowPropEffectsUI(ePropFuctionType.ePropFuctionType_RunningShoes, PrizeGoodsType.PrizeGoods_Item, nPropID, timeLiness);
             }
             else if(this.BonusType == BonusItemType.GlideFly)
@@ -624,6 +625,7 @@ public class MyBonusItem : MonoBehaviour
             this.mRotationTrans.localRotation = this.mScrRotation;
         }
         this.IsMagnetized = false;
+        this.bCheckedPvpEnemy = false;
     }
 
     private void Init()

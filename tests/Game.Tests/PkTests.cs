@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -37,6 +38,22 @@ public class PkTests
         string restart = GameRun.Play(data, "click ChallengeBtn", "click PkBtn", "show");
         Assert.Contains(Page + "Integral: label \"积分：100\"", restart);
         Assert.Matches("MoneyBar/Coin: label \"25[0-9][0-9]\"", restart);
+    }
+
+    /// <summary>
+    /// On the left lane the run lays pooled coins again; the rival claims them as it did the first
+    /// time, at its chance of 60 in 100.
+    /// </summary>
+    [Fact]
+    public void TheRivalClaimsPickupsLaidAgain()
+    {
+        string output = GameRun.Play(PkUnlockedData("\"coinCount\":2000"), "click ChallengeBtn", "click PkBtn", "click PkStartBtn",
+            "wait 3.6", "swipe left", "wait 8", "show", "wait 14", "show");
+        MatchCollection coins = Regex.Matches(output, "IngameMain/Coin: label \"([0-9]+)\"");
+        MatchCollection rival = Regex.Matches(output, "IngameMain/EnemyScore: label \"([0-9]+)\"");
+        int coinGain = int.Parse(coins[1].Groups[1].Value) - int.Parse(coins[0].Groups[1].Value);
+        int rivalGain = int.Parse(rival[1].Groups[1].Value) - int.Parse(rival[0].Groups[1].Value);
+        Assert.True(coinGain > 10 && rivalGain * 3 > coinGain, coinGain + " coins, rival " + rivalGain);
     }
 
     [Fact]
