@@ -46,7 +46,11 @@ public class GuidTipUI : MonoBehaviour
 		}
 		IngameGuidTip igTip = new IngameGuidTip(itemID,strName,strTip);
 		mIngameGuidTipList.Add (igTip);
-        UpdateUI();
+		// While a tip is shown the new one waits in the list; the timer shows it next.
+		if (!IsInvoking("CloseGuidTipUI"))
+		{
+			UpdateUI();
+		}
 	}
 
 	void UpdateUI()

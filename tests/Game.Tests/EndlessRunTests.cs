@@ -120,7 +120,8 @@ public class EndlessRunTests
 
     /// <summary>
     /// The revive screen drops pickups from the revive drop table where the runner fell; after the
-    /// potion revive the runner picks them up at once and runs on.
+    /// potion revive the runner picks them up at once and runs on, and their tips show one after
+    /// the other.
     /// </summary>
     [Fact]
     public void APotionReviveDropsPickupsTheRunnerPicksUpAndRunsOn()
@@ -128,8 +129,18 @@ public class EndlessRunTests
         string data = GameRun.NewDataFolder();
         System.IO.File.WriteAllText(System.IO.Path.Combine(data, "GameProfile.txt"),
             "{\"Player\": {\"coinCount\": 2000, \"specialCurrencyCount\": 20, \"energyCount\": 5, \"resurgenceEnergy\": 1, \"activePlayerCharacter\": 1001}}");
-        string run = GameRun.Play(data, "click StartBtn", "click StartGameButton", "wait 9", "show",
-            "click ResurrectBtn", "wait 1.5", "show", "wait 2", "show");
+        Process server;
+        string url = GameRun.StartServer(out server);
+        string run;
+        try
+        {
+            run = GameRun.PlayWithServer(data, url, "click StartBtn", "click StartGameButton", "wait 9", "show",
+                "click ResurrectBtn", "wait 1.5", "show", "wait 2", "show");
+        }
+        finally
+        {
+            server.Kill();
+        }
         Assert.DoesNotContain("Exception", run);
         Assert.DoesNotContain("not spawned by this pool", run);
         MatchCollection coins = Regex.Matches(run, Regex.Escape(Hud) + "Coin: label \"([0-9]+)\"");
@@ -137,6 +148,8 @@ public class EndlessRunTests
         Assert.True(int.Parse(coins[1].Groups[1].Value) > int.Parse(coins[0].Groups[1].Value));
         Assert.True(int.Parse(meters[2].Groups[1].Value) > int.Parse(meters[1].Groups[1].Value));
         Assert.DoesNotContain(Result + "TotalScore", run);
+        int shoeTip = run.IndexOf("GuidTip/Item/Name: label \"弹簧鞋\"");
+        Assert.True(shoeTip > 0 && run.IndexOf("GuidTip/Item/Name: label \"护盾\"", shoeTip) > shoeTip);
     }
 
     /// <summary>
