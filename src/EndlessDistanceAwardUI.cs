@@ -201,8 +201,9 @@ public class EndlessDistanceAwardUI : MonoBehaviour
     void Fly2Player()
     {
         Vector3 offsetPos = mPlayerUIPositon - mFlyItem.transform.position;
-        // The 0.001 threshold is in UI world units.
-        if (Mathf.Abs(offsetPos.magnitude) < 0.001f)
+        // Lands once the player is within this frame's step (in UI world units), which the
+        // fixed step would otherwise jump over back and forth.
+        if (Mathf.Abs(offsetPos.magnitude) < Time.deltaTime * 1.1f)
         {
             OnTweenEnd();
             mStartMove2Player = false;

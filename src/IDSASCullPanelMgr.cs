@@ -171,6 +171,8 @@ public class IDSASCullPanelMgr : MonoBehaviour {
             else {
                 initPlayerData(tTemp);
             }
+            // Reset destroys the loaded root, and with it a sub-object shown in its place.
+            mPlayerModelObj = tTemp;
         }
     }
 

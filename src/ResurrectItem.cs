@@ -133,7 +133,7 @@ public class ResurrectItem : MonoBehaviour {
         }
         // Touch and mouse are checked separately, so one frame may add two taps; each stays under
         // the cap of 4.
-        if (Input.touchCount > 0 && mFrequency < 4)
+        if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && mFrequency < 4)
         {
             mFrequency++;
             GamePlayer.SharedInstance.ShakePhoneEnemyDropItem(mFrequency);
