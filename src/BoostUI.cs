@@ -17,6 +17,8 @@ public class BoostUI : MonoBehaviour {
             return;
         }
         isShow = true;
+        // A close still pending from the last slide-out would hide this show.
+        CancelInvoke("CloseBoostUI");
 
         roleSprite.spriteName = roleSpriteName;
         roleSprite.MakePixelPerfect();

@@ -82,6 +82,7 @@ public class ComboMainUI : MonoBehaviour
         tempDuration = 0f;
 
         bShakeScore = true;
+        tempShakeTime = 0;
         // Restarting from 1 makes each combo pulse visibly again towards 1.3.
         ScaleRoot.transform.localScale = Vector3.one;
     }
@@ -97,7 +98,11 @@ public class ComboMainUI : MonoBehaviour
         ParentTrans.localPosition = turnLeftOriginalPos;
         
         ExtraScoreLab.transform.localPosition = originalExtraScorePos;
-        ExtraScoreLab.transform.localScale = originalScoreScale;
+        // A named combo's fly keeps the 1.3x start it has just been given.
+        if (!bFlyScore)
+        {
+            ExtraScoreLab.transform.localScale = originalScoreScale;
+        }
 
         bFadeOut = false;
         tempFadeOutTime = 0;

@@ -112,7 +112,7 @@ public class GameScoreChange : MonoBehaviour {
 				c.a = Mathf.Lerp(c.a, 0, lerpTime);
 				mTrans.color = c;
 			}
-		}else if(mGameScoreState == eGameScoreState.eGameScoreState_AddScore){
+		}else if(mGameScoreState == eGameScoreState.eGameScoreState_AddHp){
 			float showTime = mDurTime - mFadeTime;
 			if(mRunningTime < showTime){
 				float lerpTime = mRunningTime / showTime;

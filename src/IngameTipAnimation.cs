@@ -7,9 +7,9 @@ public class IngameTipAnimation : MonoBehaviour
 {
     void OnEnable()
     {
-        if (IsInvoking("Close"))
+        if (IsInvoking("FadeOut"))
         {
-            CancelInvoke("Close");
+            CancelInvoke("FadeOut");
         }
         // Each enable restarts the timer and resets the scale, stopping any shrink already
         // running.

@@ -191,7 +191,7 @@ public class LetterCollectManager
 				for(int i = 0; i < mLetterDatas.Count; i++){
 					mLetterDatas[i].isCreate = false;
 					if(mLetterDatas[i].isFinsh == false){
-						mLetterDatas[i].isCreate = true;
+						mLetterDatas[i].isCreate = false;
 						canList.Add(mLetterDatas[i]);
 					}
 				}
