@@ -41,8 +41,7 @@ public class CommonAnimationCallBack : MonoBehaviour
         }
 
         // The clip name is always looked up for weapon type One.
-        string name = StringAnimation.sharedInstance.GetAnimationName(anim, GamePlayer.eWeaponType.eWeaponType_One);
-        return name;
+        return StringAnimation.sharedInstance.GetAnimationName(anim, GamePlayer.eWeaponType.eWeaponType_One);
     }
 
     string GetEventFuctionName(eDeathEnenyState state)

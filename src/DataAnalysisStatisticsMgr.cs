@@ -85,8 +85,7 @@ public partial class DataAnalysisStatisticsMgr
 
     private string GetFullSaveFilePath(string strPath = SaveFilePath)
     {
-        string path = Application.persistentDataPath + Path.DirectorySeparatorChar + strPath;
-        return path;
+        return Application.persistentDataPath + Path.DirectorySeparatorChar + strPath;
     }
 
     /// <summary>

@@ -62,9 +62,7 @@ public class PrefabItem : MonoBehaviour
             PlayerStats player = GameProfile.SharedInstance.Player;
             if (player != null)
             {
-                int kItemType = itemData.nItemType;
-    
-                eItemType type = (eItemType)kItemType;
+                eItemType type = (eItemType)itemData.nItemType;
 
                 if (type == eItemType.ItemType_Coin)
                 {

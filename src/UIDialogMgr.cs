@@ -481,8 +481,7 @@ public class UIDialogMgr : MonoBehaviour
     /// <param name="itemIconID">Item icon ID.</param>
     public void SetItemSpriteAtlasForItemIconID(UISprite itemSprite, int itemIconID, bool isMakePixel = true, bool isPackage = false)
     {
-        int mItemIcon = itemIconID;
-        string mTempAtlasPath = "ItemIcon" + (mItemIcon / 10000);
+        string mTempAtlasPath = "ItemIcon" + (itemIconID / 10000);
         UIAtlas mItemIconUIAtlas = AssetMgr.Instance.GetLoadObject(mTempAtlasPath, eAssetType.eAssetType_Atlas) as UIAtlas;
         if (mItemIconUIAtlas == null)
         {
@@ -491,7 +490,7 @@ public class UIDialogMgr : MonoBehaviour
         }
 
         itemSprite.atlas = mItemIconUIAtlas;
-        string mSpriteName = mItemIcon + "";
+        string mSpriteName = itemIconID + "";
         // A single-digit icon ID yields an empty sprite name.
         mSpriteName = mSpriteName.Substring(1, mSpriteName.Length - 1);
         if (isPackage)
