@@ -46,7 +46,7 @@ public class PropDataMgr
         {
             itemData = mDicItemData[key];
             // Only items of type 4 become props. Every other item type is skipped.
-            if(itemData.nItemType == 4)
+            if(itemData.nItemType == (int)eItemType.ItemType_Prop)
             {
                 //这里之词奥实例化一个PropBaseData，不存数据库数据，因为这里的数据可以热更新，存了之后可能不会更新
                 PropBaseData data = new PropBaseData(mDicItemData[key]);
