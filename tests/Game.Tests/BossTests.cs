@@ -133,7 +133,7 @@ public class BossTests
 }
 
 /// <summary>
-/// The fight's rules inside the test process (see ShopInProcessTests): the boss's items are made
+/// The fight's rules inside the test process (see ShopTests): the boss's items are made
 /// by its own factories where the player is, as its throws and props land.
 /// </summary>
 [Collection("GameHost in-process")]

@@ -108,8 +108,8 @@ public class SettingsTests
     }
 
     /// <summary>
-    /// A part nothing started before: the boost picked up on the right lane shows the boost banner
-    /// with the active character's face.
+    /// The boost picked up on the right lane shows the boost banner with the active character's
+    /// face.
     /// </summary>
     [Fact]
     public void ABoostPickedUpInTheRunShowsTheBoostBanner()
