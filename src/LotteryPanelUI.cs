@@ -157,20 +157,18 @@ public class LotteryPanelUI : MonoBehaviour
 
     private void RefreshPanel()
     {
-        // The names are swapped: isCoinType is true for SCORE, which maps to the character tab and
-        // the score list. The rest of the method depends on this pairing.
-        var isCoinType = (_CostByType == COST_BY_TYPE.SCORE);
-        var isScoreType = (_CostByType == COST_BY_TYPE.COIN);
-        this.mCharChk.isChecked = isCoinType;
-        this.mWeaponChk.isChecked = isScoreType;
+        var isScoreType = (_CostByType == COST_BY_TYPE.SCORE);
+        var isCoinType = (_CostByType == COST_BY_TYPE.COIN);
+        this.mCharChk.isChecked = isScoreType;
+        this.mWeaponChk.isChecked = isCoinType;
 
         foreach (LotteryPrizeItemUI item in arrCoinPrizeItemList)
         {
-            NGUITools.SetActive(item.gameObject, isScoreType);
+            NGUITools.SetActive(item.gameObject, isCoinType);
         }
         foreach (LotteryPrizeItemUI item in arrScorePrizeItemList)
         {
-            NGUITools.SetActive(item.gameObject, isCoinType);
+            NGUITools.SetActive(item.gameObject, isScoreType);
         }
         mGrid.Reposition();
     }
