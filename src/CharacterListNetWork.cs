@@ -20,12 +20,12 @@ public class CharacterListNetWork : ISingleton<CharacterListNetWork> {
             ht.Add("plat_id",GlobalConfig.PlatformID);
             ht.Add("uid",PlayerInfoDataMgr.g_Udid.ToString());
             ht.Add("version",GlobalConfig.GetVersion());
-            LoadingNetDataMgr.shareInstance().PostMessage(CharacterList_Url, DelegateAnnouncementData, ht);
+            LoadingNetDataMgr.shareInstance().PostMessage(CharacterList_Url, DelegateCharacterListData, ht);
             isDownloading = true;
         }
     }
 
-    void DelegateAnnouncementData(Hashtable ht) {
+    void DelegateCharacterListData(Hashtable ht) {
 
         if(ht == null) {
             Debug.LogError("got not response from server for character list.");
