@@ -293,7 +293,7 @@ public class LotteryMgr : UIBaseDialog
 
                 if (isLoad)
                 {				
-                    if (6 == item.type)
+                    if ((int)PrizeGoodsType.PrizeGoods_Award == item.type)
                     {
                         ++mEntityCount;
                         StartCoroutine(downLoadEntityPicture(item.award_id, item.img, WriteImgForLoacal));
