@@ -620,12 +620,12 @@ public class LotteryMgr : UIBaseDialog
         {
             switch (curLotteryBtn.info.cost_by)
             {
-                case 1:		//积分
+                case (int)LotteryType.LotteryType_Integral:		//积分
                     ISingleton<PVPLocalData>.Instance.addIntegral(-curLotteryBtn.info.cost_count);
                     integraLabel.text = ISingleton<PVPLocalData>.Instance.AccountData.integral.ToString();
                     break;
 
-                case 2:		//金钻
+                case (int)LotteryType.LotteryType_Diamond:		//金钻
                     int diaPrice = curLotteryBtn.info.cost_count;
                     int diaRate = curLotteryBtn.info.discount_rate;
                     if (diaRate > 0)
@@ -636,7 +636,7 @@ public class LotteryMgr : UIBaseDialog
                     WndCharacterSelectUIMgr.Instance.UpdataCharMoney();
                     break;
 
-                case 3:		//金币
+                case (int)LotteryType.LotteryType_Coin:		//金币
                     int coinPrice = curLotteryBtn.info.cost_count;
                     int coinRate = curLotteryBtn.info.discount_rate;
                     if (coinRate > 0)
@@ -647,7 +647,7 @@ public class LotteryMgr : UIBaseDialog
                     WndCharacterSelectUIMgr.Instance.UpdataCharMoney();
                     break;
 
-                case 4:		//奖券
+                case (int)LotteryType.LotteryType_Entity:		//奖券
                     PlayerStats player = GameProfile.SharedInstance.Player;
                     player.AddGameMoney( eItemType.ItemType_Award, -curLotteryBtn.info.cost_count,"","");
                     mAwardNumLabel.text = "" + player.awardCount;
