@@ -63,7 +63,7 @@ public class CharacterListPanel : MonoBehaviour
 
         // Shifts the grid left by one list length so the middle copy sits in view; with 10
         // characters and cellWidth 200 that is a 2000 unit shift.
-        mGrid.transform.localPosition = (Vector3)mPanel.localCorners[0] + new Vector3(width / 2, 0, 0)-new Vector3(mCharacterList.Count * mGrid.cellWidth, 0, 0);
+        mGrid.transform.localPosition = mPanel.localCorners[0] + new Vector3(width / 2, 0, 0)-new Vector3(mCharacterList.Count * mGrid.cellWidth, 0, 0);
         // Order here is the display order: index 0 is left of the view, 1 is the middle, 2 is
         // right.
         mSortedListItems = new List<CharacterListItem>[] { mCharacterListItems[0], mCharacterListItems[1], mCharacterListItems[2] };
