@@ -274,17 +274,14 @@ public class CharacterListPanel : MonoBehaviour
         // one list length, so the same item is again in the middle copy.
         if (tab == 0)
         {
-            List<CharacterListItem>[] temp = new List<CharacterListItem>[] { mSortedListItems[2], mSortedListItems[0], mSortedListItems[1] };
-            mSortedListItems = temp;
+            mSortedListItems = new List<CharacterListItem>[] { mSortedListItems[2], mSortedListItems[0], mSortedListItems[1] };
 
             mGrid.transform.localPosition -= new Vector3(mCharacterList.Count * mGrid.cellWidth, 0, 0);
             UpdatePositionBySortedGrid(item.mCharacterId);
         }
         else if (tab == 2)
         {
-            List<CharacterListItem>[] temp = new List<CharacterListItem>[] { mSortedListItems[1], mSortedListItems[2], mSortedListItems[0] };
-
-            mSortedListItems = temp;
+            mSortedListItems = new List<CharacterListItem>[] { mSortedListItems[1], mSortedListItems[2], mSortedListItems[0] };
 
             mGrid.transform.localPosition += new Vector3(mCharacterList.Count * mGrid.cellWidth, 0, 0);
             UpdatePositionBySortedGrid(item.mCharacterId);
