@@ -211,8 +211,7 @@ public class CarouselPackageManager : MonoBehaviour {
 		if (currentShowId == superGiftId)
 		{
 			//如果这个generator现在正在刷新这个的话
-			int temp = FindNextCarouseItem(false);
-			SetCurrentIconById(temp);
+			SetCurrentIconById(FindNextCarouseItem(false));
 		}
 	}
 
