@@ -213,9 +213,9 @@ public class WndCharacterSelectUIMgr : MonoBehaviour
 
     public void UpdateCharacterTipsNum()
     {
-        int num = CharacterNameTagMgr.CurrentCanExchangeNum;
-        NGUITools.SetActive(mCharacterTips, num > 0);
-        mCharacterTipsNum.text = num.ToString();
+        int canExchangeNum = CharacterNameTagMgr.CurrentCanExchangeNum;
+        NGUITools.SetActive(mCharacterTips, canExchangeNum > 0);
+        mCharacterTipsNum.text = canExchangeNum.ToString();
     }
 
     public void UpdateRankBtnState(bool isShow)
