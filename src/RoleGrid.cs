@@ -95,22 +95,22 @@ public class RoleGrid : MonoBehaviour
 
         for (int i = 0; i < mAnimationRole.Length; ++i)
         {
-            Animation ur = mAnimationRole[i];
+            Animation anim = mAnimationRole[i];
 
-            if (ur == null)
+            if (anim == null)
             {
                 continue;
             }
-            string tp = StringAnimation.sharedInstance.GetAnimationName(animType, GamePlayer.eWeaponType.eWeaponType_One);
+            string animName = StringAnimation.sharedInstance.GetAnimationName(animType, GamePlayer.eWeaponType.eWeaponType_One);
 
             if (!isQueue)
             {
                 // The very short 0.03 s fade makes the animation switch almost at once.
-                ur.CrossFade(tp, 0.03f);
+                anim.CrossFade(animName, 0.03f);
             }
             else
             {
-                ur.PlayQueued(tp, QueueMode.CompleteOthers);
+                anim.PlayQueued(animName, QueueMode.CompleteOthers);
             }
         }
     }
