@@ -637,22 +637,22 @@ public class RoleUnLockItemUI : MonoBehaviour
 
     private void StartInitLevelUpPropItems(UpLeveCharacterPropertyData propertyData)
     {
-        int num = 0;
+        int propItemCount = 0;
         for (int i = 0; i < propertyData.nItemTypes.Length; ++i)
         {
         //- (ItemType_Coin: 金币 ItemType_Diamond: 钻石 ItemType_Crystal: 升级材料)
             if (propertyData.nItemTypes[i] == (int)eItemType.ItemType_Crystal)
             {
-                if (num < levelUpPropItems.Length)
+                if (propItemCount < levelUpPropItems.Length)
                 {
-                    NGUITools.SetActive(levelUpPropItems[num].gameObject, true);
-                    levelUpPropItems[num].setData(propertyData.nItemPelriMex[i], propertyData.nCostItemNums[i]);
+                    NGUITools.SetActive(levelUpPropItems[propItemCount].gameObject, true);
+                    levelUpPropItems[propItemCount].setData(propertyData.nItemPelriMex[i], propertyData.nCostItemNums[i]);
                 }
-                ++num;
+                ++propItemCount;
             }
         }
         
-        if (num >= 2)
+        if (propItemCount >= 2)
         {
             NGUITools.SetActive(LevelUpPropObject, true);
     
@@ -662,7 +662,7 @@ public class RoleUnLockItemUI : MonoBehaviour
             NGUITools.SetActive(mSplitIcon, true);
             setUpgradeBtnPosition(true);
         }
-        else if (num == 1)
+        else if (propItemCount == 1)
         {
             NGUITools.SetActive(LevelUpPropObject, true);
             NGUITools.SetActive(levelUpPropItems[1].gameObject, false);
