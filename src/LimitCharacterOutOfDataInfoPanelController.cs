@@ -41,7 +41,7 @@ public class LimitCharacterOutOfDataInfoPanelController : MonoBehaviour
     private System.Action OnCloseCallBack;
     public bool showing = false;
 
-    public void Show(int id, System.Action t, bool bCloseCharacterPackage)
+    public void Show(int id, System.Action onClose, bool bCloseCharacterPackage)
     {
         // When true, the character package panel is hidden before this one opens.
         if (bCloseCharacterPackage)
@@ -49,7 +49,7 @@ public class LimitCharacterOutOfDataInfoPanelController : MonoBehaviour
             NGUITools.SetActive(CharacterPackageInfoPanelController.Instance.gameObject, false);
         }
 
-        this.OnCloseCallBack = t;
+        this.OnCloseCallBack = onClose;
         NGUITools.SetActive(mLimitObj, true);
         showing = true;
         this.boughted = false;
