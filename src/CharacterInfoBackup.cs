@@ -75,14 +75,14 @@ public class CharacterInfoBackup
     {
         if (IsMessageSuccess(ht, "Download Character Backup"))
         {
-            JSONReader serverData = new JSONReader();
+            JSONReader jsonReader = new JSONReader();
             Hashtable data = ht["data"] as Hashtable;
             ArrayList characterList = null;
 
             //讲json数据转换成ArrayList 再存储到List<CharacterBackupData>
             if (data.ContainsKey("user_role_log") && data["user_role_log"] != null)
             {
-                characterList = serverData.GetArrayFromRawArrayWithType(data["user_role_log"] as ArrayList, typeof(CharacterBackupData));
+                characterList = jsonReader.GetArrayFromRawArrayWithType(data["user_role_log"] as ArrayList, typeof(CharacterBackupData));
                 if (characterList != null)
                 {
                     List<CharacterBackupData> serverList = new List<CharacterBackupData>();
