@@ -114,17 +114,17 @@ public class PELRIMEXCharacterInfoMainUI : UIBase
             return;
         }
 
-        CharacterStats actLevelState = GameProfile.SharedInstance.GetActiveCharacter();
+        CharacterStats activeCharStats = GameProfile.SharedInstance.GetActiveCharacter();
         // Index is -1 if the active character's stats object is not in this list, and the next
         // line would then throw.
-        mCurrentPage = characterList.IndexOf(actLevelState);
+        mCurrentPage = characterList.IndexOf(activeCharStats);
         NGUITools.SetActive(mRightBtnControl, (characterList[mCurrentPage].unlocked || characterList[mCurrentPage].limited && CharacterThemeData.Instance.hasCurrentTheme(CharacterThemeData.Instance.currentThemeId)));
         setSelected(true);
         mCharacterStore.OpenCharacterStore();
-        mCharacterStore.UpdataCharacterStore(actLevelState);
+        mCharacterStore.UpdataCharacterStore(activeCharStats);
         mCharacterListPanel.ResetList();
-        mCharacterListPanel.UpdatePositionBySortedGrid(actLevelState.characterId);
-        mCharacterNumLabel.text = (characterList.IndexOf(actLevelState) + 1) + "/" + mMaxPage;
+        mCharacterListPanel.UpdatePositionBySortedGrid(activeCharStats.characterId);
+        mCharacterNumLabel.text = (characterList.IndexOf(activeCharStats) + 1) + "/" + mMaxPage;
     }
 
     public void OpenUpgradeStateUI(CharacterStats charState, bool updateCharacterListPanel=true, bool bCheckInited=false)
