@@ -65,7 +65,7 @@ public class BullGroup : MonoBehaviour
                 toTargetForwardPos = forward.normalized * disBetweenBull * i;
                 // Random.Range with ints excludes the upper bound, so the offset is -1, 0 or 1
                 // lane of 1.7 units.
-                toTargetRightPos = Random.Range(-1, 2) * playerTrans.right * 1.7f;//牛的横向偏移范围为一个车道
+                toTargetRightPos = Random.Range(-1, 2) * playerTrans.right * TrackPiece.LaneWidth;//牛的横向偏移范围为一个车道
 
                 Transform childTrans = BullMgr.SpawnBull(pos + toTargetForwardPos + toTargetRightPos, 
                                                          bullSpeed, 

@@ -103,7 +103,7 @@ public class EndlessDistanceAwardUI : MonoBehaviour
 				icons[i].transform.localScale = Vector3.one;
 				icons[i].SetIcon((PrizeGoodsType)mShowList[i].nType, mShowList[i].nAwardItemID);
 				// Icons show only within the track bounds (-167, 160), which is about 545 m ahead.
-				icons[i].gameObject.SetActive(((icons[i].transform.localPosition.x < 160.0f) && (icons[i].transform.localPosition.x > -167.0f)));
+				icons[i].gameObject.SetActive(((icons[i].transform.localPosition.x < 160.0f) && (icons[i].transform.localPosition.x > g_Start_x)));
 			}
 			// Hides surplus icons once fewer than three awards remain.
 			for(int i = mShowList.Count; i< icons.Length; i++)
@@ -234,7 +234,7 @@ public class EndlessDistanceAwardUI : MonoBehaviour
     {
         // Only type 1 awards whose item has function type 2 heal; the item's value is added to
         // current health.
-        if (mCurentAwardData.nType == 1)
+        if (mCurentAwardData.nType == (int)PrizeGoodsType.PrizeGoods_Item)
         {
             ItemData itemData;
             bool bFlag = LoadConfigMgr.Instance.mDicItemData.TryGetValue(mCurentAwardData.nAwardItemID, out itemData);

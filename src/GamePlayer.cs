@@ -88,8 +88,7 @@ public partial class GamePlayer : MonoBehaviour
 	public Vector3 TriggerQTEEndPos()
 	{
 		Transform characterModelCacheTransform = this.CharacterModelCacheTransform;
-		// Index 52 is the position of kMyRunWindUp in AnimType.
-		string value = this.AnimTypeMap[52];
+		string value = this.AnimTypeMap[(int)GamePlayer.AnimType.kMyRunWindUp];
 		this.AnimateObject.Play(value);
 		AnimationState animationState = this.AnimateObject[value];
 		// Setting time to the clip length and sampling applies the final pose at once. Stop then
@@ -270,7 +269,7 @@ public partial class GamePlayer : MonoBehaviour
 			foreach (Vector3 current in list)
 			{
 				Vector3 item = current;
-				item.y += 7f;
+				item.y += GlobalConfig.SECOND_FLOOR_Y;
 				list2.Add(item);
 			}
 			return list2;
@@ -304,8 +303,7 @@ public partial class GamePlayer : MonoBehaviour
 		{
 			AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.PlayerJump, false, 1f, 1f, false);
 		}
-		// 21 matches GlobalConfig.JUMP_SECOND_FLOOR_VELOCITY.
-		this.CurrentJumpVelocity = 21f;
+		this.CurrentJumpVelocity = GlobalConfig.JUMP_SECOND_FLOOR_VELOCITY;
 		this.JumpAfterDelay = false;
 		this.IsJumping = true;
 		this.IsSliding = false;
@@ -324,10 +322,10 @@ public partial class GamePlayer : MonoBehaviour
 	{
 		// The floor counts as reached once the player is 7 above currentPosition.y. The -7 offset
 		// then keeps the player on the upper floor.
-		if (this.mGroundState == GamePlayer.GROUND_STATE.TO_SECOND_GROUND && base.transform.position.y >= this.currentPosition.y + 7f)
+		if (this.mGroundState == GamePlayer.GROUND_STATE.TO_SECOND_GROUND && base.transform.position.y >= this.currentPosition.y + GlobalConfig.SECOND_FLOOR_Y)
 		{
 			this.mGroundState = GamePlayer.GROUND_STATE.IN_SECOND_GROUND;
-			this.mFixedPositionYBySecondFloor = -7f;
+			this.mFixedPositionYBySecondFloor = -GlobalConfig.SECOND_FLOOR_Y;
 		}
 		if (!this.IsJumping && Mathf.Abs(base.transform.position.y - this.currentPosition.y) <= 1E-06f)
 		{
@@ -348,7 +346,7 @@ public partial class GamePlayer : MonoBehaviour
 		{
 			this.CameraFllowMe(true);
 			this.mGroundState = GamePlayer.GROUND_STATE.IN_FIRST_GROUND;
-			this.mFixedPositionYBySecondFloor = 7f;
+			this.mFixedPositionYBySecondFloor = GlobalConfig.SECOND_FLOOR_Y;
 			this.IsJumping = true;
 			this.IsFalling = true;
 		}

@@ -20,10 +20,6 @@ public class GlobalConfig
     }
 
     public const bool skipGuide = false;
-    /// <summary>
-    /// GamePlayer uses the literals 7 and 21 rather than these constants, so any change must be
-    /// made in both places.
-    /// </summary>
     public const float		SECOND_FLOOR_Y           = 7.0f;       //选手上2楼的距离
     public const float      JUMP_SECOND_FLOOR_VELOCITY = 21f;       //选手上2楼的速度
     public const int        g_FirstLevelId = 300001;            // 第一关Key

@@ -60,7 +60,7 @@ public class LetterCollectManager
 			{
 				// Task type 2 marks the letter-collection task; its completeCondition holds the
 				// word's config key.
-				if(tLevelTaskConfigDatas[key].taskType == 2)
+				if(tLevelTaskConfigDatas[key].taskType == (int)eMainTaskType.kFBTaskType_GainLetter)
 				{
 					tlevelTaskConfigData = tLevelTaskConfigDatas[key];
 					break;

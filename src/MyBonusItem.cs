@@ -108,7 +108,7 @@ public class MyBonusItem : MonoBehaviour
         {
             // Only coin-like types 0..2 are pulled in by the Vacuum effect. Dropped items
             // (mIsCreateDrop) are always pulled in once they come within range.
-            if (((int)this.BonusType > -1 && (int)this.BonusType <= 2
+            if (((int)this.BonusType > (int)BonusItemType.None && (int)this.BonusType <= (int)BonusItemType.CoinTriple
                 && (GamePlayer.SharedInstance.HasBonusEffect(BonusItemType.Vacuum) || this.IsMagnetized))
                 || this.mIsCreateDrop)
             {
@@ -194,7 +194,7 @@ public class MyBonusItem : MonoBehaviour
         float num = 0.5f;
         // Only types 0..2 (the coin-like ones) use the tight radii. Every other type uses 1.75,
         // compared against the squared distance, so about 1.32 units.
-        if ((int)this.BonusType <= -1 || (int)this.BonusType > 2)
+        if ((int)this.BonusType <= (int)BonusItemType.None || (int)this.BonusType > (int)BonusItemType.CoinTriple)
         {
             num = 1.75f;
         }

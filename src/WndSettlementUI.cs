@@ -82,9 +82,9 @@ public class WndSettlementUI : MonoBehaviour
 		var offsetY = 0.0f;
 		// Four items per row; index 4 onward wraps to a second row at y = -40, e.g. index 5 lands
 		// at x = 130. Indexes past 7 keep extending that second row.
-		if (nInstanceId >= 4)
+		if (nInstanceId >= columnCount)
 		{
-			s = (nInstanceId - 4) * GetThingsOffsetX;
+			s = (nInstanceId - columnCount) * GetThingsOffsetX;
 			offsetY = GetThingsOffsetY;
 		}
 		getThingsItem_GameObject.transform.localPosition = new Vector3(s, offsetY, 0);
