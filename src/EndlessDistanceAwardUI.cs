@@ -91,7 +91,7 @@ public class EndlessDistanceAwardUI : MonoBehaviour
 			for(int i=0;i<mShowList.Count;i++)
 			{
 				// Metres left to this award; the first one drives the tip label.
-				fRange=(float)(mShowList[i].nFireDistance-fTraveled);
+				fRange=mShowList[i].nFireDistance-fTraveled;
 				if(i==0)
 				{
                     mTipLabel.text = (int)fRange + "m";
@@ -237,8 +237,7 @@ public class EndlessDistanceAwardUI : MonoBehaviour
         if (mCurentAwardData.nType == (int)PrizeGoodsType.PrizeGoods_Item)
         {
             ItemData itemData;
-            bool bFlag = LoadConfigMgr.Instance.mDicItemData.TryGetValue(mCurentAwardData.nAwardItemID, out itemData);
-            if (bFlag)
+            if (LoadConfigMgr.Instance.mDicItemData.TryGetValue(mCurentAwardData.nAwardItemID, out itemData))
             {
                 if (itemData.nPropFuctionType == 2)//增加血量
                 {

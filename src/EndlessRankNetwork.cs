@@ -330,8 +330,8 @@ public class EndlessRankNetwork : ISingleton<EndlessRankNetwork>
             int nEnd = int.Parse(rankRange[1].Trim());
             int nPeopleCount = int.Parse(oneSort[1].Trim());
             rankData.PeopleCount.Add(nPeopleCount);
-            rankData.StartScore.Add((int)(nStart));
-            rankData.EndScore.Add((int)(nEnd));
+            rankData.StartScore.Add(nStart);
+            rankData.EndScore.Add(nEnd);
         }
         return rankData;
     }

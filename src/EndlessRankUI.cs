@@ -110,7 +110,7 @@ public class EndlessRankUI : MonoBehaviour
 
         if (scrollView == null)
         {
-            scrollView = GetComponentInChildren<UIScrollView>() as UIScrollView;
+            scrollView = GetComponentInChildren<UIScrollView>();
         }
         if (scrollView != null)
         {

@@ -227,7 +227,6 @@ public partial class GamePlayer : MonoBehaviour
 	/// </summary>
 	public float PropTimeliness(ePropFuctionType funcType, float time)
 	{
-		float result = 0f;
 		List<PlayerBuffData> list = SharedInstance.mPlayerBuffDataList;
 		PlayerBuffData playerBuffData = list.Find((PlayerBuffData data) => data.functionType == funcType);
 		if (playerBuffData != null)
@@ -241,8 +240,7 @@ public partial class GamePlayer : MonoBehaviour
 			playerBuffData.fTimeliness = time;
 			list.Add(playerBuffData);
 		}
-		result = playerBuffData.fTimeliness;
-		return result;
+		return playerBuffData.fTimeliness;
 	}
 	private void ResetSecondFloor()
 	{

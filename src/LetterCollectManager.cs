@@ -202,9 +202,7 @@ public class LetterCollectManager
 		}
 		LetterData tLetterData = canList[UnityEngine.Random.Range(0, canList.Count)];
 		tLetterData.isCreate = true;
-		string str = tLetterData.strLetter;
-		
-		return str;
+		return tLetterData.strLetter;
 	}
 	
 	public static bool IsCompeleted(){

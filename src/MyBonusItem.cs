@@ -323,7 +323,7 @@ public class MyBonusItem : MonoBehaviour
                 {
                     // nPropFunctionValue is scaled down by 10000; for example, 50000 gives a 5
                     // second vacuum, the same as the default.
-                    num2 = (float)(propBaseData.nPropFunctionValue) / 10000f * 1f;
+                    num2 = propBaseData.nPropFunctionValue / 10000f;
                 }
                 GamePlayer.SharedInstance.StartVacuum(num2);
                 AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.pickup_Magnet, false, 1f, 1f, false);
@@ -429,7 +429,7 @@ public class MyBonusItem : MonoBehaviour
                 float num2 = 5f;
                 if (null != propBaseData)
                 {
-                    num2 = (float)propBaseData.nPropFunctionValue / 10000f * 1f;
+                    num2 = propBaseData.nPropFunctionValue / 10000f;
                 }
                 GamePlayer.SharedInstance.StartSuperShoe(num2);
                 AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.PickUp_Prop, false, 1f, 1f, false);

@@ -145,7 +145,7 @@ public class WndSettlementUI : MonoBehaviour
 		{
 			// addScorePercent is in hundredths of a percent: 1500 gives 0.15, so a 1000 score
 			// becomes ceil(1150) = 1150.
-			float addScorePercent = (float)(stats.addScorePercent / 10000.0f);
+			float addScorePercent = stats.addScorePercent / 10000.0f;
 			score = Mathf.CeilToInt(score * (1.0f + addScorePercent));
 		}
 		SetScore(score);
@@ -180,7 +180,7 @@ public class WndSettlementUI : MonoBehaviour
 		{
 			foreach (RankingInfoData data in rankData)
 			{
-				RankItem item = InstanceRankItem(data);
+				InstanceRankItem(data);
 			}
 
 
