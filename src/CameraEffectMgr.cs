@@ -27,9 +27,9 @@ public class CameraEffectMgr : MonoBehaviour {
     {
         mRunningTime = 0f;
 
-        int temp = mEffects.Count;
+        int effectCount = mEffects.Count;
         List<int> indexs = new List<int>();
-        for (int i = 0; i < temp; i++)
+        for (int i = 0; i < effectCount; i++)
         {
             if (mCurrentIndex != i)
             {

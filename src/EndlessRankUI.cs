@@ -126,7 +126,7 @@ public class EndlessRankUI : MonoBehaviour
     /// <param name="rankType"></param>
     private void updateMyRankInfo(RankType rankType)
     {
-        EndlessRankData e_d = rankType == RankType.eEndlessRank ? ISingleton<EndlessRankNetwork>.Instance.MyRankData : ISingleton<EndlessRankNetwork>.Instance.MyDropRankData;
+        EndlessRankData myRankData = rankType == RankType.eEndlessRank ? ISingleton<EndlessRankNetwork>.Instance.MyRankData : ISingleton<EndlessRankNetwork>.Instance.MyDropRankData;
         Vector3 l_position = mMyScoreLab.transform.localPosition;
 
         //处理排行榜UI左下角的图标
@@ -140,7 +140,7 @@ public class EndlessRankUI : MonoBehaviour
         mMyRankLab.fontSize = 40;
 
         //如果没有数据的话，就是没上榜
-        if (e_d == null)
+        if (myRankData == null)
         {
             if (rankType == RankType.eEndlessRank)
             {
@@ -158,19 +158,19 @@ public class EndlessRankUI : MonoBehaviour
             return;
         }
         // A rank of 0 or above 10000 shows as not ranked.
-        if (e_d.rank == 0 || e_d.rank > 10000)
+        if (myRankData.rank == 0 || myRankData.rank > 10000)
         {
             mMyRankLab.text = "未上榜";
         }
         else
         {
-            mMyRankLab.text = e_d.rank + string.Empty;
+            mMyRankLab.text = myRankData.rank + string.Empty;
         }
         if (rankType == RankType.eEndlessRank)
         {
             l_position.x = 62;
             mScoreStaticLabel.text = "当前分数";
-            mMyScoreLab.text = (string.Empty + e_d.score);
+            mMyScoreLab.text = (string.Empty + myRankData.score);
         }
         else
         {
@@ -178,7 +178,7 @@ public class EndlessRankUI : MonoBehaviour
             RankRangeAwardData RankAwardData = RankRangeAwardMgr.s_Instance.GetLastRankRangeAward();
             // A drop rank beyond the last tier's end shows as "not in top N" in a smaller font,
             // for example a rank of 300 with a last tier ending at 200.
-            if (RankAwardData != null && e_d.rank > RankAwardData.nEndRank)
+            if (RankAwardData != null && myRankData.rank > RankAwardData.nEndRank)
             {
                 mMyRankLab.fontSize = 25;
                 mMyRankLab.text = "未进入前" + RankAwardData.nEndRank + "名";
@@ -186,7 +186,7 @@ public class EndlessRankUI : MonoBehaviour
 
             l_position.x = 120;
             mScoreStaticLabel.text = "当前收集";
-            mMyScoreLab.text = (string.Empty + e_d.drops);
+            mMyScoreLab.text = (string.Empty + myRankData.drops);
         }
         mMyScoreLab.transform.localPosition = l_position;
 

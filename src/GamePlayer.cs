@@ -88,9 +88,9 @@ public partial class GamePlayer : MonoBehaviour
 	public Vector3 TriggerQTEEndPos()
 	{
 		Transform characterModelCacheTransform = this.CharacterModelCacheTransform;
-		string value = this.AnimTypeMap[(int)GamePlayer.AnimType.kMyRunWindUp];
-		this.AnimateObject.Play(value);
-		AnimationState animationState = this.AnimateObject[value];
+		string clipName = this.AnimTypeMap[(int)GamePlayer.AnimType.kMyRunWindUp];
+		this.AnimateObject.Play(clipName);
+		AnimationState animationState = this.AnimateObject[clipName];
 		// Setting time to the clip length and sampling applies the final pose at once. Stop then
 		// keeps the clip from running on.
 		animationState.time = animationState.length;
@@ -112,44 +112,44 @@ public partial class GamePlayer : MonoBehaviour
 		ScoreVerify.Instance.AddVeriftData(eVerifyEnum.eVerifyEnum_OtherScore, 500);
 		this.AddScore(500);
 	}
-	private void doJumpFromBull(BullObstacle b, Collider other)
+	private void doJumpFromBull(BullObstacle bull, Collider other)
 	{
 		// A guide step is counted only while the bull guide is unfinished, and only for bulls
 		// moving the same way as the player.
-		if (!GameProfile.SharedInstance.IsGuideBullComplete && b.moveType == eMoveForPlayer.eMoveForPlayer_Same)
+		if (!GameProfile.SharedInstance.IsGuideBullComplete && bull.moveType == eMoveForPlayer.eMoveForPlayer_Same)
 		{
 			BullMgr.s_CurGuide_Count++;
-			BullMgr.GuideNextBull(b);
+			BullMgr.GuideNextBull(bull);
 		}
-		b.GuideEffectToggle(false);
-		BullGroup bullGroup = BullMgr.GetBullGroup(b.transform);
+		bull.GuideEffectToggle(false);
+		BullGroup bullGroup = BullMgr.GetBullGroup(bull.transform);
 		// Bull spacing falls back to 5 when the bull belongs to no group.
-		float num = 5f;
+		float spacing = 5f;
 		if (bullGroup != null)
 		{
-			num = bullGroup.distanceBetweenBulls;
+			spacing = bullGroup.distanceBetweenBulls;
 		}
 		this.SpawnEffectAtPosition(PlayerParticleEffect.JumpBullt, other.transform.position, 0.5f, true);
 		// The share of the spacing kept as flight distance grows with the spacing. Spacing up to 8
 		// keeps 0.01, above 8 and below 10 keeps 0.2, and 10 or more (or 0 and below) keeps 0.3.
-		float num2 = 0.5f;
-		if (num > 0f && num <= 8f)
+		float keptShare = 0.5f;
+		if (spacing > 0f && spacing <= 8f)
 		{
-			num2 = 0.01f;
+			keptShare = 0.01f;
 		}
-		else if (num > 8f && num < 10f)
+		else if (spacing > 8f && spacing < 10f)
 		{
-			num2 = 0.2f;
+			keptShare = 0.2f;
 		}
 		else
 		{
-			num2 = 0.3f;
+			keptShare = 0.3f;
 		}
-		// Example: spacing 5 gives num3 0.05, velocityY (5-0.05)/2/10 = 0.2475 and a flight
-		// distance of 0.1. Spacing 12 gives num3 3.6, velocityY 0.42 and a flight distance of 7.2.
-		float num3 = num * num2;
-		float velocityY = (num - num3) / 2f / 10f;
-		num3 = num3 / 10f * 20f;
+		// Example: spacing 5 keeps 0.05, velocityY (5-0.05)/2/10 = 0.2475 and a flight
+		// distance of 0.1. Spacing 12 keeps 3.6, velocityY 0.42 and a flight distance of 7.2.
+		float flyDistance = spacing * keptShare;
+		float velocityY = (spacing - flyDistance) / 2f / 10f;
+		flyDistance = flyDistance / 10f * 20f;
 		float jumpVelocity = Mathf.Abs(velocityY * this.PlayerGravity);
 		// This must run before the camera animation and before IsJumpFromBull is set. It resets
 		// the camera of any earlier bull jump, and it clears IsLongBounce, without which
@@ -157,11 +157,11 @@ public partial class GamePlayer : MonoBehaviour
 		this.ResetLongBounceData();
 		this.BullJumpAward();
 		// Spacing below 5 also falls through to the widest camera setting.
-		if (num >= 5f && num < 10f)
+		if (spacing >= 5f && spacing < 10f)
 		{
 			BullMgr.CameraAnim(8f, 1f);
 		}
-		else if (num >= 10f && num < 15f)
+		else if (spacing >= 10f && spacing < 15f)
 		{
 			BullMgr.CameraAnim(10f, 2f);
 		}
@@ -170,7 +170,7 @@ public partial class GamePlayer : MonoBehaviour
 			BullMgr.CameraAnim(12f, 2.5f);
 		}
 		this.IsJumpFromBull = true;
-		this.PlayerLongBounce(num3, jumpVelocity);
+		this.PlayerLongBounce(flyDistance, jumpVelocity);
 	}
 	/// <summary>
 	/// Does nothing while already bouncing or while mIsBearWoman is set. A jumpVelocity of 0
@@ -250,29 +250,29 @@ public partial class GamePlayer : MonoBehaviour
 	}
 	private List<Vector3> GetGeneratedPath()
 	{
-		List<Vector3> list = null;
+		List<Vector3> path = null;
 		if (this.OnTrackPiece.UseAlternatePath)
 		{
-			list = this.OnTrackPiece.Alternate_GeneratedPath;
+			path = this.OnTrackPiece.Alternate_GeneratedPath;
 		}
 		else
 		{
-			list = this.OnTrackPiece.GeneratedPath;
+			path = this.OnTrackPiece.GeneratedPath;
 		}
 		// On the second floor every path point is raised by 7 in a new list, so the track piece's
 		// own path is never changed. A null path is returned as is.
-		if (list != null && this.mGroundState == GamePlayer.GROUND_STATE.IN_SECOND_GROUND)
+		if (path != null && this.mGroundState == GamePlayer.GROUND_STATE.IN_SECOND_GROUND)
 		{
-			List<Vector3> list2 = new List<Vector3>();
-			foreach (Vector3 current in list)
+			List<Vector3> raisedPath = new List<Vector3>();
+			foreach (Vector3 point in path)
 			{
-				Vector3 item = current;
-				item.y += GlobalConfig.SECOND_FLOOR_Y;
-				list2.Add(item);
+				Vector3 raisedPoint = point;
+				raisedPoint.y += GlobalConfig.SECOND_FLOOR_Y;
+				raisedPath.Add(raisedPoint);
 			}
-			return list2;
+			return raisedPath;
 		}
-		return list;
+		return path;
 	}
 	/// <summary>
 	/// Returns false and changes nothing unless the player is on the first floor and not jumping,

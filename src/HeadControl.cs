@@ -5,11 +5,11 @@ using UnityEngine;
 /// </summary>
 public class HeadControl : MonoBehaviour 
 {
-	private static HeadControl inc;
+	private static HeadControl instance;
 
 	public static HeadControl Instance
 	{
-		get{return inc;}
+		get{return instance;}
 	}
 
 	public UISprite mHeadSprite;
@@ -20,7 +20,7 @@ public class HeadControl : MonoBehaviour
 
 	void Awake()
 	{
-		inc = this;
+		instance = this;
 	}
 
     public void ShowBloodEff()

@@ -92,14 +92,14 @@ public class MyBonusItem : MonoBehaviour
         }
 
 
-        Vector3 vector = GamePlayer.SharedInstance.positionForCoinCollection;
-        vector -= this.mCachedTransform.position;
-        float sqrMagnitude = Vector3.SqrMagnitude(vector);
+        Vector3 toPlayer = GamePlayer.SharedInstance.positionForCoinCollection;
+        toPlayer -= this.mCachedTransform.position;
+        float sqrMagnitude = Vector3.SqrMagnitude(toPlayer);
         if (this.IsMagnetized)
         {
-            vector.Normalize();
-            vector *= this.currentSpeed;
-            this.mCachedTransform.Translate(vector, Space.World);
+            toPlayer.Normalize();
+            toPlayer *= this.currentSpeed;
+            this.mCachedTransform.Translate(toPlayer, Space.World);
             // The growth is per frame rather than per second, so how fast the pull speeds up
             // depends on the frame rate.
             this.currentSpeed += this.currentSpeed * this.speedAccela;
@@ -115,7 +115,7 @@ public class MyBonusItem : MonoBehaviour
                 if (sqrMagnitude <= BonusItemProtoData.SharedInstance.VacuumRangeRadius2)
                 {
                     this.IsMagnetized = true;
-                    // Starting speed for the pull; line 97 raises it by 5% each frame, so after 20
+                    // Starting speed for the pull; the pull raises it by 5% each frame, so after 20
                     // frames it is about 0.3 × 1.05^20 ≈ 0.8 units per frame.
                     this.currentSpeed = 0.3f;
                 }
@@ -191,29 +191,29 @@ public class MyBonusItem : MonoBehaviour
             }
         }
 
-        float num = 0.5f;
+        float pickRangeSqr = 0.5f;
         // Only types 0..2 (the coin-like ones) use the tight radii. Every other type uses 1.75,
         // compared against the squared distance, so about 1.32 units.
         if ((int)this.BonusType <= (int)BonusItemType.None || (int)this.BonusType > (int)BonusItemType.CoinTriple)
         {
-            num = 1.75f;
+            pickRangeSqr = 1.75f;
         }
         else if (this.IsMagnetized)
         {
-            num = 2.5f;
+            pickRangeSqr = 2.5f;
         }
         else if (GamePlayer.SharedInstance.IsOnAZipline())
         {
-            num = 0.5f;
+            pickRangeSqr = 0.5f;
         }
         // A boost widens the squared radius by 25%; for example, a magnetised coin goes from 2.5
         // to 3.125.
         if (GamePlayer.SharedInstance.HasBoost)
         {
-            num *= 1.25f;
+            pickRangeSqr *= 1.25f;
         }
 
-        if (distanceSqr <= num)
+        if (distanceSqr <= pickRangeSqr)
         {
             PropBaseData propBaseData = null;
             // Gems, letters, DropR and ZongZi have no prop data lookup, so propBaseData stays null
@@ -318,17 +318,17 @@ public class MyBonusItem : MonoBehaviour
             }
             else if (this.BonusType == BonusItemType.Vacuum)
             {
-                float num2 = 5f;
+                float duration = 5f;
                 if (null != propBaseData)
                 {
                     // nPropFunctionValue is scaled down by 10000; for example, 50000 gives a 5
                     // second vacuum, the same as the default.
-                    num2 = propBaseData.nPropFunctionValue / 10000f;
+                    duration = propBaseData.nPropFunctionValue / 10000f;
                 }
-                GamePlayer.SharedInstance.StartVacuum(num2);
+                GamePlayer.SharedInstance.StartVacuum(duration);
                 AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.pickup_Magnet, false, 1f, 1f, false);
                 GamePlayer.SharedInstance.SpawnPlayerParticleEffect(PlayerParticleEffect.GetProp,1,true);
-                float timeLiness = GamePlayer.SharedInstance.PropTimeliness(ePropFuctionType.ePropFuctionType_Vacuum, num2);
+                float timeLiness = GamePlayer.SharedInstance.PropTimeliness(ePropFuctionType.ePropFuctionType_Vacuum, duration);
                 IngameUIMgr.Instance.ShowPropEffectsUI(ePropFuctionType.ePropFuctionType_Vacuum, PrizeGoodsType.PrizeGoods_Item, nPropID, timeLiness);
 
 
@@ -363,12 +363,12 @@ public class MyBonusItem : MonoBehaviour
             }
             else if (this.BonusType == BonusItemType.Star1)
             {
-                int num3 = 100;
+                int score = 100;
                 if (null != propBaseData)
                 {
-                    num3 = (propBaseData.nPropFunctionValue);
+                    score = (propBaseData.nPropFunctionValue);
                 }
-                GamePlayer.SharedInstance.StartAddScroe(num3);
+                GamePlayer.SharedInstance.StartAddScroe(score);
 
                 AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.pickup_Star, false, 1f, 1f, false);
                 GamePlayer.SharedInstance.SpawnPlayerParticleEffect(PlayerParticleEffect.Get_Star, 1f,true);
@@ -377,12 +377,12 @@ public class MyBonusItem : MonoBehaviour
             }
             else if (this.BonusType == BonusItemType.Star2)
             {
-                int num3 = 200;
+                int score = 200;
                 if (null != propBaseData)
                 {
-                    num3 = (propBaseData.nPropFunctionValue);
+                    score = (propBaseData.nPropFunctionValue);
                 }
-                GamePlayer.SharedInstance.StartAddScroe(num3);
+                GamePlayer.SharedInstance.StartAddScroe(score);
 
                 AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.pickup_Star, false, 1f, 1f, false);
                 GamePlayer.SharedInstance.SpawnPlayerParticleEffect(PlayerParticleEffect.Get_Star, 1f, true);
@@ -426,15 +426,15 @@ public class MyBonusItem : MonoBehaviour
             }
             else if (this.BonusType == BonusItemType.Shoe)
             {
-                float num2 = 5f;
+                float duration = 5f;
                 if (null != propBaseData)
                 {
-                    num2 = propBaseData.nPropFunctionValue / 10000f;
+                    duration = propBaseData.nPropFunctionValue / 10000f;
                 }
-                GamePlayer.SharedInstance.StartSuperShoe(num2);
+                GamePlayer.SharedInstance.StartSuperShoe(duration);
                 AudioManager.SharedInstance.PlaySound(AudioManager.Sound_List.PickUp_Prop, false, 1f, 1f, false);
                 GamePlayer.SharedInstance.SpawnPlayerParticleEffect(PlayerParticleEffect.GetProp, 1f,true);
-                float timeLiness = GamePlayer.SharedInstance.PropTimeliness(ePropFuctionType.ePropFuctionType_RunningShoes, num2);
+                float timeLiness = GamePlayer.SharedInstance.PropTimeliness(ePropFuctionType.ePropFuctionType_RunningShoes, duration);
                 IngameUIMgr.Instance.ShowPropEffectsUI(ePropFuctionType.ePropFuctionType_RunningShoes, PrizeGoodsType.PrizeGoods_Item, nPropID, timeLiness);
             }
             else if(this.BonusType == BonusItemType.GlideFly)

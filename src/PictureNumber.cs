@@ -36,12 +36,12 @@ public class PictureNumber : MonoBehaviour {
 
         for (int i = 0; i < _text.Length; ++i)
         {
-            int num = int.Parse(_text[i].ToString());
-            GameObject clone = Instantiate(mNumSprites[num].gameObject) as GameObject;
+            int digit = int.Parse(_text[i].ToString());
+            GameObject clone = Instantiate(mNumSprites[digit].gameObject) as GameObject;
             clone.name = "_PictureNumber";
             clone.SetActive(true);
             clone.transform.parent = this.transform;
-            clone.transform.localScale = mNumSprites[num].transform.localScale;
+            clone.transform.localScale = mNumSprites[digit].transform.localScale;
             clone.transform.localRotation = Quaternion.Euler(Vector3.zero);
             Vector3 pos = Vector3.zero;
             pos.x = i * wordSpacing;

@@ -78,16 +78,16 @@ public class WndSettlementUI : MonoBehaviour
 		int nInstanceId = mGetThingsItems.Count;
 		getThingsItem_GameObject.transform.parent = GetThingsRoot;
 		
-		var s = nInstanceId * GetThingsOffsetX;
+		var offsetX = nInstanceId * GetThingsOffsetX;
 		var offsetY = 0.0f;
 		// Four items per row; index 4 onward wraps to a second row at y = -40, e.g. index 5 lands
 		// at x = 130. Indexes past 7 keep extending that second row.
 		if (nInstanceId >= columnCount)
 		{
-			s = (nInstanceId - columnCount) * GetThingsOffsetX;
+			offsetX = (nInstanceId - columnCount) * GetThingsOffsetX;
 			offsetY = GetThingsOffsetY;
 		}
-		getThingsItem_GameObject.transform.localPosition = new Vector3(s, offsetY, 0);
+		getThingsItem_GameObject.transform.localPosition = new Vector3(offsetX, offsetY, 0);
 		getThingsItem_GameObject.transform.localRotation = Quaternion.identity;
 		getThingsItem_GameObject.transform.localScale = Vector3.one;
 
