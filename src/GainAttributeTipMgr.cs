@@ -83,11 +83,11 @@ public class GainAttributeTipMgr : MonoBehaviour
 
 	private void AddItemEndAnimation(GameObject go)
 	{
-		GainTipItem ts = go.GetComponent<GainTipItem>();
+		GainTipItem tipItem = go.GetComponent<GainTipItem>();
 		if(go != null)
 		{
-			mNoGainTipItems.Add(ts);
-			mUseGainTipItems.Remove(ts);
+			mNoGainTipItems.Add(tipItem);
+			mUseGainTipItems.Remove(tipItem);
 		}
 	}
 
