@@ -60,7 +60,7 @@ public class LetterCollectManager
 			{
 				// Task type 2 marks the letter-collection task; its completeCondition holds the
 				// word's config key.
-				if(tLevelTaskConfigDatas[key].taskType == 2)
+				if(tLevelTaskConfigDatas[key].taskType == (int)eMainTaskType.kFBTaskType_GainLetter)
 				{
 					tlevelTaskConfigData = tLevelTaskConfigDatas[key];
 					break;
@@ -202,9 +202,7 @@ public class LetterCollectManager
 		}
 		LetterData tLetterData = canList[UnityEngine.Random.Range(0, canList.Count)];
 		tLetterData.isCreate = true;
-		string str = tLetterData.strLetter;
-		
-		return str;
+		return tLetterData.strLetter;
 	}
 	
 	public static bool IsCompeleted(){

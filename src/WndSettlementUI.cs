@@ -78,16 +78,16 @@ public class WndSettlementUI : MonoBehaviour
 		int nInstanceId = mGetThingsItems.Count;
 		getThingsItem_GameObject.transform.parent = GetThingsRoot;
 		
-		var s = nInstanceId * GetThingsOffsetX;
+		var offsetX = nInstanceId * GetThingsOffsetX;
 		var offsetY = 0.0f;
 		// Four items per row; index 4 onward wraps to a second row at y = -40, e.g. index 5 lands
 		// at x = 130. Indexes past 7 keep extending that second row.
-		if (nInstanceId >= 4)
+		if (nInstanceId >= columnCount)
 		{
-			s = (nInstanceId - 4) * GetThingsOffsetX;
+			offsetX = (nInstanceId - columnCount) * GetThingsOffsetX;
 			offsetY = GetThingsOffsetY;
 		}
-		getThingsItem_GameObject.transform.localPosition = new Vector3(s, offsetY, 0);
+		getThingsItem_GameObject.transform.localPosition = new Vector3(offsetX, offsetY, 0);
 		getThingsItem_GameObject.transform.localRotation = Quaternion.identity;
 		getThingsItem_GameObject.transform.localScale = Vector3.one;
 
@@ -145,7 +145,7 @@ public class WndSettlementUI : MonoBehaviour
 		{
 			// addScorePercent is in hundredths of a percent: 1500 gives 0.15, so a 1000 score
 			// becomes ceil(1150) = 1150.
-			float addScorePercent = (float)(stats.addScorePercent / 10000.0f);
+			float addScorePercent = stats.addScorePercent / 10000.0f;
 			score = Mathf.CeilToInt(score * (1.0f + addScorePercent));
 		}
 		SetScore(score);
@@ -180,7 +180,7 @@ public class WndSettlementUI : MonoBehaviour
 		{
 			foreach (RankingInfoData data in rankData)
 			{
-				RankItem item = InstanceRankItem(data);
+				InstanceRankItem(data);
 			}
 
 
