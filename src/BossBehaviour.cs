@@ -500,15 +500,15 @@ public class BossBehaviour : MonoBehaviour
 			int randomPropNum = UnityEngine.Random.Range(0, 100);
 			// Range(0, 100) returns 0..99. For example, one_prop_range 69 gives one prop in 70 of
 			// 100 draws.
-			int num = randomPropNum <= propInfo.one_prop_range ? 1 : 2;
+			int propCount = randomPropNum <= propInfo.one_prop_range ? 1 : 2;
 
 			List<int> mChoosed = new List<int>();
 			List<int> location = new List<int>();
 			location.Add(-1);
 			location.Add(0);
 			location.Add(1);
-			// num is at most 2 and there are 3 lanes, so a lane is always left to remove.
-			for (int i = 0; i < num; i++)
+			// propCount is at most 2 and there are 3 lanes, so a lane is always left to remove.
+			for (int i = 0; i < propCount; i++)
 			{
 				int sumWeight = 0;
 				for (int j = 0; j < propInfo.prop_list.Count; j++)
@@ -543,11 +543,11 @@ public class BossBehaviour : MonoBehaviour
 						break;
 					}
 				}
-				int tem = 0;
-				int nl = UnityEngine.Random.Range(0,location.Count);
-				tem = location[nl];
-				location.RemoveAt(nl);
-				mBossProp.CreatItem(new Vector3(tem * 1.7f, 0, currentZ - 24f), 0, (propInfo.prop_list[result] as NetPropListInfo).prop_id);
+				int lane = 0;
+				int laneIndex = UnityEngine.Random.Range(0,location.Count);
+				lane = location[laneIndex];
+				location.RemoveAt(laneIndex);
+				mBossProp.CreatItem(new Vector3(lane * 1.7f, 0, currentZ - 24f), 0, (propInfo.prop_list[result] as NetPropListInfo).prop_id);
 			}
 
 			dPropWaitingTime = 0f;
@@ -639,14 +639,14 @@ public class BossBehaviour : MonoBehaviour
 				}
                 ResetWaitingTime(id);
 				// Maps lane 0..2 to an x offset of -1..1.
-				int random = roadIndex - 1;
+				int laneOffset = roadIndex - 1;
 				BossItemBase kItem = mBossWeapon.CreatItem(Vector3.zero, damage, kSkillItem.skill_id);
 				float currentZPos = GamePlayer.SharedInstance.gameObject.transform.position.z + BOSS_PLAYER_Z_DISTANCE;
 				Vector3 startPos = new Vector3(0, 0, currentZPos);
 				Vector3 desPos;
 				if (kItem != null && (bLance || bRattler))
 				{
-					desPos = new Vector3(random * 1.7f, 0, desZ - 12f);
+					desPos = new Vector3(laneOffset * 1.7f, 0, desZ - 12f);
 					float currentSpeed = GamePlayer.SharedInstance.PlayerMagnitude;
 					float maxSpeed = GameProfile.SharedInstance.GetMaxSpeed();
 					// Flight lasts 1 s at rest and 0.5 s at max speed. For example, half of max
@@ -682,7 +682,7 @@ public class BossBehaviour : MonoBehaviour
 				{
 					// Other skills rise from y -5 and land 36 units behind desZ in 0.5 s.
 					startPos.y = -5f;
-					desPos = new Vector3(random * 1.7f, 0, desZ - FIRE_SKILL_Z_DISTANCE);
+					desPos = new Vector3(laneOffset * 1.7f, 0, desZ - FIRE_SKILL_Z_DISTANCE);
 					kItem.Fly(startPos, desPos, 0.5f, 1, 10);
 				}
 				break;
