@@ -575,8 +575,8 @@ public class BossBehaviour : MonoBehaviour
 			location = locations[i];
 			locations.RemoveAt(i);
 			StartCoroutine(FireSkill(skillid, location, desZ, waitTime));
-			if (skillid == 1 ||
-				skillid == 2)
+			if (skillid == (int)BossSkill.Lance ||
+				skillid == (int)BossSkill.Rattler)
 			{
 				// Lance and rattler throws are staggered 0.5 s apart so their animations do not
 				// restart each other.
@@ -598,8 +598,8 @@ public class BossBehaviour : MonoBehaviour
 	IEnumerator FireSkill(int id,int roadIndex, float desZ,float dWaitTime)
 	{
 		yield return new WaitForSeconds(dWaitTime);
-		bool bLance = id == 1;
-		bool bRattler = id == 2;
+		bool bLance = id == (int)BossSkill.Lance;
+		bool bRattler = id == (int)BossSkill.Rattler;
 		if (bLance)
 		{
 			AudioManager.SharedInstance.PlaySound( AudioManager.Sound_List.ThrowLance, false, 1f, 1f, false );
