@@ -19,10 +19,10 @@ public class BossManager : MonoBehaviour
 			{
 				GameObject bossPrefab = Resources.Load("NonPathModels/Boss/Boss") as GameObject;
 
-				GameObject BS = GameObject.Instantiate(bossPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+				GameObject boss = GameObject.Instantiate(bossPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 				// The prefab root must carry BossManager, or _instance stays null and a new copy
 				// is loaded on every access.
-				_instance = BS.GetComponent<BossManager>();
+				_instance = boss.GetComponent<BossManager>();
 			}
 			return _instance;
 		}
