@@ -167,17 +167,17 @@ public class Bullet : MonoBehaviour {
         {
             if (other.name == "Collider")
             {
-                Transform p = other.transform.parent;
-                AutoAnimForTargetShoot ani = p.GetComponent<AutoAnimForTargetShoot>();
+                Transform parent = other.transform.parent;
+                AutoAnimForTargetShoot ani = parent.GetComponent<AutoAnimForTargetShoot>();
                 if (ani != null)
                 {
                     ani.TriggerAnimtion();
                 }
 
-                WarehouseTargets t = NGUITools.FindInParents<WarehouseTargets>(other.gameObject);
-                if (t != null)
+                WarehouseTargets targets = NGUITools.FindInParents<WarehouseTargets>(other.gameObject);
+                if (targets != null)
                 {
-                    t.InitShow();
+                    targets.InitShow();
                 }
                 other.gameObject.SetActive(false);
 
