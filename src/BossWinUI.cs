@@ -92,7 +92,7 @@ public class BossWinUI : MonoBehaviour
 	
 	private void UpdateGetItem(BossResultConfig data)
 	{
-		int num = data.awardNum;
+		int awardNum = data.awardNum;
 		Dictionary<int,BossLotteryConfig> itemDics = LoadConfigMgr.Instance.mBossLotteryConfigData;
 		List<int> keys = new List<int>(itemDics.Keys);
 		//清除以地框取余的时候不是当前范围的数据
@@ -111,7 +111,7 @@ public class BossWinUI : MonoBehaviour
 		PlayerStats playerStatus = GameProfile.SharedInstance.Player;
 		// Each drawn key is removed so no item repeats; awardNum must not exceed the keys in range
 		// or keys[index] runs out.
-		for ( ; num > 0 ; -- num)
+		for ( ; awardNum > 0 ; -- awardNum)
 		{
 			index = Random.Range(0,keys.Count);
 			key = keys[index];
