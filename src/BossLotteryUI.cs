@@ -80,17 +80,17 @@ public class BossLotteryUI : MonoBehaviour
 			Debug.LogError("没有开出物品");
 			return;
 		}
-		int num = item.getItemNum;
+		int itemNum = item.getItemNum;
 		if (null != endItem )
 		{
-			endItem.SetData(item,num);
+			endItem.SetData(item,itemNum);
 			endItem.Play();
 		}
 		
 		PlayerStats playerStats = GameProfile.SharedInstance.Player;
 		if (playerStats != null)
 		{
-			playerStats.CommonAddAwardItem((PrizeGoodsType)item.itemType,item.itemID,num,string.Empty);
+			playerStats.CommonAddAwardItem((PrizeGoodsType)item.itemType,item.itemID,itemNum,string.Empty);
 			GameProfile.SharedInstance.Serialize();
 		}
 		
