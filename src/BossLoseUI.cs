@@ -303,8 +303,7 @@ public class BossLoseUI : MonoBehaviour
 	
 	private void UpdateResidueTimes()
 	{
-		int till = BossConfigData.Instance.mResidueNum;
-		mResidueLabel.text = string.Empty + till;
+		mResidueLabel.text = string.Empty + BossConfigData.Instance.mResidueNum;
 	}
 	
 	public void CloseBossLoseUI()
