@@ -229,7 +229,7 @@ public class BossItemBase : MonoBehaviour
         // If the object is inactive no coroutine starts, the flag stays false and OnFlyFinish
         // never fires.
         bRotateFinish = false;
-        if(@gameObject.activeInHierarchy)
+        if(gameObject.activeInHierarchy)
             StartCoroutine(RotateCoroutine(startRotation ,
                                            endRotation, 
                                            dRotateTime ,
@@ -243,7 +243,7 @@ public class BossItemBase : MonoBehaviour
                      float dStartYSpeed = 35.0f)
     {
         bFlyFinish = false;
-        if (@gameObject.activeInHierarchy)
+        if (gameObject.activeInHierarchy)
         {
             StartCoroutine(FlyCoroutine(startPos, endPos, dFlyTime, dReachTopTimeScale, dStartYSpeed));
         }
