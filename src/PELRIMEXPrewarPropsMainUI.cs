@@ -24,7 +24,7 @@ public class PELRIMEXPrewarPropsMainUI:UIBase
     public PELRIMEXPrewarBoxHandle mMysteryBox;
     private bool bAboutUsShow = false;
     /// <summary>
-    /// Defaults to the first enum value until a screen is opened; the open method compares against
+    /// Holds no mode (0) until a screen is opened; the open method compares against
     /// the previous value to decide the lower half's animation.
     /// </summary>
     private PrewarProps_State mPrewarProps_State;
