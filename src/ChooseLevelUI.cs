@@ -103,23 +103,23 @@ public class ChooseLevelUI : MonoBehaviour
 		int levelToPlay = GameLevelMgr.SharedInstance.LevelToPlay;
 		bool isLastLevel = GameLevelMgr.SharedInstance.IsLastLevel(levelToPlay);
 		this.mRecommendPanel.UpdateRecommendUI(levelToPlay);
-		int num = 0;
+		int targetCount = 0;
 		// Each task fills the next goal label in dictionary order; tasks beyond the label count
 		// are dropped.
 		using (Dictionary<int, LevelTaskConfigData>.Enumerator enumerator = LoadConfigMgr.Instance.mDicLevelTaskConfigData[levelToPlay].GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
-				KeyValuePair<int, LevelTaskConfigData> current = enumerator.Current;
-				if (num >= this.TargetLabelLst.Length)
+				KeyValuePair<int, LevelTaskConfigData> task = enumerator.Current;
+				if (targetCount >= this.TargetLabelLst.Length)
 				{
 					break;
 				}
 				// Type 2 stores a letter id in completeCondition, so the highlighted word is the
 				// letter's name rather than the raw condition text.
-				if (current.Value.taskType == 2)
+				if (task.Value.taskType == 2)
 				{
-					int key = int.Parse(current.Value.completeCondition);
+					int key = int.Parse(task.Value.completeCondition);
 					LetterNameConfigData letterNameConfigData = null;
 					if (!LoadConfigMgr.Instance.mDicLetterNameConfigData.TryGetValue(key, out letterNameConfigData))
 					{
@@ -129,31 +129,31 @@ public class ChooseLevelUI : MonoBehaviour
 						return;
 					}
 					string name = letterNameConfigData.strLetterName;
-					string text = current.Value.lastWord.Replace(name, "[ffff00] " + name + " [-]");
-					this.TargetLabelLst[num].text = "·" + text;
+					string text = task.Value.lastWord.Replace(name, "[ffff00] " + name + " [-]");
+					this.TargetLabelLst[targetCount].text = "·" + text;
 				}
 				else
 				{
 					// The condition text is wrapped in an NGUI colour tag wherever it appears in
 					// the goal sentence.
-					string text2 = current.Value.lastWord.Replace(current.Value.completeCondition, "[ffff00] " + current.Value.completeCondition + " [-]");
-					this.TargetLabelLst[num].text = "·" + text2;
-					if (current.Value.taskType == 9)
+					string text = task.Value.lastWord.Replace(task.Value.completeCondition, "[ffff00] " + task.Value.completeCondition + " [-]");
+					this.TargetLabelLst[targetCount].text = "·" + text;
+					if (task.Value.taskType == 9)
 					{
 						// A type 9 task clears the level time limit as a side effect of merely
 						// showing this panel.
 						GameController.SharedInstance.LevelLimitedTime = 0f;
 					}
 				}
-				if (!this.TargetLabelLst[num].gameObject.activeSelf)
+				if (!this.TargetLabelLst[targetCount].gameObject.activeSelf)
 				{
-					this.TargetLabelLst[num].gameObject.SetActive(true);
+					this.TargetLabelLst[targetCount].gameObject.SetActive(true);
 				}
-				num++;
+				targetCount++;
 			}
 		}
 		// Hides labels left over from a level with more goals.
-		for (int i = num; i < this.TargetLabelLst.Length; i++)
+		for (int i = targetCount; i < this.TargetLabelLst.Length; i++)
 		{
 			this.TargetLabelLst[i].gameObject.SetActive(false);
 		}
@@ -172,7 +172,7 @@ public class ChooseLevelUI : MonoBehaviour
 			this.LevelConsumeItem.SetIconSprite(fubenConfigData.NormalCompConsumePelrimex[j], false);
 		}
 		LevelStats levelStatsByLevelId = GameProfile.SharedInstance.Player.mLevelDataMgr.GetLevelStatsByLevelId(levelToPlay);
-		int num2 = 0;
+		int awardCount = 0;
 		// Before the first clear the first-win prize list is shown, afterwards the three-star
 		// list; the same split is used when awarding.
 		if (levelStatsByLevelId.bIsFirstPass)
@@ -180,7 +180,7 @@ public class ChooseLevelUI : MonoBehaviour
 			this.AwardNameLabel.text = "首胜奖励：";
 			List<PrizeShowData> prizeInfo = PrizeDataMgrMgr.Instance.GetPrizeInfo(fubenConfigData.nFristPassAwardID);
 			int count = prizeInfo.Count;
-			int num3 = count - 1;
+			int layoutRow = count - 1;
 			for (int k = 0; k < count; k++)
 			{
 				PrizeShowData prizeShowData = prizeInfo[k];
@@ -188,8 +188,8 @@ public class ChooseLevelUI : MonoBehaviour
 				this.LevelAwardItemLst[k].SetNumber(prizeShowData.nGoodsNum, string.Empty);
 				// More than four prizes, or more than there are award items, would index past
 				// prizeItemPos or LevelAwardItemLst and throw.
-				this.LevelAwardItemLst[k].transform.localPosition = this.prizeItemPos[num3][k];
-				num2++;
+				this.LevelAwardItemLst[k].transform.localPosition = this.prizeItemPos[layoutRow][k];
+				awardCount++;
 				if (!this.LevelAwardItemLst[k].gameObject.activeSelf)
 				{
 					this.LevelAwardItemLst[k].gameObject.SetActive(true);
@@ -199,24 +199,24 @@ public class ChooseLevelUI : MonoBehaviour
 		else
 		{
 			this.AwardNameLabel.text = "三星奖励：";
-			List<PrizeShowData> prizeInfo2 = PrizeDataMgrMgr.Instance.GetPrizeInfo(fubenConfigData.nPassAwardID3);
-			int count2 = prizeInfo2.Count;
-			int num4 = count2 - 1;
-			for (int l = 0; l < count2; l++)
+			List<PrizeShowData> prizeInfo = PrizeDataMgrMgr.Instance.GetPrizeInfo(fubenConfigData.nPassAwardID3);
+			int count = prizeInfo.Count;
+			int layoutRow = count - 1;
+			for (int l = 0; l < count; l++)
 			{
-				PrizeShowData prizeShowData2 = prizeInfo2[l];
-				this.LevelAwardItemLst[l].SetIconSprite(prizeShowData2.eGoodsType, prizeShowData2.nGoodsId, false);
-				this.LevelAwardItemLst[l].SetNumber(prizeShowData2.nGoodsNum, string.Empty);
-				this.LevelAwardItemLst[l].transform.localPosition = this.prizeItemPos[num4][l];
-				num2++;
+				PrizeShowData prizeShowData = prizeInfo[l];
+				this.LevelAwardItemLst[l].SetIconSprite(prizeShowData.eGoodsType, prizeShowData.nGoodsId, false);
+				this.LevelAwardItemLst[l].SetNumber(prizeShowData.nGoodsNum, string.Empty);
+				this.LevelAwardItemLst[l].transform.localPosition = this.prizeItemPos[layoutRow][l];
+				awardCount++;
 				if (!this.LevelAwardItemLst[l].gameObject.activeSelf)
 				{
 					this.LevelAwardItemLst[l].gameObject.SetActive(true);
 				}
 			}
 		}
-		// Hides award items unused by this level; num2 counts the items filled above.
-		for (int m = num2; m < this.LevelAwardItemLst.Length; m++)
+		// Hides award items unused by this level; awardCount counts the items filled above.
+		for (int m = awardCount; m < this.LevelAwardItemLst.Length; m++)
 		{
 			if (this.LevelAwardItemLst[m].gameObject.activeSelf)
 			{
