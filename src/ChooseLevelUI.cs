@@ -117,7 +117,7 @@ public class ChooseLevelUI : MonoBehaviour
 				}
 				// Type 2 stores a letter id in completeCondition, so the highlighted word is the
 				// letter's name rather than the raw condition text.
-				if (task.Value.taskType == 2)
+				if (task.Value.taskType == (int)eMainTaskType.kFBTaskType_GainLetter)
 				{
 					int key = int.Parse(task.Value.completeCondition);
 					LetterNameConfigData letterNameConfigData = null;
@@ -138,7 +138,7 @@ public class ChooseLevelUI : MonoBehaviour
 					// the goal sentence.
 					string text = task.Value.lastWord.Replace(task.Value.completeCondition, "[ffff00] " + task.Value.completeCondition + " [-]");
 					this.TargetLabelLst[targetCount].text = "·" + text;
-					if (task.Value.taskType == 9)
+					if (task.Value.taskType == (int)eMainTaskType.kFBTaskType_StayTime)
 					{
 						// A type 9 task clears the level time limit as a side effect of merely
 						// showing this panel.

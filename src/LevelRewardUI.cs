@@ -292,7 +292,7 @@ public class LevelRewardUI : MonoBehaviour
                     {
                         ItemData idata = null;
                         if (LoadConfigMgr.Instance.mDicItemData.TryGetValue(prData.nGoodsId, out idata)
-                           && idata.nItemType == 1)
+                           && idata.nItemType == (int)eItemType.ItemType_Coin)
                         {
                             // When an item of type 1 is among the rewards, the coins picked up in
                             // the run are added to the shown amount and to the score.
