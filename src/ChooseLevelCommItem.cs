@@ -52,8 +52,8 @@ public class ChooseLevelCommItem : MonoBehaviour
             // Only the first child label gets the rate text.
             if (numberLabels != null && numberLabels.Length >= 1)
             {
-                float randRate = DoubleGoldManager.Instance.openRate;
-                numberLabels[0].text = randRate.ToString() + "倍";
+                float rate = DoubleGoldManager.Instance.openRate;
+                numberLabels[0].text = rate.ToString() + "倍";
             }
 
             // Starts at scale -4 so the badge flips and shrinks to normal size over 0.5 s before
@@ -69,11 +69,11 @@ public class ChooseLevelCommItem : MonoBehaviour
     {
         float gold = mNumber;
 
-        float randNum = DoubleGoldManager.Instance.openRate;
+        float rate = DoubleGoldManager.Instance.openRate;
         // Counts from the current value to value times openRate over one second, e.g. 20 at rate 2
         // rises to 40.
-        float num = mNumber * randNum; 
-        iTween.ValueTo(gameObject, iTween.Hash("from", gold, "to", num, "onupdate", 
+        float target = mNumber * rate; 
+        iTween.ValueTo(gameObject, iTween.Hash("from", gold, "to", target, "onupdate", 
                                                 "onUpdate", "oncomplete", "onAnimComplete", "time", 1.0f));
     }
 

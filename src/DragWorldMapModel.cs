@@ -114,20 +114,20 @@ public class DragWorldMapModel : MonoBehaviour
 	{
 		this.preValue = 0f;
 		this.mTaretAngle = targetAngle;
-		float num = this.mCurRotateAngle - targetAngle;
+		float angleDelta = this.mCurRotateAngle - targetAngle;
 		// Differences under 0.005 degrees are ignored to avoid a pointless tween.
-		if (Mathf.Abs(num) < 0.005f)
+		if (Mathf.Abs(angleDelta) < 0.005f)
 		{
 			return;
 		}
 		IsAutoDraging = true;
-		this.mCurDragState = ((num <= 0f) ? DragState.AntiClockWise : DragState.Clockwise);
+		this.mCurDragState = ((angleDelta <= 0f) ? DragState.AntiClockWise : DragState.Clockwise);
 		iTween.ValueTo(base.gameObject, iTween.Hash(new object[]
 		{
 			"from",
 			0,
 			"to",
-			num,
+			angleDelta,
 			"onupdate",
 			"Lerp",
 			"oncomplete",
@@ -141,10 +141,10 @@ public class DragWorldMapModel : MonoBehaviour
 
 	private void Lerp(float step)
 	{
-		float num = step - this.preValue;
-		this.RotateRootTrans.Rotate(Vector3.left, num);
+		float angleChange = step - this.preValue;
+		this.RotateRootTrans.Rotate(Vector3.left, angleChange);
 		this.preValue = step;
-		this.mCurRotateAngle += -num;
+		this.mCurRotateAngle += -angleChange;
 		// Angle 190 gives map index 1, so maps 1 and 2 are shown.
 		this.nMapIndex = (int)this.mCurRotateAngle / 180;
 		this.enableMap(this.nMapIndex);
