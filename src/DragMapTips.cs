@@ -18,7 +18,7 @@ public class DragMapTips : MonoBehaviour
 
 	public static bool bCanMapDrag = false;
 
-	private Action act;
+	private Action nextGuide;
 
 	/// <summary>
 	/// Direction of the current hint: -1 down, 1 up; read by DragWorldMapModel to close the hint on
@@ -38,7 +38,7 @@ public class DragMapTips : MonoBehaviour
 	/// </summary>
 	public void DownDragTip(Action nextGuide)
 	{
-		this.act = nextGuide;
+		this.nextGuide = nextGuide;
 		DragMapTips.guideDir = -1;
 		this.Finger.transform.localPosition = Vector3.zero;
 		this.Finger.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, -180f));
@@ -110,10 +110,10 @@ public class DragMapTips : MonoBehaviour
 		// longer closes itself on drag.
 		DragMapTips.bCanMapDrag = !this.complete;
 		base.gameObject.SetActive(false);
-		if (this.act != null)
+		if (this.nextGuide != null)
 		{
-			this.act();
-			this.act = null;
+			this.nextGuide();
+			this.nextGuide = null;
 		}
 		yield break;
 	}
