@@ -18,7 +18,7 @@ public class LevelResultMainUI: MonoBehaviour {
     public int totalCoinCount;
     public float RankPercent;
 
-    private static LevelResultMainUI inc;
+    private static LevelResultMainUI instance;
 
      int scoreCountdown;
     bool bIsGetFinalResult = false;
@@ -42,11 +42,11 @@ public class LevelResultMainUI: MonoBehaviour {
     }
     void Awake()
     {
-        inc = this;
+        instance = this;
     }
     public static LevelResultMainUI Instance
     {
-        get { return inc; }
+        get { return instance; }
     }
 
     void Start()
@@ -282,17 +282,17 @@ public class LevelResultMainUI: MonoBehaviour {
             {
                 CommonDialogMgr.Instance.OkUI("您的数据异常，本局得分无效！");
             }
-            string str = ScoreVerify.Instance.GetDetailString();
+            string strVerifyDetail = ScoreVerify.Instance.GetDetailString();
 
-            CharacterStats character2 = GameProfile.SharedInstance.GetActiveCharacter();
+            CharacterStats activeCharacter = GameProfile.SharedInstance.GetActiveCharacter();
             // "1001" is sent as the character id when no active character is found.
             string strCharacterId = "1001";
-            if (character2 != null)
+            if (activeCharacter != null)
             {
-                strCharacterId = character2.characterId.ToString();
+                strCharacterId = activeCharacter.characterId.ToString();
             }
 
-            ISingleton<EndlessRankNetwork>.Instance.UpdateEndlessRankData(toatalScore, strCharacterId, str);
+            ISingleton<EndlessRankNetwork>.Instance.UpdateEndlessRankData(toatalScore, strCharacterId, strVerifyDetail);
             ISingleton<EndlessRankNetwork>.Instance.UpdateDropRankData();
             // The rank is requested one second later, which gives the score upload that started
             // just before a head start.
@@ -340,8 +340,8 @@ public class LevelResultMainUI: MonoBehaviour {
     public void TweenNumber()
     {
         float original = (float)totalCoinCount;
-        float to =  ISingleton<DoubleGoldManager>.Instance.openRate;
-        float realvalue = (float)totalCoinCount * to;
+        float rate =  ISingleton<DoubleGoldManager>.Instance.openRate;
+        float realvalue = (float)totalCoinCount * rate;
         iTween.ValueTo(this.gameObject, iTween.Hash("from", original, "to", realvalue, "onupdate", "onUpdate", "oncomplete", "onAnimComplete", "time", 1f));
     }
 
