@@ -68,7 +68,7 @@ public class DragWorldMapModel : MonoBehaviour
 		else
 		{
 			// Each map covers 180 degrees; with 3 maps the limit is 1*180+65 = 245 degrees.
-			this.mRotateMaxAngle = (float)((this.mWorldMapList.Count - 2) * 180 + 65);
+			this.mRotateMaxAngle = (this.mWorldMapList.Count - 2) * 180 + 65;
 		}
 	}
 

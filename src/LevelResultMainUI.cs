@@ -339,9 +339,9 @@ public class LevelResultMainUI: MonoBehaviour {
     /// </summary>
     public void TweenNumber()
     {
-        float original = (float)totalCoinCount;
+        float original = totalCoinCount;
         float rate =  ISingleton<DoubleGoldManager>.Instance.openRate;
-        float realvalue = (float)totalCoinCount * rate;
+        float realvalue = totalCoinCount * rate;
         iTween.ValueTo(this.gameObject, iTween.Hash("from", original, "to", realvalue, "onupdate", "onUpdate", "oncomplete", "onAnimComplete", "time", 1f));
     }
 
