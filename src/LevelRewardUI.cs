@@ -122,11 +122,11 @@ public class LevelRewardUI : MonoBehaviour
         //更新成就
         GamePlayer.SharedInstance.AddNameBrandNum();
 
-        PlayerStats mPlayer = GameProfile.SharedInstance.Player;
-        if (mPlayer != null)
+        PlayerStats player = GameProfile.SharedInstance.Player;
+        if (player != null)
         {
-            int nStarNum = mPlayer.mGameLeveMgr.GetTotleLevelStar();
-            mPlayer.AddAchieveCount(eAchievementType.eAchievementType_GameLevelStarCount, nStarNum, false);
+            int nStarNum = player.mGameLeveMgr.GetTotleLevelStar();
+            player.AddAchieveCount(eAchievementType.eAchievementType_GameLevelStarCount, nStarNum, false);
         }
 
 
@@ -241,10 +241,10 @@ public class LevelRewardUI : MonoBehaviour
                 }
                 else
                 {
-                    int n_LevelState = GameLevelMgr.SharedInstance.LevelStar;  //获取新通关关卡的星级
+                    int n_LevelStar = GameLevelMgr.SharedInstance.LevelStar;  //获取新通关关卡的星级
                     int n_Score = GamePlayer.SharedInstance.Score;　　　　　　//获取新通关关卡的得分
 
-                    switch (n_LevelState)  //二次通关按照星级  
+                    switch (n_LevelStar)  //二次通关按照星级  
                     {
                         case 1:
                             prz = PrizeDataMgrMgr.Instance.GetPrizeInfo(fubenData.nPassAwardID1);
