@@ -102,24 +102,24 @@ public class PlayModelSelectUI : MonoBehaviour
                 this.mFastModelBtn.GetComponent<UIImageButton>().isEnabled = false;
                 this.mDiffModelBtn.GetComponent<UIImageButton>().isEnabled = false;
 
-                ModelUnLockConditionData data = null;
+                ModelUnLockConditionData fastData = null;
 
                 // The condition config is keyed by the GameType's integer value; a missing entry
                 // clears the label.
-                if (LoadConfigMgr.Instance.mDicModelUnLockConditionData.TryGetValue((int)GameType.GameType_Speed, out data))
+                if (LoadConfigMgr.Instance.mDicModelUnLockConditionData.TryGetValue((int)GameType.GameType_Speed, out fastData))
                 {
-                    this.mFastConditionLabel.text = "" + data.strModelLockCondition;
+                    this.mFastConditionLabel.text = "" + fastData.strModelLockCondition;
                 }
                 else
                 {
                     this.mFastConditionLabel.text = string.Empty;
                 }
 
-                ModelUnLockConditionData data2 = null;
+                ModelUnLockConditionData diffData = null;
 
-                if (LoadConfigMgr.Instance.mDicModelUnLockConditionData.TryGetValue((int)GameType.GameType_Fly, out data2))
+                if (LoadConfigMgr.Instance.mDicModelUnLockConditionData.TryGetValue((int)GameType.GameType_Fly, out diffData))
                 {
-                    this.mDiffConditionLabel.text = "" + data2.strModelLockCondition;
+                    this.mDiffConditionLabel.text = "" + diffData.strModelLockCondition;
                 }
                 else
                 {
