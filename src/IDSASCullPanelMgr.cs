@@ -158,9 +158,9 @@ public class IDSASCullPanelMgr : MonoBehaviour {
     void LoadPlayerModel() {
         if(GamePlayer.SharedInstance != null) {
             CharacterStats tStats = GameProfile.SharedInstance.GetActiveCharacter();
-            GameObject tTemp = AssetMgr.Instance.AddChlidTrans(mPlayerModelRoot.transform, tStats.strPath, eAssetType.eAssetType_Character);
+            GameObject tModelRoot = AssetMgr.Instance.AddChlidTrans(mPlayerModelRoot.transform, tStats.strPath, eAssetType.eAssetType_Character);
 
-            CharacterRelayController tCharacterRelayController = tTemp.GetComponent<CharacterRelayController>();
+            CharacterRelayController tCharacterRelayController = tModelRoot.GetComponent<CharacterRelayController>();
 
             // When the character has a relay controller, the model shown is the sub-object picked
             // by the player's relay index, not the loaded root.
@@ -169,10 +169,10 @@ public class IDSASCullPanelMgr : MonoBehaviour {
                     GamePlayer.SharedInstance.mCharacterRelayIndex));
             }
             else {
-                initPlayerData(tTemp);
+                initPlayerData(tModelRoot);
             }
             // Reset destroys the loaded root, and with it a sub-object shown in its place.
-            mPlayerModelObj = tTemp;
+            mPlayerModelObj = tModelRoot;
         }
     }
 
