@@ -30,7 +30,7 @@ public class QuizControl : MonoBehaviour {
 
     public float iceFallingSpeed = 0.3f;
 
-    public QuizConfigData qd = new QuizConfigData();
+    public QuizConfigData quizData = new QuizConfigData();
 
     // Use this for initialization
     void Start () {
@@ -51,9 +51,9 @@ public class QuizControl : MonoBehaviour {
     {
         //using dictionary
         int randNum = Random.Range(0, LoadConfigMgr.Instance.mQuizConfigData.Count);
-        LoadConfigMgr.Instance.mQuizConfigData.TryGetValue(randNum, out qd);
+        LoadConfigMgr.Instance.mQuizConfigData.TryGetValue(randNum, out quizData);
 
-        Quiztext.text = qd.quizText.Replace("#", "\n");
+        Quiztext.text = quizData.quizText.Replace("#", "\n");
         Quiztext.supportEncoding = true;
 
         // The quiz number is always shown as 5.
@@ -61,7 +61,7 @@ public class QuizControl : MonoBehaviour {
 
         QuizPopup.SetActive(true);
 
-        this.QuizAnswerObjectWithIce.GetComponent<QuizAnswerObjectWithIce>().setAnswerObjectType(qd.AnswerObjectType);
+        this.QuizAnswerObjectWithIce.GetComponent<QuizAnswerObjectWithIce>().setAnswerObjectType(quizData.AnswerObjectType);
 
         this.QuizAnswerObjectWithIce.SetActive(true);
         
