@@ -347,8 +347,7 @@ public class LevelResultMainUI: MonoBehaviour {
 
     void onUpdate(float step)
     {
-        int mstep = Mathf.FloorToInt(step);
-        CoinCountLab.text = "获得金币 [FEEF00]" + mstep + "[-]";
+        CoinCountLab.text = "获得金币 [FEEF00]" + Mathf.FloorToInt(step) + "[-]";
 
     }
     void onAnimComplete()
