@@ -547,7 +547,7 @@ public class BossBehaviour : MonoBehaviour
 				int laneIndex = UnityEngine.Random.Range(0,location.Count);
 				lane = location[laneIndex];
 				location.RemoveAt(laneIndex);
-				mBossProp.CreatItem(new Vector3(lane * 1.7f, 0, currentZ - 24f), 0, (propInfo.prop_list[result] as NetPropListInfo).prop_id);
+				mBossProp.CreatItem(new Vector3(lane * TrackPiece.LaneWidth, 0, currentZ - 24f), 0, (propInfo.prop_list[result] as NetPropListInfo).prop_id);
 			}
 
 			dPropWaitingTime = 0f;
@@ -646,7 +646,7 @@ public class BossBehaviour : MonoBehaviour
 				Vector3 desPos;
 				if (kItem != null && (bLance || bRattler))
 				{
-					desPos = new Vector3(laneOffset * 1.7f, 0, desZ - 12f);
+					desPos = new Vector3(laneOffset * TrackPiece.LaneWidth, 0, desZ - 12f);
 					float currentSpeed = GamePlayer.SharedInstance.PlayerMagnitude;
 					float maxSpeed = GameProfile.SharedInstance.GetMaxSpeed();
 					// Flight lasts 1 s at rest and 0.5 s at max speed. For example, half of max
@@ -682,7 +682,7 @@ public class BossBehaviour : MonoBehaviour
 				{
 					// Other skills rise from y -5 and land 36 units behind desZ in 0.5 s.
 					startPos.y = -5f;
-					desPos = new Vector3(laneOffset * 1.7f, 0, desZ - FIRE_SKILL_Z_DISTANCE);
+					desPos = new Vector3(laneOffset * TrackPiece.LaneWidth, 0, desZ - FIRE_SKILL_Z_DISTANCE);
 					kItem.Fly(startPos, desPos, 0.5f, 1, 10);
 				}
 				break;
